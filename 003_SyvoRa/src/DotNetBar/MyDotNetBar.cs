@@ -1,0 +1,7 @@
+using System.Windows.Forms;
+using DotNetBar;
+using SyvoRa;
+
+namespace DotNetBar
+{	
+}

@@ -1,0 +1,14 @@
+namespace ZendeRel.Grid
+{
+    public interface IGridModel
+    {
+        object GetCellType(int row, int col);
+        int NumRows { get; }
+        int NumColumns { get; }
+        bool IsEditable(int row, int col);
+        object this[int row, int col] { get; set; }
+        string GetColumnName(int col);
+        event GridEventHandler GridChanged;
+    }
+
+}

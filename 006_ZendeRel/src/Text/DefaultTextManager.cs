@@ -1,0 +1,5 @@
+using MineTro.Utils;
+
+namespace ZendeRel.Text
+{
+}

@@ -1,0 +1,5 @@
+using NScribe.Rendering;
+
+namespace ZendeRel.Text
+{
+}

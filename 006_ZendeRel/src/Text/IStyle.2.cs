@@ -1,0 +1,9 @@
+using System;
+
+namespace ZendeRel.Text
+{
+    public interface IStyle : ICloneable
+    {
+        IStyle Apply(IStyle model, object flag);
+    }
+}

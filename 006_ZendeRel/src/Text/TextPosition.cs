@@ -1,0 +1,9 @@
+namespace ZendeRel.Text
+{
+    public enum TextPosition
+    {
+        Above,
+        Below,
+        Middle
+    }
+}

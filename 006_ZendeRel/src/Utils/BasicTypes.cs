@@ -1,0 +1,6 @@
+namespace ZendeRel.Utils
+{
+    public delegate void SimpleAction();
+
+    public delegate void UIMessage();
+}

@@ -1,0 +1,11 @@
+using System.Reflection;
+
+namespace ZendeRel.Utils
+{
+    public enum SettingsScope
+    {
+        Application,
+        AppAndAssembly,
+        Assembly
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZendeRel.Utils.Trees
+{
+    enum NodePointer:byte
+    {
+        Left,
+        Parent,
+        Right
+    }
+}

@@ -1,0 +1,4 @@
+namespace ZendeRel.Utils
+{
+    public delegate bool UndoAction();
+}
