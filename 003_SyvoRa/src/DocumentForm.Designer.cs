@@ -496,7 +496,7 @@ namespace SyvoRa
 			// 
 			this.buttonPrintPreview.BeginGroup = true;
 			this.buttonPrintPreview.Name = "buttonPrintPreview";
-			this.buttonPrintPreview.Shortcuts.Add(DevComponents.DotNetBar.eShortcut.CtrShiftlP);
+			this.buttonPrintPreview.Shortcuts.Add(DevComponents.DotNetBar.eShortcut.CtrlShiftP);
 			resources.ApplyResources(this.buttonPrintPreview, "buttonPrintPreview");
 			this.buttonPrintPreview.Click += new System.EventHandler(this.buttonPrintPreview_Click);
 			// 
@@ -585,7 +585,7 @@ namespace SyvoRa
 			// buttonPasteAsAttachedGr
 			// 
 			this.buttonPasteAsAttachedGr.Name = "buttonPasteAsAttachedGr";
-			this.buttonPasteAsAttachedGr.Shortcuts.Add(DevComponents.DotNetBar.eShortcut.CtrShiftlG);
+			this.buttonPasteAsAttachedGr.Shortcuts.Add(DevComponents.DotNetBar.eShortcut.CtrlShiftG);
 			resources.ApplyResources(this.buttonPasteAsAttachedGr, "buttonPasteAsAttachedGr");
 			this.buttonPasteAsAttachedGr.Click += new System.EventHandler(this.buttonPasteAsAttachedGr_Click);
 			// 

@@ -52,22 +52,22 @@ namespace SyvoRa.Panels
 
         void InitializeComponent()
         {
-            this.buttonXBaseRemoveAttachment = new DevComponents.DotNetBar.ButtonXBase();
-            this.buttonXBaseToggleBranchExpanded = new DevComponents.DotNetBar.ButtonXBase();
-            this.buttonXBaseChangeBranchType = new DevComponents.DotNetBar.ButtonXBase();
-            this.buttonXBaseDeleteBranch = new DevComponents.DotNetBar.ButtonXBase();
-            this.buttonXBaseAddBranch = new DevComponents.DotNetBar.ButtonXBase();
-            this.buttonXBaseShowBranchNotes = new DevComponents.DotNetBar.ButtonXBase();
-            this.buttonXBaseEditBranchHyperlinks = new DevComponents.DotNetBar.ButtonXBase();
-            this.buttonXBaseEditBranchTaskInformation = new DevComponents.DotNetBar.ButtonXBase();
-            this.buttonXBaseChangeBranchLayoutOptions = new DevComponents.DotNetBar.ButtonXBase();
-            this.buttonXBaseSetupOutlineNumbering = new DevComponents.DotNetBar.ButtonXBase();
-            this.buttonXBaseChangeText = new DevComponents.DotNetBar.ButtonXBase();
-            this.buttonXBaseEditBoundary = new DevComponents.DotNetBar.ButtonXBase();
-            this.buttonXBaseChangeColors = new DevComponents.DotNetBar.ButtonXBase();
-            this.buttonXBaseAddLinkLine = new DevComponents.DotNetBar.ButtonXBase();
-            this.buttonXBaseChangeAttachmentOrder = new DevComponents.DotNetBar.ButtonXBase();
-            this.buttonXBaseAddAttachment = new DevComponents.DotNetBar.ButtonXBase();
+            this.buttonXBaseRemoveAttachment = new ButtonXBase();
+            this.buttonXBaseToggleBranchExpanded = new ButtonXBase();
+            this.buttonXBaseChangeBranchType = new ButtonXBase();
+            this.buttonXBaseDeleteBranch = new ButtonXBase();
+            this.buttonXBaseAddBranch = new ButtonXBase();
+            this.buttonXBaseShowBranchNotes = new ButtonXBase();
+            this.buttonXBaseEditBranchHyperlinks = new ButtonXBase();
+            this.buttonXBaseEditBranchTaskInformation = new ButtonXBase();
+            this.buttonXBaseChangeBranchLayoutOptions = new ButtonXBase();
+            this.buttonXBaseSetupOutlineNumbering = new ButtonXBase();
+            this.buttonXBaseChangeText = new ButtonXBase();
+            this.buttonXBaseEditBoundary = new ButtonXBase();
+            this.buttonXBaseChangeColors = new ButtonXBase();
+            this.buttonXBaseAddLinkLine = new ButtonXBase();
+            this.buttonXBaseChangeAttachmentOrder = new ButtonXBase();
+            this.buttonXBaseAddAttachment = new ButtonXBase();
             this.SuspendLayout();
             // 
             // buttonXBaseRemoveAttachment
