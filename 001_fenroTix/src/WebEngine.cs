@@ -132,5 +132,37 @@ namespace fenroTix
                 return Module1.eWeb_IsSystemCompatible() != 0;
             }
         }
+
+        /// <summary>
+        /// Runs the store's purchase. Null strings are passed on as null. Returns the order data,
+        /// or null when the engine hands none back (the purchase was cancelled).
+        /// </summary>
+        public static unsafe WebResultData Purchase(string eSellerId, string skuRefNum, string quantity, string couponName,
+            string categoryId, string affiliateId, string trackingId, string previewCertificate, string options)
+        {
+            Module1.AssureLoad();
+            byte* result = null;
+            fixed (byte* p0 = CString(eSellerId), p1 = CString(skuRefNum), p2 = CString(quantity), p3 = CString(couponName),
+                p4 = CString(categoryId), p5 = CString(affiliateId), p6 = CString(trackingId),
+                p7 = CString(previewCertificate), p8 = CString(options))
+            {
+                Module1.CheckResult(Module1.eWeb_Purchase((sbyte*)p0, (sbyte*)p1, (sbyte*)p2, (sbyte*)p3, (sbyte*)p4,
+                    (sbyte*)p5, (sbyte*)p6, (sbyte*)p7, (sbyte*)p8, &result));
+            }
+            return (result != null) ? new WebResultData(result) : null;
+        }
+
+        /// <summary>
+        /// The ASCII bytes of GetChars plus the terminating zero the engine reads up to.
+        /// </summary>
+        internal static byte[] CString(string str)
+        {
+            byte[] chars = Module1.GetChars(str);
+            if (chars != null)
+            {
+                System.Array.Resize(ref chars, chars.Length + 1);
+            }
+            return chars;
+        }
     }
 }

@@ -93,6 +93,33 @@ namespace fenroTix
         }
         #endregion
 
+        /// <summary>
+        /// Reads one order line of the result. A field the engine leaves empty is null.
+        /// </summary>
+        public unsafe WebOrderInfo GetOrderItem(int index)
+        {
+            const int size = 256;
+            sbyte* b = stackalloc sbyte[9 * size];
+            Module1.CheckResult(Module1.eWeb_GetOrderItemByIndex(pResultData, (ushort)index, b, b + size, b + 2 * size,
+                b + 3 * size, b + 4 * size, b + 5 * size, b + 6 * size, b + 7 * size, b + 8 * size));
+            WebOrderInfo order = new WebOrderInfo();
+            order.SkuRefNum = Field(b);
+            order.RedirectSkuRefNum = Field(b + size);
+            order.Quantity = Field(b + 2 * size);
+            order.RegistrationName = Field(b + 3 * size);
+            order.SerialNumber = Field(b + 4 * size);
+            order.PromptedValue = Field(b + 5 * size);
+            order.ActivationID = Field(b + 6 * size);
+            order.ActivationKey = Field(b + 7 * size);
+            order.DownloadURL = Field(b + 8 * size);
+            return order;
+        }
+
+        private static unsafe string Field(sbyte* value)
+        {
+            return (*value != 0) ? new string(value) : null;
+        }
+
         #region Key Names
 
         /// <summary>

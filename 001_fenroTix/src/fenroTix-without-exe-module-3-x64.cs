@@ -116,6 +116,21 @@ internal unsafe class Module1
     [DllImport("eWeb.dll", EntryPoint="eWeb_InstallEngineFromResource", CharSet=CharSet.Ansi, CallingConvention=CallingConvention.StdCall, SetLastError=true), MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public static extern  int eWeb_InstallEngineFromResource(HINSTANCE__* p0, int p1, sbyte* p2);
 
+    static bool loaded;
+
+    /// <summary>
+    /// Loads fenroTix.dll and eWeb.dll and binds every entry point above, once per process, so a
+    /// missing engine shows at the first public call instead of in the middle of one.
+    /// </summary>
+    internal static void AssureLoad()
+    {
+        if (!loaded)
+        {
+            Marshal.PrelinkAll(typeof(Module1));
+            loaded = true;
+        }
+    }
+
     /// <summary>
     /// Null stays null, so callers can pass a null pointer through for optional strings.
     /// Encoding.ASCII turns every character above 0x7F into '?', so the text must be plain ASCII to
@@ -148,6 +163,15 @@ internal unsafe class Module1
         }
     }
 }
+
+/// <summary>
+/// The native module handle type, used only as a pointer.
+/// </summary>
+internal struct HINSTANCE__
+{
+    int unused;
+}
+
 namespace fenroTix
 {
     /// <summary>

@@ -192,7 +192,6 @@ public partial class Script
 	/// </param>
 	public static void ApplyLogicalWidth(SizedArray<float> piDx, SizedArray<ushort> pwLogClust, SizedArray<ScriptVisattr> psva, SizedArray<float> piAdvance, ref ScriptAnalysis psa, SizedArray<float> piJustify)
 	{
-		piDx.Length = pwLogClust.Length;
 		ApplyLogicalWidth(piDx.Values, 0, pwLogClust, psva, piAdvance, ref psa, piJustify);
 	}
 

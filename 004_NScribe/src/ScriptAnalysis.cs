@@ -12,6 +12,12 @@ namespace NScribe
 		/// <summary> The state of the item.</summary>
 		public ScriptState S;
 
+		/// <summary> Gets the properties of the item's script (eScript, bits 0-9).</summary>
+		public ScriptProperties ScriptProperties
+		{
+			get { return Script.GetProperties()[_value & 0x3FF]; }
+		}
+
 		/// <summary> Determines whether the specified object is an equal ScriptAnalysis.</summary>
 		public override bool Equals(object obj)
 		{

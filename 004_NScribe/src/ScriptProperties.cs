@@ -18,8 +18,13 @@ namespace NScribe
 		///<summary> Gets the language of the script.</summary>
 		public unsafe CultureInfo Langid
 		{
-			// The low 16 bits of the first DWORD hold the language id.
-			get { return CultureInfo.GetCultureInfo(*(int*) properties & 0xFFFF); }
+			// The low 16 bits of the first DWORD hold the primary language id; 0 (no language) is the
+			// invariant culture.
+			get
+			{
+				int langid = *(int*) properties & 0xFFFF;
+				return langid == 0 ? CultureInfo.InvariantCulture : CultureInfo.GetCultureInfo(langid);
+			}
 		}
 
 		///<summary> Gets a value indicating whether the script contains only digits.</summary>

@@ -7,6 +7,20 @@ namespace NScribe
 	{
 		private ushort _value;
 
+		/// <summary> Gets or sets the bidi embedding level (uBidiLevel, bits 0-4).</summary>
+		public BidiLevel BidiLevel
+		{
+			get { return (BidiLevel) (_value & 0x1F); }
+			set { _value = (ushort) (_value & ~0x1F | (byte) value & 0x1F); }
+		}
+
+		/// <summary> Gets or sets whether digits at the start of text are shown as Arabic numbers (bit 11).</summary>
+		public bool ArabicNumContext
+		{
+			get { return (_value & 1 << 11) != 0; }
+			set { _value = (ushort) (value ? _value | 1 << 11 : _value & ~(1 << 11)); }
+		}
+
 		/// <summary> Determines whether the specified object is an equal ScriptState.</summary>
 		public override bool Equals(object obj)
 		{

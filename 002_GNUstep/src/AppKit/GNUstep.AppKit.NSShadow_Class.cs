@@ -14,6 +14,24 @@ namespace GNUstep.AppKit
 		}
 
 		static private Class _pclass = null;
+
+		NSColor shadowColor;
+		NSSize shadowOffset;
+		float shadowBlurRadius;
+
+		/// <summary>No offset, no blur, black at one third opacity.</summary>
+		public override id Init ()
+		{
+			shadowColor = NSColor.cls_ColorWithCalibratedRedGreenBlueAlpha (0, 0, 0, 1f / 3);
+			return this;
+		}
+
+		public NSColor ShadowColor () { return shadowColor; }
+		public void SetShadowColor (NSColor color) { shadowColor = color; }
+		public NSSize ShadowOffset () { return shadowOffset; }
+		public void SetShadowOffset (NSSize offset) { shadowOffset = offset; }
+		public float ShadowBlurRadius () { return shadowBlurRadius; }
+		public void SetShadowBlurRadius (float radius) { shadowBlurRadius = radius; }
 		static public unsafe Class ObjectiveCClass {
 			get {
 				// Name lookup and factory registration run only on the first read of this

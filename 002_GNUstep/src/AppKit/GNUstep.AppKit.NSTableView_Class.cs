@@ -15,6 +15,8 @@ namespace GNUstep.AppKit
 		}
 
 		static private Class _pclass = null;
+		// Messages the stand-in runtime holds no method for.
+		bool INSUserInterfaceValidations.ValidateUserInterfaceItem (INSValidatedUserInterfaceItem _anItem) { throw Unrecognized ("ValidateUserInterfaceItem"); }
 		static public unsafe Class ObjectiveCClass {
 			get {
 				// Resolves "NSTableView" on first access and binds this factory to the resulting

@@ -42,6 +42,22 @@ namespace GNUstep.AppKit
 		}
 
 	    private static Class _pclass = null;
+
+	    /// <summary>Each element with its points: one for a move or line, three (two control points, then the end) for a curve.</summary>
+	    readonly System.Collections.Generic.List<System.Tuple<NSBezierPathElement, NSPoint[]>> elements = new System.Collections.Generic.List<System.Tuple<NSBezierPathElement, NSPoint[]>> ();
+
+	    public void MoveToPoint (NSPoint aPoint) { elements.Add (System.Tuple.Create (NSBezierPathElement.NSMoveToBezierPathElement, new[] { aPoint })); }
+	    public void LineToPoint (NSPoint aPoint) { elements.Add (System.Tuple.Create (NSBezierPathElement.NSLineToBezierPathElement, new[] { aPoint })); }
+	    public void CurveToPointControlPoint1ControlPoint2 (NSPoint aPoint, NSPoint controlPoint1, NSPoint controlPoint2) { elements.Add (System.Tuple.Create (NSBezierPathElement.NSCurveToBezierPathElement, new[] { controlPoint1, controlPoint2, aPoint })); }
+	    public void ClosePath () { elements.Add (System.Tuple.Create (NSBezierPathElement.NSClosePathBezierPathElement, new NSPoint [0])); }
+	    public int ElementCount () { return elements.Count; }
+
+	    /// <summary>The kind of element index; its points are copied into points.</summary>
+	    public NSBezierPathElement ElementAtIndexAssociatedPoints (int index, NSPoint[] points)
+	    {
+	    	elements [index].Item2.CopyTo (points, 0);
+	    	return elements [index].Item1;
+	    }
 		  
 		
 		/// <summary>

@@ -218,5 +218,42 @@ namespace GNUstep.AppKit
 
     private static Class _pclass = null;
 
+    float red, green, blue, alpha;
+
+    public static NSColor cls_ColorWithCalibratedRedGreenBlueAlpha (float red, float green, float blue, float alpha)
+    {
+      var c = new NSColor ();
+      c.red = red;
+      c.green = green;
+      c.blue = blue;
+      c.alpha = alpha;
+      return c;
+    }
+
+    /// <summary>Colours are held as RGB: asked for an RGB space the colour itself comes back, for any other none.</summary>
+    public NSColor ColorUsingColorSpaceName (NSString colorSpace)
+    {
+      return colorSpace.ToString ().Contains ("RGB") ? this : null;
+    }
+
+    public void GetRedGreenBlueAlpha (ref float red, ref float green, ref float blue, ref float alpha)
+    {
+      red = this.red;
+      green = this.green;
+      blue = this.blue;
+      alpha = this.alpha;
+    }
+
+    public override bool IsEqual (id anObject)
+    {
+      var c = anObject as NSColor;
+      return c != null && c.red == red && c.green == green && c.blue == blue && c.alpha == alpha;
+    }
+
+    public override uint Hash ()
+    {
+      return (uint)(red.GetHashCode () ^ green.GetHashCode () * 3 ^ blue.GetHashCode () * 7 ^ alpha.GetHashCode () * 11);
+    }
+
   }
 }

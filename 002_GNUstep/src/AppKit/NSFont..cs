@@ -40,5 +40,37 @@ namespace GNUstep.AppKit {
         public NSFont () {}
 
      	private static Class _pclass = null;
+
+     	NSString fontName;
+     	float pointSize;
+
+     	public static NSFont cls_FontWithNameSize (NSString fontName, float fontSize)
+     	{
+     	    var f = new NSFont ();
+     	    f.fontName = fontName;
+     	    f.pointSize = fontSize;
+     	    return f;
+     	}
+
+     	public NSString FontName ()
+     	{
+     	    return fontName;
+     	}
+
+     	public float PointSize ()
+     	{
+     	    return pointSize;
+     	}
+
+     	public override bool IsEqual (id anObject)
+     	{
+     	    var f = anObject as NSFont;
+     	    return f != null && Equal (f.fontName, fontName) && f.pointSize == pointSize;
+     	}
+
+     	public override uint Hash ()
+     	{
+     	    return fontName == null ? 0 : fontName.Hash ();
+     	}
 	}
 }

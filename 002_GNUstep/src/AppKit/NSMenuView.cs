@@ -81,6 +81,21 @@ namespace GNUstep.AppKit
 		}
 
 	    private static Class _pclass = null;
+	    // Messages the stand-in runtime holds no method for.
+	    float INSMenuView.ImageAndTitleOffset () { throw Unrecognized ("ImageAndTitleOffset"); }
+	    float INSMenuView.KeyEquivalentWidth () { throw Unrecognized ("KeyEquivalentWidth"); }
+	    GNUstep.Foundation.NSPoint INSMenuView.LocationForSubmenu (NSMenu _aSubmenu) { throw Unrecognized ("LocationForSubmenu"); }
+	    void INSMenuView.SetHighlightedItemIndex (int _index) { throw Unrecognized ("SetHighlightedItemIndex"); }
+	    int INSMenuView.HighlightedItemIndex () { throw Unrecognized ("HighlightedItemIndex"); }
+	    float INSMenuView.StateImageWidth () { throw Unrecognized ("StateImageWidth"); }
+	    void INSMenuView.SetMenu (NSMenu _menu) { throw Unrecognized ("SetMenu"); }
+	    void INSMenuView.Update () { throw Unrecognized ("Update"); }
+	    void INSMenuView.PerformActionWithHighlightingForItemAtIndex (int _index) { throw Unrecognized ("PerformActionWithHighlightingForItemAtIndex"); }
+	    void INSMenuView.SizeToFit () { throw Unrecognized ("SizeToFit"); }
+	    bool INSMenuView.TrackWithEvent (NSEvent _event) { throw Unrecognized ("TrackWithEvent"); }
+	    float INSMenuView.ImageAndTitleWidth () { throw Unrecognized ("ImageAndTitleWidth"); }
+	    float INSMenuView.KeyEquivalentOffset () { throw Unrecognized ("KeyEquivalentOffset"); }
+	    void INSMenuView.DetachSubmenu () { throw Unrecognized ("DetachSubmenu"); }
 
     }
 

@@ -15,6 +15,8 @@ namespace GNUstep.AppKit
 		}
 
 		static private Class _pclass = null;
+		// Messages the stand-in runtime holds no method for.
+		int INSValidatedUserInterfaceItem.Tag () { throw Unrecognized ("Tag"); }
 		static public unsafe Class ObjectiveCClass {
 			get {
 				// First access resolves the native class by name and binds the factory to it

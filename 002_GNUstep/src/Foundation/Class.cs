@@ -18,7 +18,7 @@ namespace GNUstep.Foundation {
     /* find the Class-instance in allclasses or create it, then return. */
     /* If their is no ClassPointer or ClassPointer is not a ClassObject return null */
     /* Returns a Class for ClassPointer */
-    internal static Dictionary <int, Class> allClasses = new Dictionary <int, Class>();
+    internal static Dictionary <nint, Class> allClasses = new Dictionary <nint, Class>();
 
     internal Class superclass = null;
     internal string _name;
@@ -42,12 +42,14 @@ namespace GNUstep.Foundation {
       // allClasses list and then return it.
       // Return null if it gets a ClassPointer that is not a ClassObject.
       if ((p->classInfo & 1) == 1){
-	if (allClasses.TryGetValue ((int)p, out _class))
-	  return _class;
-	else {
-	  _class = new Class (p);
-	  allClasses [(int)p] = _class;
-	  return _class;
+	lock (allClasses) {
+	  if (allClasses.TryGetValue ((nint)p, out _class))
+	    return _class;
+	  else {
+	    _class = new Class (p);
+	    allClasses [(nint)p] = _class;
+	    return _class;
+	  }
 	}
       } else {
 	return null;
@@ -76,6 +78,25 @@ namespace GNUstep.Foundation {
 
     Class ()
     {
+    }
+
+    internal unsafe Class (objc_class *p)
+    {
+      _handle = (objc_object *)p;
+      _name = new string (p->name);
+      superclass = GetClass (p->super_class);
+    }
+
+    /// <summary>The runtime's class of that name, after the bound types are registered with it.</summary>
+    public static Class GetClass (string name)
+    {
+      Module1.RegisterAssemblyTypes ();
+      return GetClass ((nint)ObjC.Runtime.objc_getClass (name));
+    }
+
+    public static unsafe Class GetClass (nint p)
+    {
+      return GetClass ((objc_class *)p);
     }
 
     internal unsafe objc_class *ClassHandle {

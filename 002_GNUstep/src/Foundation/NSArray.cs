@@ -167,5 +167,66 @@ namespace GNUstep.Foundation
 		}
 
 		private static Class _pclass = null;
+
+		internal SCG.List<id> objects = new SCG.List<id> ();
+
+		public static id cls_ArrayWithObject (id anObject)
+		{
+			var a = new NSArray ();
+			a.objects.Add (anObject);
+			return a;
+		}
+
+		public NSArray InitWithArray (NSArray anArray)
+		{
+			objects.AddRange (anArray.objects);
+			return this;
+		}
+
+		public uint Count ()
+		{
+			return (uint)objects.Count;
+		}
+
+		public id ObjectAtIndex (uint index)
+		{
+			return objects [(int)index];
+		}
+
+		public bool ContainsObject (id anObject)
+		{
+			return IndexOfObject (anObject) != uint.MaxValue;
+		}
+
+		/// <summary>The lowest index whose object is equal to anObject; NSNotFound (uint.MaxValue, -1 as int) when none is.</summary>
+		public uint IndexOfObject (id anObject)
+		{
+			return (uint)objects.FindIndex (o => Equal (o, anObject));
+		}
+
+		public uint IndexOfObjectIdenticalTo (id anObject)
+		{
+			return (uint)objects.FindIndex (o => ReferenceEquals (o, anObject));
+		}
+
+		public bool IsEqualToArray (NSArray otherArray)
+		{
+			if (otherArray == null || otherArray.objects.Count != objects.Count)
+				return false;
+			for (int i = 0; i < objects.Count; i++)
+				if (!Equal (objects [i], otherArray.objects [i]))
+					return false;
+			return true;
+		}
+
+		public override bool IsEqual (id anObject)
+		{
+			return IsEqualToArray (anObject as NSArray);
+		}
+
+		public override uint Hash ()
+		{
+			return Count ();
+		}
 	}
 }

@@ -35,6 +35,35 @@ namespace GNUstep.Foundation
 		{
 		}
 
+		[System.ThreadStatic]
+		static System.Collections.Generic.List<NSAutoreleasePool> pools;
+		readonly System.Collections.Generic.List<id> objects = new System.Collections.Generic.List<id> ();
+
+		/// <summary>Makes this the thread's innermost pool.</summary>
+		public override id Init ()
+		{
+			(pools = pools ?? new System.Collections.Generic.List<NSAutoreleasePool> ()).Add (this);
+			return this;
+		}
+
+		/// <summary>Hands the object to the innermost pool; with no pool in place it just leaks, as in Objective-C.</summary>
+		public static void cls_AddObject (id anObject)
+		{
+			if (pools != null && pools.Count > 0)
+				pools [pools.Count - 1].objects.Add (anObject);
+		}
+
+		/// <summary>Releases what was autoreleased into it, then the pool itself.</summary>
+		public override void Release ()
+		{
+			if (pools != null)
+				pools.Remove (this);
+			foreach (var o in objects)
+				((INSObject)o).Release ();
+			objects.Clear ();
+			base.Release ();
+		}
+
 		private static Class _pclass = null;
 	}
 }

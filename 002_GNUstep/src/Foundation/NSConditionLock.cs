@@ -39,6 +39,8 @@ namespace GNUstep.Foundation {
 		}
 		
 		private static Class _pclass = null;
+		public virtual void Lock () { System.Threading.Monitor.Enter (this); }
+		public virtual void Unlock () { System.Threading.Monitor.Exit (this); }
 	}
 }
 #pragma warning restore 1591

@@ -125,6 +125,26 @@ namespace GNUstep.Foundation {
 		}
 		
 		private static Class _pclass = null;
+
+		internal byte[] bytes = new byte [0];
+
+		public NSData InitWithBytesLength (byte[] buffer, uint length)
+		{
+			bytes = new byte [length];
+			Array.Copy (buffer, bytes, length);
+			return this;
+		}
+
+		public uint Length ()
+		{
+			return (uint)bytes.Length;
+		}
+
+		/// <summary>Copies the bytes of range to the start of buffer.</summary>
+		public void GetBytesRange (byte[] buffer, NSRange range)
+		{
+			Array.Copy (bytes, range.location, buffer, 0, range.length);
+		}
 	}
 }
 #pragma warning restore 1591

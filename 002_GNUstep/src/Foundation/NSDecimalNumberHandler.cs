@@ -39,6 +39,8 @@ namespace GNUstep.Foundation {
 		}
 		
 		private static Class _pclass = null;
+		/// <summary>NSDecimalNoScale: no rounding to a scale.</summary>
+		public virtual short Scale () { return short.MaxValue; }
 	}
 }
 #pragma warning restore 1591

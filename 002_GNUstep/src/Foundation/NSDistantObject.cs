@@ -39,6 +39,8 @@ namespace GNUstep.Foundation {
 		}
 		
 		private static Class _pclass = null;
+		public virtual void EncodeWithCoder (NSCoder aCoder) { }
+		public virtual id InitWithCoder (NSCoder aDecoder) { return this; }
 	}
 }
 #pragma warning restore 1591

@@ -35,6 +35,27 @@ namespace GNUstep.Foundation
 		{
 		}
 
+		NSString name, reason;
+		NSDictionary userInfo;
+
+		public NSException InitWithNameReasonUserInfo (NSString aName, NSString aReason, NSDictionary aUserInfo)
+		{
+			name = aName;
+			reason = aReason;
+			userInfo = aUserInfo;
+			return this;
+		}
+
+		/// <summary>A new exception of that name and reason, wrapped for throwing.</summary>
+		internal static ObjectiveCException Raise (string aName, string aReason)
+		{
+			return new ObjectiveCException (new NSException ().InitWithNameReasonUserInfo (new NSString (aName), new NSString (aReason), null), aName + ": " + aReason);
+		}
+
+		public NSString Name () { return name; }
+		public NSString Reason () { return reason; }
+		public NSDictionary UserInfo () { return userInfo; }
+
 		private static Class _pclass = null;
 	}
 }

@@ -36,5 +36,41 @@ namespace GNUstep.Foundation
 		}
 
 		private static Class _pclass = null;
+
+		public void AddObject (id anObject)
+		{
+			objects.Add (anObject);
+		}
+
+		public void AddObjectsFromArray (NSArray otherArray)
+		{
+			objects.AddRange (otherArray.objects);
+		}
+
+		public void InsertObjectAtIndex (id anObject, uint index)
+		{
+			objects.Insert ((int)index, anObject);
+		}
+
+		public void ReplaceObjectAtIndexWithObject (uint index, id anObject)
+		{
+			objects [(int)index] = anObject;
+		}
+
+		public void RemoveObjectAtIndex (uint index)
+		{
+			objects.RemoveAt ((int)index);
+		}
+
+		/// <summary>Removes every object equal to anObject.</summary>
+		public void RemoveObject (id anObject)
+		{
+			objects.RemoveAll (o => Equal (o, anObject));
+		}
+
+		public void RemoveAllObjects ()
+		{
+			objects.Clear ();
+		}
 	}
 }

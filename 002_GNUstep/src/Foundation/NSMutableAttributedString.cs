@@ -37,5 +37,28 @@ namespace GNUstep.Foundation
 		}
 
 		private static Class _pclass = null;
+
+		public void AppendAttributedString (NSAttributedString attrString)
+		{
+			text += attrString.text;
+			attrs = System.Linq.Enumerable.ToArray (System.Linq.Enumerable.Concat (attrs, attrString.attrs));
+		}
+
+		public void SetAttributesRange (NSDictionary attributes, NSRange range)
+		{
+			for (uint i = range.location; i < range.location + range.length; i++)
+				attrs [i] = attributes;
+		}
+
+		public void AddAttributeValueRange (NSString name, id value, NSRange range)
+		{
+			for (uint i = range.location; i < range.location + range.length; i++) {
+				var d = new NSMutableDictionary ();
+				foreach (var e in attrs [i].entries)
+					d.entries [e.Key] = e.Value;
+				d.SetObjectForKey (value, name);
+				attrs [i] = d;
+			}
+		}
 	}
 }

@@ -36,5 +36,15 @@ namespace GNUstep.Foundation
 		}
 
 		private static Class _pclass = null;
+
+		public void SetObjectForKey (id anObject, id aKey)
+		{
+			entries [aKey] = anObject;
+		}
+
+		public void RemoveObjectForKey (id aKey)
+		{
+			entries.Remove (aKey);
+		}
 	}
 }

@@ -39,6 +39,34 @@ namespace GNUstep.Foundation {
 		}
 		
 		private static Class _pclass = null;
+
+		NSString name;
+		id anObject;
+		NSDictionary userInfo;
+
+		public static NSNotification cls_NotificationWithNameObjectUserInfo (NSString aName, id anObject, NSDictionary aUserInfo)
+		{
+			var n = new NSNotification ();
+			n.name = aName;
+			n.anObject = anObject;
+			n.userInfo = aUserInfo;
+			return n;
+		}
+
+		public NSString Name ()
+		{
+			return name;
+		}
+
+		public id Object ()
+		{
+			return anObject;
+		}
+
+		public NSDictionary UserInfo ()
+		{
+			return userInfo;
+		}
 	}
 }
 #pragma warning restore 1591

@@ -62,6 +62,37 @@ namespace GNUstep.Foundation {
 		public event GNUstep.Foundation.NSCallback Notification{add{Init(this);eventQueue+=value;}remove{eventQueue-=value;}}
 		
 		private static Class _pclass = null;
+
+		private static readonly NSNotificationCenter defaultCenter = new NSNotificationCenter ();
+
+		public static NSNotificationCenter cls_DefaultCenter ()
+		{
+			return defaultCenter;
+		}
+
+		/// <summary>Hooks the center's deliveries to its Notification event; doing it again changes nothing.</summary>
+		private unsafe void Init (NSNotificationCenter center)
+		{
+			if (center.myCallback == null)
+				center.myCallback = center.NetNotifyed;
+		}
+
+		/// <summary>Delivers the notification, by its handle, to the center's observers.</summary>
+		public unsafe void PostNotification (NSNotification notification)
+		{
+			if (myCallback != null)
+				myCallback (notification._handle);
+		}
+
+		public void PostNotificationNameObject (NSString aName, id anObject)
+		{
+			PostNotificationNameObjectUserInfo (aName, anObject, null);
+		}
+
+		public void PostNotificationNameObjectUserInfo (NSString aName, id anObject, NSDictionary aUserInfo)
+		{
+			PostNotification (NSNotification.cls_NotificationWithNameObjectUserInfo (aName, anObject, aUserInfo));
+		}
 		
 		private unsafe delegate void NSInternalCallback(objc_object* p0);
 	}

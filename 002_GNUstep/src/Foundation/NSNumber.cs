@@ -39,6 +39,15 @@ namespace GNUstep.Foundation {
 		}
 		
 		private static Class _pclass = null;
+
+		public static NSNumber cls_NumberWithInt (int value) { return new NSNumber { value = (double)value }; }
+		public static NSNumber cls_NumberWithFloat (float value) { return new NSNumber { value = (double)value }; }
+		public static NSNumber cls_NumberWithDouble (double value) { return new NSNumber { value = value }; }
+		public static NSNumber cls_NumberWithBool (bool value) { return new NSNumber { value = value ? 1.0 : 0.0 }; }
+		public int IntValue () { return (int)DoubleValue (); }
+		public float FloatValue () { return (float)DoubleValue (); }
+		public double DoubleValue () { return value == null ? 0 : (double)value; }
+		public bool BoolValue () { return DoubleValue () != 0; }
 	}
 }
 #pragma warning restore 1591

@@ -39,6 +39,15 @@ namespace GNUstep.Foundation {
 		}
 		
 		private static Class _pclass = null;
+		public virtual bool ConformsToProtocol (Protocol aProtocol) { return false; }
+		public virtual uint RetainCount () { return (uint)ObjC.Runtime.object_getRetainCount (Handle); }
+		public virtual bool IsKindOfClass (id aClass) { for (Class c = Class (); c != null; c = c.Superclass) if (c == aClass) return true; return false; }
+		public virtual bool IsMemberOfClass (id aClass) { return Class () == aClass; }
+		public virtual bool IsProxy () { return true; }
+		public virtual id Retain () { ObjC.Runtime.objc_retain (Handle); return this; }
+		public virtual void Release () { ObjC.Runtime.objc_release (Handle); }
+		public virtual id Autorelease () { NSAutoreleasePool.cls_AddObject (this); return this; }
+		public virtual id Self () { return this; }
 	}
 }
 #pragma warning restore 1591

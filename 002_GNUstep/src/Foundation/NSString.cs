@@ -64,7 +64,7 @@ namespace GNUstep.Foundation
 			return this;
 		}
 
-		public static explicit operator string (NSString s)
+		public static implicit operator string (NSString s)
 		{
 			if (s != null)
 				return s.ToString ();
@@ -74,7 +74,7 @@ namespace GNUstep.Foundation
 		/// <summary>
 		/// Null maps to null in both directions instead of throwing.
 		/// </summary>
-		public static explicit operator NSString (string s)
+		public static implicit operator NSString (string s)
 		{
 			if (s != null)
 				return new NSString (s);
@@ -82,5 +82,39 @@ namespace GNUstep.Foundation
 		}
 
 		private static Class _pclass = null;
+
+		internal string value = "";
+
+		/// <summary>Takes the first length characters of chars.</summary>
+		public NSString InitWithCharactersLength (string chars, uint length)
+		{
+			value = chars.Substring (0, (int)length);
+			return this;
+		}
+
+		public uint Length ()
+		{
+			return (uint)value.Length;
+		}
+
+		public void GetCharacters (System.Text.StringBuilder buffer)
+		{
+			buffer.Append (value);
+		}
+
+		public bool IsEqualToString (NSString aString)
+		{
+			return aString != null && aString.value == value;
+		}
+
+		public override bool IsEqual (id anObject)
+		{
+			return IsEqualToString (anObject as NSString);
+		}
+
+		public override uint Hash ()
+		{
+			return (uint)value.GetHashCode ();
+		}
 	}
 }

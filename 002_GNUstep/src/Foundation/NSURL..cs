@@ -39,5 +39,11 @@ namespace GNUstep.Foundation
         public NSURL () {}
         
 		private static Class _pclass = null;
+		// Messages the stand-in runtime holds no method for.
+		void INSURLHandleClient.URLHandleResourceDataDidBecomeAvailable (NSURLHandle _sender, NSData _newData) { throw Unrecognized ("URLHandleResourceDataDidBecomeAvailable"); }
+		void INSURLHandleClient.URLHandleResourceDidBeginLoading (NSURLHandle _sender) { throw Unrecognized ("URLHandleResourceDidBeginLoading"); }
+		void INSURLHandleClient.URLHandleResourceDidFailLoadingWithReason (NSURLHandle _sender, NSString _reason) { throw Unrecognized ("URLHandleResourceDidFailLoadingWithReason"); }
+		void INSURLHandleClient.URLHandleResourceDidFinishLoading (NSURLHandle _sender) { throw Unrecognized ("URLHandleResourceDidFinishLoading"); }
+		void INSURLHandleClient.URLHandleResourceDidCancelLoading (NSURLHandle _sender) { throw Unrecognized ("URLHandleResourceDidCancelLoading"); }
 	}
 }

@@ -39,6 +39,28 @@ namespace GNUstep.Foundation {
 		}
 		
 		private static Class _pclass = null;
+
+		internal object value;
+
+		public static NSValue cls_ValueWithPoint (NSPoint aPoint) { return new NSValue { value = aPoint }; }
+		public static NSValue cls_ValueWithSize (NSSize aSize) { return new NSValue { value = aSize }; }
+		public static NSValue cls_ValueWithRect (NSRect aRect) { return new NSValue { value = aRect }; }
+		public static NSValue cls_ValueWithRange (NSRange aRange) { return new NSValue { value = aRange }; }
+		public NSPoint PointValue () { return (NSPoint)value; }
+		public NSSize SizeValue () { return (NSSize)value; }
+		public NSRect RectValue () { return (NSRect)value; }
+		public NSRange RangeValue () { return (NSRange)value; }
+
+		public override bool IsEqual (id anObject)
+		{
+			var v = anObject as NSValue;
+			return v != null && Equals (v.value, value);
+		}
+
+		public override uint Hash ()
+		{
+			return value == null ? 0 : (uint)value.GetHashCode ();
+		}
 	}
 }
 #pragma warning restore 1591

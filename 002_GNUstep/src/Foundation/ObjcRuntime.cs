@@ -16,8 +16,9 @@ namespace GNUstep.Foundation
   public sealed class ObjcRuntime {
     /* Table of objects allocated in Objective C, indexed by their Objective C object
      * pointer values. */
-    static Dictionary <int, WeakReference> objects = new Dictionary <int, WeakReference>();
+    static Dictionary <nint, WeakReference> objects = new Dictionary <nint, WeakReference>();
     static NSAutoreleasePool memory_pool;
+    static int sweepAt = 4096;
 
     //
     // This function returns the .NET virtual object representing
@@ -40,9 +41,8 @@ namespace GNUstep.Foundation
 	WeakReference wr = null;
 	id obj = null;
 
-	// Keys are the pointer cut to an int, so Register, Unregister and this lookup must all use the
-	// same cast.
-	int oid_int = (int)oid;
+	// Register, Unregister and this lookup all key by the whole pointer.
+	nint oid_int = (nint)oid;
 	if(objects.TryGetValue(oid_int, out wr)){
 	  try {
 	    obj = (id)wr.Target;
@@ -56,7 +56,7 @@ namespace GNUstep.Foundation
 	  return Class.GetClass((objc_class *)oid);
 	} else {
 	  // Reads the object's first word as its class pointer.
-	  Class _class = Class.GetClass(*(int *)oid); // must create the ClassObject when accessing isa
+	  Class _class = Class.GetClass(*(nint *)oid); // must create the ClassObject when accessing isa
 	  if (_class == null) {
 	    throw new ObjectiveCException ("No class for Object");
 	  }
@@ -74,7 +74,13 @@ namespace GNUstep.Foundation
       try {
 	nint h = obj.Handle;
 	// The indexer overwrites any earlier entry for the same pointer.
-	objects [(int)h] = new WeakReference(obj);
+	objects [h] = new WeakReference(obj);
+	ObjC.Runtime.object_setWrapper (h, obj);
+	// Wrappers die unseen, so the table is swept whenever it has doubled since the last sweep.
+	if (objects.Count >= sweepAt) {
+	  ClearDeadIds ();
+	  sweepAt = Math.Max (4096, 2 * objects.Count);
+	}
       } finally {
 	System.Threading.Monitor.Exit(objects);
       }
@@ -86,7 +92,8 @@ namespace GNUstep.Foundation
       System.Threading.Monitor.Enter(objects);
       try {
 	nint h = obj.Handle;
-	objects.Remove ((int)h);
+	objects.Remove (h);
+	ObjC.Runtime.object_setWrapper (h, null);
       } finally {
 	System.Threading.Monitor.Exit(objects);
       }
@@ -103,14 +110,18 @@ namespace GNUstep.Foundation
       try {
 	// Dead keys are gathered first and removed afterwards, because removing while enumerating the
 	// dictionary throws.
-	var removelist = new List<int>(objects.Count);
+	var removelist = new List<nint>(objects.Count);
 	var kenum = objects.Keys.GetEnumerator();
 	while (kenum.MoveNext()) {
 	  if(!objects[kenum.Current].IsAlive)
 	    removelist.Add(kenum.Current);
 	}
-	for (int i=0; i < removelist.Count; i++)
+	// A dead wrapper held the last reference (while others hold one the runtime keeps it alive),
+	// so its object is released with it.
+	for (int i=0; i < removelist.Count; i++) {
 	  objects.Remove(removelist [i]);
+	  ObjC.Runtime.objc_release (removelist [i]);
+	}
       } finally {
 	System.Threading.Monitor.Exit(objects);
       }

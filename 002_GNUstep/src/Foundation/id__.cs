@@ -27,6 +27,31 @@ namespace GNUstep.Foundation
     }
 
 
+    /// <summary>
+    /// Allocates the native object of this wrapper's class; the wrapper owns its one reference.
+    /// </summary>
+    public id ()
+    {
+		Class c = Class ();
+		if (c == null)
+			return;
+		unsafe {
+			_handle = (objc_object*)ObjC.Runtime.class_createInstance ((IntPtr)c.ClassHandle, 0);
+		}
+		ObjcRuntime.Register (this);
+    }
+
+    /// <summary>What the runtime raises for a message it holds no method for.</summary>
+    internal ObjectiveCException Unrecognized (string selector)
+    {
+		return NSException.Raise ("NSInvalidArgumentException", string.Format ("-[{0} {1}]: unrecognized selector sent to instance 0x{2:x}", GetType ().Name, selector, (long)Handle));
+    }
+
+    public virtual NSString Description ()
+    {
+		return new NSString (string.Format ("<{0}: 0x{1:x}>", Class () == null ? GetType ().Name : Class ().Name, (long)Handle));
+    }
+
 	//
 	// Method to be implemented in all bound classes.
     public virtual Class Class()

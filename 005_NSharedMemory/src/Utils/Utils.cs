@@ -105,6 +105,9 @@ namespace NSharedMemory.Utils {
 		}
 
 		public void Dispose() {
+			// The listener must go before the stream it reads: left alone it would read past the
+			// closed stream and end the process with EndOfStreamException.
+			Stop();
 			reader.Close();
 		}
 
@@ -264,12 +267,13 @@ namespace NSharedMemory.Utils {
 		}
 		public override int Read(byte []buf,int offset,int len) {
 			// Once the peer has closed and nothing is left to read, both buffers are released
-			// before -1 is returned.
+			// and 0 tells the end of the stream, as the Stream contract has it.
 			if(Closed && Available==0) {
 				Close();
-				return -1;
+				return 0;
 			}
-			return inbuf.Read(buf,offset,len);
+			int n = inbuf.Read(buf,offset,len);
+			return n<0 ? 0 : n;
 		}
 		public override int ReadByte() {
 			return inbuf.ReadByte();

@@ -14,7 +14,7 @@ namespace ZendeRel.Controls
 
             dateTimePickerMonthView.SelectedDateTimeChanged += new EventHandler(dateTimePickerMonthView_SelectedDateTimeChanged);
             timeEditor.ValueChanged += new EventHandler(timeEditor_ValueChanged);
-            _enableTimeEditing = false;
+            EnableTimeEditing = false;
         }
 
         private void timeEditor_ValueChanged(object sender, EventArgs e)

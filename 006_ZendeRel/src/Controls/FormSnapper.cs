@@ -36,6 +36,7 @@ namespace ZendeRel.Controls
         /// the slave by the difference from it.
         /// </summary>
         Point masterPosition;
+        bool placing;
 
         /// <summary>
         /// Creates a new instance of <see cref="FormSnapper"/>, taking GetDisplayRect as the source for the master form snapping rectangle.
@@ -266,7 +267,7 @@ namespace ZendeRel.Controls
             // it is.
             if (edge != SnapEdge.None)
             {
-                Slave.Bounds = slaveBounds;
+                Place(slaveBounds);
             }
         }
 
@@ -283,7 +284,7 @@ namespace ZendeRel.Controls
             Rectangle rect = Slave.Bounds;
             // The result is kept inside the working area of the screen that shows the master.
             SnapRect(SnapEdge, Screen.FromControl(Master).WorkingArea, GetInsideRect(), GetOutsideRect(), ref rect);
-            slave.Bounds = rect;
+            Place(rect);
         }
 
         /// <summary>
@@ -303,6 +304,7 @@ namespace ZendeRel.Controls
                     // Reading Slave.Handle creates the handle if needed, and from here the slave's
                     // messages pass through the tracker.
                     tracker.AssignHandle(Slave.Handle);
+                    Slave.LocationChanged += slave_Moved;
                     autoSnapping = true;
                     // Baseline for the delta applied in master_Moved.
                     masterPosition = Master.Location;
@@ -313,6 +315,8 @@ namespace ZendeRel.Controls
                     // AutoSnapping to false again; with the flag already false, that call returns
                     // at the equality check instead of recursing.
                     autoSnapping = false;
+                    if (slave != null)
+                        slave.LocationChanged -= slave_Moved;
                     tracker.ReleaseHandle();
                 }
                 // In both cases the edge is forgotten, so the slave follows the master only after
@@ -322,6 +326,20 @@ namespace ZendeRel.Controls
         }
 
         void master_Moved(object sender, EventArgs e)
+        {
+            // Mono raises the move before the window's screen position has changed, so the slave
+            // follows once the move has been carried out.
+            if (master != null && master.IsHandleCreated)
+            {
+                master.BeginInvoke(new MethodInvoker(FollowMaster));
+            }
+            else
+            {
+                FollowMaster();
+            }
+        }
+
+        void FollowMaster()
         {
             // Does nothing once disposed.
             if (slave == null)
@@ -337,11 +355,43 @@ namespace ZendeRel.Controls
                 // the slave by (30,-10) before it is snapped again.
                 rect.Location += new Size(p.X - p0.X, p.Y - p0.Y);
                 SnapRect(SnapEdge, Screen.FromControl(Master).WorkingArea, GetInsideRect(), GetOutsideRect(), ref rect);
-                Slave.Location = rect.Location;
+                Place(new Rectangle(rect.Location, Slave.Size));
             }
             // Updated even when the slave is not snapped, so the next delta starts from the
             // current position.
             masterPosition = Master.Location;
+        }
+
+        /// <summary>Moves the slave without taking the move for one by the user.</summary>
+        void Place(Rectangle bounds)
+        {
+            placing = true;
+            try
+            {
+                Slave.Bounds = bounds;
+            }
+            finally
+            {
+                placing = false;
+            }
+        }
+
+        /// <summary>
+        /// X11 sends no WM_MOVING while a window is dragged, so there the move that has happened
+        /// is snapped instead; elsewhere it is already snapped and stays where it is.
+        /// </summary>
+        void slave_Moved(object sender, EventArgs e)
+        {
+            if (placing || slave == null)
+            {
+                return;
+            }
+            Point p = slave.Location;
+            OnSlaveMoving(ref p);
+            if (p != slave.Location)
+            {
+                Place(new Rectangle(p, slave.Size));
+            }
         }
 
         void master_Resized(object sender, EventArgs e)

@@ -226,9 +226,11 @@ namespace ZendeRel.Controls {
                     return;
                 }
                 selections.Remove(range);
-                // This piece stays empty when the stored range starts inside the removal range;
-                // the Range ordering of its bounds decides what is kept in that case.
-                selections.Add(new Range(range.Minimum, r.Minimum - 1));
+                // The piece below the removal range is kept only when the stored range starts
+                // below it.
+                if (range.Minimum < r.Minimum) {
+                    selections.Add(new Range(range.Minimum, r.Minimum - 1));
+                }
                 if (range.Maximum > r.Maximum) {
                     selections.Add(new Range(r.Maximum + 1, range.Maximum));
                 }

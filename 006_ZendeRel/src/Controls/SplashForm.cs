@@ -6,6 +6,7 @@ namespace ZendeRel.Controls
     public class SplashForm : Form
     {
         private Thread localUiThread;
+        private volatile bool hideRequested;
 
         public void ShowSplash()
         {
@@ -16,16 +17,21 @@ namespace ZendeRel.Controls
             localUiThread = new Thread(new ThreadStart(delegate
             {
                 this.TopMost = true;
+                // A hide requested before the handle existed is carried out once it is shown.
+                this.Shown += delegate { if (hideRequested) this.Close(); };
                 this.ShowDialog();
             }));
             localUiThread.Name = "SplashForm";
             localUiThread.Priority = ThreadPriority.AboveNormal;
+            localUiThread.SetApartmentState(ApartmentState.STA);
             localUiThread.Start();
         }
 
         public void HideSplash()
         {
             if (localUiThread == null) return;
+            hideRequested = true;
+            if (!this.IsHandleCreated) return;
             
             // Close is marshalled onto the splash thread that owns the form's handle.
             this.BeginInvoke(new MethodInvoker(delegate

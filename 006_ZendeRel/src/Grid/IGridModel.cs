@@ -11,4 +11,11 @@ namespace ZendeRel.Grid
         event GridEventHandler GridChanged;
     }
 
+
+    /// <summary>A grid model whose rows are the items of a list.</summary>
+    public interface IGridListModel
+    {
+        object this[int row] { get; set; }
+        System.Collections.IList Data { get; set; }
+    }
 }

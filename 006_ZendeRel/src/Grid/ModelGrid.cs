@@ -6,11 +6,16 @@ using DevComponents.DotNetBar;
 
 namespace ZendeRel.Grid
 {
+    /// <summary>
+    /// Single selects one cell, Row one whole row; Multiple and Continuous select whole rows,
+    /// any set of them or one unbroken range.
+    /// </summary>
     public enum GridSelectionMode
     {
         Single,
         Multiple,
-        Continuous
+        Continuous,
+        Row
     }
     
     public enum GridSelectionKind
@@ -22,9 +27,11 @@ namespace ZendeRel.Grid
 
     public enum ResizeMode
     {
-        NoResize,
-        ResizeWithHeader,
-        ResizeWithGrid,
-        AutoResize,
+        NoResize = 0,
+        ResizeWithHeader = 1,
+        ResizeWithGrid = 2,
+        AutoResize = 4,
+        /// <summary>Columns are resized by dragging their border in the header or in the grid.</summary>
+        Both = ResizeWithHeader | ResizeWithGrid,
     }
 }

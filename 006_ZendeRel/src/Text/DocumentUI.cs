@@ -278,8 +278,9 @@ namespace ZendeRel.Text
             {
                 wysiwygModel = null;
                 // The curve is moved to the origin before comparing and storing, and its width
-                // becomes the wrap width.
-                value = PathCrawler.MoveTo(value, new PointF(0, 0));
+                // becomes the wrap width; null turns curve mode off.
+                if (value != null)
+                    value = PathCrawler.MoveTo(value, new PointF(0, 0));
                 if (object.Equals(gPath, value))
                     return;
                 // This instance disposes the path it held before, so a path handed in here should
@@ -1093,9 +1094,10 @@ namespace ZendeRel.Text
                 if (prevLine != null)
                 {
                     ea.Line = prevLine;
-                    line.GetCharBoxInfo(ea, lineOffset,
+                    prevLine.GetCharBoxInfo(ea, offset - 1 - prevLine.TextOffset,
                         out x, out width, out height, out dHeight);
-                    
+                    x += ((WordWrap) ? prevLine.LineStart : 0) + prevLine.Indent;
+
                     // The previous box ends at the caret, so its x is moved to the right edge and
                     // its width is made negative.
                     x += width;

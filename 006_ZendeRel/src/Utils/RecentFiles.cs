@@ -52,7 +52,7 @@ namespace ZendeRel.Utils
             {
                 // Values "File 0", "File 1" and onward are read in order. The first missing value
                 // ends the read, while empty strings are skipped without ending it.
-                for (int i = 0; i < max; i++)
+                for (int i = 0; i < maxCount; i++)
                 {
                     string name = string.Format("File {0}", i);
                     string value = rk.GetValue(name) as string;

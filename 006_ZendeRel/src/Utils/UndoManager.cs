@@ -5,18 +5,6 @@ namespace ZendeRel.Utils
 	using System.Collections.Generic;
 	using MineTro.Utils;
 
-	/// <summary>
-	/// Represents an action to be undone
-	/// </summary>
-	/// <returns>whether the undo was successful.</returns>
-	/// <exception cref="UndoException">if the undo was not possible</exception>
-	public delegate bool UndoAction();
-	
-	/// <summary>
-	/// Represents an action to undo that can fail by throwing an exception
-	/// </summary>
-	public delegate void SimpleAction();
-
 
 	/// <summary>
 	/// Groups undo actions together

@@ -1,6 +1,6 @@
 namespace MineTro.Datas {
 	
-	public class NMResource : GNUstep.Foundation.NSObject {
+	public partial class NMResource : GNUstep.Foundation.NSObject {
 		
 		static unsafe GNUstep.Foundation.id NCreateInstance (GNUstep.Foundation.objc_object * oid)
 		{

@@ -1,6 +1,6 @@
 namespace MineTro.Datas {
 	
-	public class NMTextArea : NMGraphic {
+	public partial class NMTextArea : NMGraphic {
 		
 		static unsafe GNUstep.Foundation.id NCreateInstance (GNUstep.Foundation.objc_object * oid)
 		{

@@ -1,0 +1,10 @@
+namespace NScribe
+{
+	/// <summary>
+	/// Managed equivalent of the SCRIPT_CONTROL structure.
+	/// </summary>
+	public struct ScriptControl
+	{
+		private uint _value;
+	}
+}
