@@ -9,11 +9,6 @@ namespace Tests.FenroTix
     /// </summary>
     public class EngineTests
     {
-        public EngineTests()
-        {
-            NativeStandIns.Beside(typeof(WebEngine));
-        }
-
         [Fact]
         public void PurchaseIsRefusedWithTheEnginesErrorCode()
         {

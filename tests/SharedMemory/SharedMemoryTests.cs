@@ -13,11 +13,6 @@ namespace Tests.SharedMemory
     /// </summary>
     public class SharedMemoryTests
     {
-        public SharedMemoryTests()
-        {
-            NativeStandIns.Beside(typeof(SingleApp));
-        }
-
         [Fact]
         public void SecondStartHandsItsCommandToTheFirstWhichCanEnd()
         {

@@ -74,7 +74,7 @@ namespace MineTro.Datas.XmlPasteboard
 			b.Own(b.text);
 			b.Own(b.image);
 			foreach (XElement g in x.Elements("linked")) { NMGraphic lg = ReadGraphic(g); b.Own(lg); b.linked.Add(lg); }
-			foreach (XElement t in x.Elements("nothing")) b.texts.Add(Fill(new NMAttachedText { branch = b }, t));
+			foreach (XElement t in x.Elements("note")) b.texts.Add(Fill(new NMAttachedText { branch = b }, t));
 			foreach (XElement c in x.Elements("branch")) { NMMapBranch cb = ReadBranch(c, list); cb.parent = b; b.children.Add(cb); }
 			return b;
 		}

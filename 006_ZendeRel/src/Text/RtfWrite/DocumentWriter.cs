@@ -47,6 +47,7 @@ namespace ZendeRel.Text.RtfWrite
                     case TextAlignment.Left: rtfdoc.SetTextAlign(WordTextAlign.Left); break;
                     case TextAlignment.Right: rtfdoc.SetTextAlign(WordTextAlign.Right); break;
                     case TextAlignment.Center: rtfdoc.SetTextAlign(WordTextAlign.Center); break;
+                    case TextAlignment.Justified: rtfdoc.SetTextAlign(WordTextAlign.Justified); break;
                 }
 
                 // now find all stylistic changes within this line and apply each

@@ -1,0 +1,82 @@
+using System.IO;
+using System.IO.Compression;
+using System.Text;
+using MineTro.Datas;
+using MineTro.GUI;
+using MineTro.GUI.ImportExports;
+using Xunit;
+
+namespace Tests.MineTro
+{
+    public class ImportExportTests
+    {
+        static string Temp(string name, string content)
+        {
+            string path = Path.Combine(Path.GetTempPath(), name);
+            File.WriteAllText(path, content, Encoding.UTF8);
+            return path;
+        }
+
+        // Root text, then each child in brackets: "Trip[Pack[Tent]Drive]".
+        static string Shape(NMMapBranch b)
+        {
+            string s = (string)b.EnclosedTextArea().Text().String();
+            if (b.CountOfChildren() == 0)
+                return s;
+            s += "[";
+            foreach (NMMapBranch c in b.Children())
+                s += Shape(c);
+            return s + "]";
+        }
+
+        static NMMap FirstMap(NMMapsDoc doc)
+        {
+            return (NMMap)doc.ObjectInMapsAtIndex(0);
+        }
+
+        [Fact]
+        public void OpmlImportsAndMindManagerXmlRoundTrips()
+        {
+            string opml = Temp("t.opml", "<opml version=\"2.0\"><head><title>Trip</title></head><body>"
+                + "<outline text=\"Pack\"><outline text=\"Tent\"/></outline><outline text=\"Drive\"/></body></opml>");
+            NMMapsDoc doc = new OpmlReader().LoadFile(opml);
+            Assert.Equal("Trip[Pack[Tent]Drive]", Shape(FirstMap(doc).Root()));
+            Assert.False(doc.UndoManager().CanUndo());
+
+            string mm = Path.Combine(Path.GetTempPath(), "t.xml");
+            new MindManagerXMLImport().Save(FirstMap(doc), mm);
+            Assert.Equal("Trip[Pack[Tent]Drive]", Shape(FirstMap(new MindManagerXMLImport().LoadFile(mm)).Root()));
+            Assert.Throws<System.FormatException>(() => new OpmlReader().LoadFile(mm));
+        }
+
+        [Fact]
+        public void OmniOutlinerImportsCompressedFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "t.oo3");
+            using (Stream f = File.Create(path))
+            using (StreamWriter w = new StreamWriter(new GZipStream(f, CompressionMode.Compress)))
+                w.Write("<outline xmlns=\"http://www.omnigroup.com/namespace/OmniOutliner/v3\"><root><item><values><text><p><run><lit>Plan</lit></run></p></text></values>"
+                    + "<children><item><values><text><p><run><lit>Step </lit></run><run><lit>one</lit></run></p></text></values></item></children></item></root></outline>");
+            Assert.Equal("Plan[Step one]", Shape(FirstMap(new OmniOutlineImport().LoadFile(path)).Root()));
+        }
+    }
+
+    public class BridgeTests
+    {
+        [Fact]
+        public void ModelNotificationReachesObserver()
+        {
+            NMMapsDoc doc = NMHelper.CreateDocument();
+            object sender = null;
+            System.Action<global::GNUstep.Foundation.NSNotification> h = n => sender = n.Object();
+            ObjectiveCBridge.Observers["UpdateMapTabsNotification"] += h;
+            NMHelper.CreateMap(doc);
+            Assert.Same(doc, sender);
+            Assert.Equal(2u, doc.CountOfMaps());
+            ObjectiveCBridge.Observers["UpdateMapTabsNotification"] -= h;
+            sender = null;
+            NMHelper.CreateMap(doc);
+            Assert.Null(sender);
+        }
+    }
+}
