@@ -50,6 +50,26 @@ namespace Tests.MineTro
         }
 
         [Fact]
+        public void RtfExportReadsBackAsOutline()
+        {
+            NMMapsDoc doc = new OpmlReader().LoadFile(Temp("r.opml", "<opml><head/><body><outline text=\"Trip\"><outline text=\"Pack {x}\"/></outline></body></opml>"));
+            NMMapBranch pack = (NMMapBranch)FirstMap(doc).Root().ObjectInChildrenAtIndex(0);
+            NMAttachedText note = new NMAttachedText();
+            note.InitWithCategoryAndUndoManager("Notes", doc.UndoManager());
+            note.SetText(new global::GNUstep.Foundation.NSAttributedString().InitWithString("bring water"));
+            pack.InsertObjectInAttachedTextArrayAtIndex(note, 0);
+            string path = Path.Combine(Path.GetTempPath(), "t.rtf");
+            new RtfExports().Save(FirstMap(doc), path);
+            using (var box = new System.Windows.Forms.RichTextBox())
+            {
+                box.LoadFile(path);
+                Assert.Equal("Trip\nPack {x}\nbring water", box.Text.Trim());
+                box.Rtf = RtfExports.ToRtf(doc, TX_INCL.TX_INCL_TEXT);
+                Assert.Equal("Trip\nPack {x}", box.Text.Trim());
+            }
+        }
+
+        [Fact]
         public void OmniOutlinerImportsCompressedFile()
         {
             string path = Path.Combine(Path.GetTempPath(), "t.oo3");

@@ -142,7 +142,6 @@ namespace SyvoRa.Licensing
             // buttonPurchase
             // 
             resources.ApplyResources(this.buttonPurchase, "buttonPurchase");
-            this.buttonPurchase.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.buttonPurchase.Name = "buttonPurchase";
             this.buttonPurchase.UseVisualStyleBackColor = true;
             this.buttonPurchase.Click += new System.EventHandler(this.buttonPurchase_Click);
