@@ -48,6 +48,7 @@ namespace SyvoRa {
             }
             if (key == KeyRapidFireMode) {
                 context.RapidFireMode = !context.RapidFireMode;
+                return true;
             }
 
             // Returning true tells the caller the key was consumed; a false result lets it pass

@@ -499,7 +499,7 @@ namespace SyvoRa
         }
 
         /// <summary>
-        /// The text in parentheses is whatever key AppShortcut.KeyFindAgain formats to. It is
+        /// The text in parentheses is whatever key AppShortcut.KeyFind formats to. It is
         /// recomputed on every read, like the other AppShortcut-based popups.
         /// </summary>
         public static SuperTooltipInfo ToolsFind
@@ -509,7 +509,7 @@ namespace SyvoRa
                 return CreateNewInfo(string.Format(
                     "{0} ({1})", MsgStr.ShowHideFindWindow,
                     AppShortcut.ShortcutToString(
-                    AppShortcut.KeyFindAgain)));
+                    AppShortcut.KeyFind)));
             }
         }
 

@@ -616,7 +616,7 @@ namespace SyvoRa
 
         private void buttonPreferences_Click(object sender, EventArgs e)
         {
-            Preferences.ShowDialog();
+            Preferences.ShowPreference();
         }
 
         private void buttonExit_Click(object sender, EventArgs e)
@@ -994,9 +994,9 @@ namespace SyvoRa
             PersistMapOrder();
             NSString fname = Document.Filename();
             // A document that was never saved goes through Save As. Its result, including a
-            // cancelled dialog, is returned.
+            // cancelled dialog, is returned. Autosave has no file to write it to and opens no dialog.
             if (fname == null || fname.Length() == 0)
-                return SaveAs();
+                return !AutoSaveManager.IsAutosaving && SaveAs();
             string filename = fname.ToString();
             try
             {
@@ -1092,9 +1092,9 @@ namespace SyvoRa
                 dialog.Filter = FileFilter;
                 if (dialog.ShowDialog(this) != DialogResult.OK)
                     return false;
-                // The result of Save is not checked, so the new name is stored on the document and
-                // true is returned even if writing failed.
-                Save(Document, dialog.FileName);
+                // Nothing written (demo mode, an IO error) keeps the document's old name.
+                if (!Save(Document, dialog.FileName))
+                    return false;
                 Document.SetMDFilename(new NSString(dialog.FileName));
                 return true;
             }
@@ -1598,7 +1598,7 @@ namespace SyvoRa
         {
             // The flag makes the method skip reentrant calls, because moving maps raises the tab
             // update notification.
-            if (Document == null && _persistingMapOrder)
+            if (Document == null || _persistingMapOrder)
                 return;
             _persistingMapOrder = true;
 
@@ -2543,7 +2543,33 @@ namespace SyvoRa
 		public bool FullscreenMode
         {
             get { return _fullScreenMode; }
-            set { }
+            set
+            {
+                if (_fullScreenMode == value)
+                    return;
+                _fullScreenMode = value;
+                if (value)
+                {
+                    // The window covers its screen without a border and the ribbon shrinks to its
+                    // tabs; the previous state comes back when the mode ends.
+                    _lastWindowState = WindowState;
+                    _lastBounds = Bounds;
+                    _ribbonControlHeight = ribbonControl1.Height;
+                    WindowState = FormWindowState.Normal;
+                    FormBorderStyle = FormBorderStyle.None;
+                    Bounds = Screen.FromControl(this).Bounds;
+                    ribbonControl1.Height = ribbonControl1.RibbonStrip.Height;
+                }
+                else
+                {
+                    FormBorderStyle = FormBorderStyle.Sizable;
+                    Bounds = _lastBounds;
+                    WindowState = _lastWindowState;
+                    ribbonControl1.Height = _ribbonControlHeight;
+                }
+                if (FullscreenModeChanged != null)
+                    FullscreenModeChanged(this, EventArgs.Empty);
+            }
         }
 
 		public SyvoRa.Panels.HelperWindowCommand<SyvoRa.Windows.Navigator> NavigatorWindow

@@ -19,7 +19,7 @@ namespace SyvoRa.Panels
         {
             this.InitializeComponent();
             this.BackColor = ControlUserSettings.Instance.DefaultContainerBackgroundColor;
-            this.checkMakeDefault.Text = MineTro.Resources.MsgStr.MakeThisTheDefault;
+            this.checkMakeDefault.Text = MsgStr.MakeThisTheDefault;
         }
 
 

@@ -101,7 +101,7 @@ namespace SyvoRa.Panels
             foreach (NMMapBranch branch in map.SelectedBranches())
             {
                 branch.PublicSetChildrenOutlineNumbersReset(
-                    !checkBoxResetChildrenOutlineNumbers.Checked);
+                    checkBoxResetChildrenOutlineNumbers.Checked);
             }
             UpdateUI();
         }

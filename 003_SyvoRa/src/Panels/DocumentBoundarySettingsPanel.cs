@@ -13,6 +13,7 @@ namespace SyvoRa.Panels
         public DocumentBoundarySettingsPanel(IUIContext context) : base(context)
         {
             InitializeComponent();
+            this.UpdateFromDocument();
             this.boundarySettingsControl.BoundarySettingChanged += new System.EventHandler(this.boundarySettingsControl1_BoundarySettingChanged);
         }
 
@@ -44,7 +45,7 @@ namespace SyvoRa.Panels
         private void OnBoundarySettingChanged(NSNotification n)
         {
             var changed = n.Object();
-            if (changed == null || ((object)changed != (object)GetMapsDoc()))
+            if ((object)changed != null && (object)changed == (object)GetMapsDoc())
             {
                 this.UpdateFromDocument();
             }

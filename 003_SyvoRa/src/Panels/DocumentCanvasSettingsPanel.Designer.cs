@@ -29,7 +29,7 @@ namespace SyvoRa.Panels
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DocumentCanvasSettingsPanel));
-            this.canvasSettingsControl = new MineTro.GUI.CanvasSettingsControl();
+            this.canvasSettingsControl = new SyvoRa.Panels.CanvasSettingsControl();
             this.SuspendLayout();
             // 
             // canvasSettingsControl
@@ -44,7 +44,7 @@ namespace SyvoRa.Panels
             this.canvasSettingsControl.ImageYOffset = 0F;
             this.canvasSettingsControl.KeepAspectRatio = true;
             this.canvasSettingsControl.Name = "canvasSettingsControl";
-            this.canvasSettingsControl.TileMode = MineTro.GUI.TileModes.InCenterTile;
+            this.canvasSettingsControl.TileMode = SyvoRa.Panels.TileModes.InCenterTile;
             //
             // DocumentCanvasSettingsPanel
             //
@@ -58,7 +58,7 @@ namespace SyvoRa.Panels
 
         #endregion
 
-        private MineTro.GUI.CanvasSettingsControl canvasSettingsControl;
+        private SyvoRa.Panels.CanvasSettingsControl canvasSettingsControl;
 
 
 

@@ -297,7 +297,7 @@ namespace SyvoRa.Panels
 		
 		IContainer components = null;
 		System.Windows.Forms.Button buttonAutoArrangeMap;
-		MineTro.GUI.LayoutModeControl layoutControl;
+		SyvoRa.Panels.LayoutModeControl layoutControl;
 		System.Windows.Forms.Label label1;
 		System.Windows.Forms.Label labelRepelDistance;
 		System.Windows.Forms.Label labelSpaceBetweenChildren;

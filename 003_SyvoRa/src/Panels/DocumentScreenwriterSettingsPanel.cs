@@ -40,7 +40,7 @@ namespace SyvoRa.Panels
 			isUpdating = true;
 			try {
 				// With no document loaded the controls keep whatever they showed last.
-				if (IsMapNotNull()) {
+				if (IsMapDocNotNull()) {
 					checkboxDialogBreaksAutomaticCharContinued.Checked = GetMapsDoc().IsSwDialogueAutoChar();
 					checkboxDialogBreaksBottomPage.Checked = GetMapsDoc().IsSwDialogueBOPage();
 					checkboxDialogBreaksTopNextPage.Checked = GetMapsDoc().IsSwDialogueTONPage();

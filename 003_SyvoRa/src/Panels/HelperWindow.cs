@@ -19,6 +19,9 @@ namespace SyvoRa.Panels
         Flexibranch 
     };
     
+    /// <summary>
+    /// Order here sets the order of the style entries in the outline format popup menu.
+    /// </summary>
     public enum OutlineFormat
     {
         FormatNumeric,

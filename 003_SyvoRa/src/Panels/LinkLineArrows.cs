@@ -13,7 +13,7 @@ namespace SyvoRa.Panels
 	/// </summary>
 	public partial class LinkLineArrows : System.Windows.Forms.UserControl
 	{
-		MineTro.GUI.IUIContext context;
+		SyvoRa.IUIContext context;
 		/// <summary>
 		/// Set while OnSet writes to the controls, so the change handlers don't push those values
 		/// back to the map.
@@ -26,7 +26,7 @@ namespace SyvoRa.Panels
 		}
 
 		[System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden), System.ComponentModel.Browsable(false)]
-		public MineTro.GUI.IUIContext Context
+		public SyvoRa.IUIContext Context
 		{
 			set { context = value; OnSet(); }
 			get { return context; }

@@ -54,7 +54,7 @@ namespace SyvoRa.Panels
 			this.canvasSettingsControl1.ImageYOffset = 0F;
 			this.canvasSettingsControl1.KeepAspectRatio = true;
 			this.canvasSettingsControl1.Name = "canvasSettingsControl1";
-			this.canvasSettingsControl1.TileMode = MineTro.GUI.TileModes.InCenterTile;
+			this.canvasSettingsControl1.TileMode = SyvoRa.Panels.TileModes.InCenterTile;
 			//
 			// MapCanvasSettingsPanel
 			//

@@ -6,7 +6,6 @@ using GNUstep.Foundation;
 using GNUstep.CoreGraphics;
 using GNUstep.CoreGraphics.NVMDocument;
 using GNUstep.Foundation.NVMFoundation;
-using Common;
 using OmniExtensions;
 
 namespace SyvoRa.Panels
@@ -252,7 +251,7 @@ namespace SyvoRa.Panels
 				if (IsMapNotNull())
 				{
 					bool useDocument = GetMap().GraphicColoringMode() ==
-						(int)dgGraphicColoringMode.dgGCMUsingDefaults;
+						(int)DGCM.dgGCMUsingDefaults;
 
 					checkBoxUseDocumentSettings.Checked = useDocument;
 					

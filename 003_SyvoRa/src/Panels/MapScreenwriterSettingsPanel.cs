@@ -285,7 +285,7 @@ namespace SyvoRa.Panels
             bool val = this.checkboxSceneBreaksAutoContinuedNum.Checked;
             if (!forceLocal)
                 val = GetMapsDoc().IsSceneContNoSwitch();
-            GetMap().PublicSetIsSwSceneContNoSwitchForceLocal(val, forceLocal ? 1 : 0);
+            GetMap().PublicSetIsSwSceneContNoSwitchForceLocal(val, forceLocal ? 1 : -1);
         }
 
         #endregion

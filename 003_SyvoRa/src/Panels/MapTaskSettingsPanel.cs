@@ -8,7 +8,6 @@ using GNUstep.CoreGraphics;
 using GNUstep.CoreGraphics.NVMDocument;
 using GNUstep.Foundation.NVMFoundation;
 using GNUstep.Foundation.NVMTaskCouncil;
-using Common;
 using Extensions;
 using OmniExtensions;
 

@@ -301,7 +301,7 @@ namespace SyvoRa.Panels
 		private void checkBoxUseDocumentSettingSpellCheck_CheckedChanged(object sender, EventArgs e)
 		{
 			
-			checkBoxSpellCheckAsYouType.Enabled = checkBoxUseDocumentSettingSpellCheck.Checked;
+			checkBoxSpellCheckAsYouType.Enabled = !checkBoxUseDocumentSettingSpellCheck.Checked;
 
 			if (!_updating && IsMapNotNull() && IsMapDocNotNull())
 			{

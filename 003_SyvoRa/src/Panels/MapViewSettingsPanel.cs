@@ -669,9 +669,7 @@ namespace SyvoRa.Panels
 
 		private void checkBoxScreenwriterIndicators_CheckedChanged(object sender, EventArgs e)
 		{
-			// This passes ShowingSWTextIndicators() with reverse true, unlike the other Hide*
-			// handlers, which pass the Hide getter.
-			ProcessDisplayOptionChanged(checkBoxScreenwriterIndicators, GetMap().ShowingSWTextIndicators(), new SetDisplayOptionDelegate(GetMap().HideSWTextIndicators), true);
+			ProcessDisplayOptionChanged(checkBoxScreenwriterIndicators, GetMap().HideSWTextIndicators(), new SetDisplayOptionDelegate(GetMap().HideSWTextIndicators), true);
 		}
 
 		private void checkBoxShadow_CheckedChanged(object sender, EventArgs e)

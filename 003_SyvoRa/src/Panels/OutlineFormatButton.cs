@@ -7,11 +7,6 @@ using MineTro.Datas;
 namespace SyvoRa.Panels
 {
     /// <summary>
-    /// Order here sets the order of the style entries in the popup menu.
-    /// </summary>
-    public enum OutlineFormat { FormatNumeric, FormatUpperCaseAlpha, FormatLowerCaseAlpha, FormatUpperCaseRoman, FormatLowerCaseRoman }
-    
-    /// <summary>
     /// A popup button for choosing an outline numbering style, with extra entries that raise delete
     /// and delete-all events.
     /// </summary>

@@ -27,10 +27,10 @@ namespace SyvoRa.Panels
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.buttonXBaseDownBothSidesLeftFirst = new SyvoRa.ButtonXBase();
-			this.buttonXBaseDownBothSidesRightFirst = new SyvoRa.ButtonXBase();
-			this.buttonXBaseClockWiseFromHorizontal = new SyvoRa.ButtonXBase();
-			this.buttonXBaseClockWiseFromTop = new SyvoRa.ButtonXBase();
+			this.buttonXBaseDownBothSidesLeftFirst = new SyvoRa.Panels.ButtonXBase();
+			this.buttonXBaseDownBothSidesRightFirst = new SyvoRa.Panels.ButtonXBase();
+			this.buttonXBaseClockWiseFromHorizontal = new SyvoRa.Panels.ButtonXBase();
+			this.buttonXBaseClockWiseFromTop = new SyvoRa.Panels.ButtonXBase();
 			this.SuspendLayout();
 			// 
 			// buttonXBaseDownBothSidesLeftFirst
@@ -125,9 +125,9 @@ namespace SyvoRa.Panels
 
 		#endregion
 
-		private SyvoRa.ButtonXBase buttonXBaseDownBothSidesLeftFirst;
-		private SyvoRa.ButtonXBase buttonXBaseDownBothSidesRightFirst;
-		private SyvoRa.ButtonXBase buttonXBaseClockWiseFromHorizontal;
-		private SyvoRa.ButtonXBase buttonXBaseClockWiseFromTop;
+		private SyvoRa.Panels.ButtonXBase buttonXBaseDownBothSidesLeftFirst;
+		private SyvoRa.Panels.ButtonXBase buttonXBaseDownBothSidesRightFirst;
+		private SyvoRa.Panels.ButtonXBase buttonXBaseClockWiseFromHorizontal;
+		private SyvoRa.Panels.ButtonXBase buttonXBaseClockWiseFromTop;
 	}
 }

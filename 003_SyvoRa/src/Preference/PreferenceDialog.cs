@@ -6,7 +6,6 @@ using GNUstep.Foundation;
 using MineTro;
 using MineTro.Plugins;
 
-using SyvoRa.Document;
 using MineTro.Permissions;
 
 using SyvoRa.EditorWindows;

@@ -49,7 +49,7 @@ namespace SyvoRa.Windows {
 
             // A change to the image directories raises ThreadReloaded, the same as a finished
             // library load, so listeners rebuild their tree.
-            WindowSettings.Common.ImageDirectoriesChanged += delegate { OnReload(); };
+            MineTro.GUI.WindowSettings.Common.ImageDirectoriesChanged += delegate { OnReload(); };
         }
 
         public TreeNodeCollection GetAllImages() {

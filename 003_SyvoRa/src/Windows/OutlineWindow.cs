@@ -163,7 +163,7 @@ namespace SyvoRa.Windows
 					buttonManager.SiblingMove(false);
 					break;
 				case Keys.Control | Keys.Up:
-					buttonManager.SiblingMove(false);
+					buttonManager.SiblingMove(true);
 					break;
 				case Keys.Control | Keys.Right:
 					buttonManager.MoveRight();
@@ -196,8 +196,7 @@ namespace SyvoRa.Windows
 				// Concatenating with "" turns a null filename into an empty string, so s is "" for
 				// an unsaved map and the title becomes Untitled.
 				string s = Path.GetFileNameWithoutExtension(""+md.Filename());
-				if (s == "")
-					text = MsgStr.Untitled;
+				text = s == "" ? MsgStr.Untitled : s;
 			}
 			Text = text;
 		}

@@ -230,11 +230,11 @@ namespace ZendeRel.Text
         public ScriptState State;
         public ScriptControl Control;
 
-        /// <summary>Whether the system has the given culture installed.</summary>
+        /// <summary>Whether the system has the given culture installed: the runtime knows its data.</summary>
         public static bool IsInstalled(CultureInfo culture)
         {
             if (culture == null) return false;
-            foreach (CultureInfo c in CultureInfo.GetCultures(CultureTypes.InstalledWin32Cultures))
+            foreach (CultureInfo c in CultureInfo.GetCultures(CultureTypes.AllCultures))
                 if (c.Name == culture.Name) return true;
             return false;
         }

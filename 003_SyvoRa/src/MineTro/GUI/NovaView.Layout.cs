@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using GNUstep.AppKit;
 using GNUstep.Foundation;
 using MineTro.Datas;
@@ -314,11 +315,27 @@ namespace MineTro.GUI
                 if (g != null) g.Frame = new RectangleF(g.Frame.X + dx, g.Frame.Y + dy, g.Frame.Width, g.Frame.Height);
         }
 
-        /// <summary>Sizes and, where due, lays out the map.</summary>
+        static readonly ConditionalWeakTable<NMMap, StrongBox<string>> arranged = new ConditionalWeakTable<NMMap, StrongBox<string>>();
+
+        /// <summary>The shown tree: each branch's place among its siblings and its size.</summary>
+        static string Shape(NMMap m)
+        {
+            return string.Join(";", Shown(m).Select(b => RuntimeHelpers.GetHashCode(b) + "/" + (b.Parent() == null ? 0 : RuntimeHelpers.GetHashCode(b.Parent())) + "/" + b.MainGraphic().Frame.Size).ToArray());
+        }
+
+        /// <summary>Sizes the branches and lays the map out where due: always under controlled
+        /// layout; under assisted layout when branches came, went, moved in the tree or changed
+        /// size; and once for a map never laid out.</summary>
         internal static void Update(NMMap m)
         {
+            StrongBox<string> last = arranged.GetOrCreateValue(m);
+            if (last.Value == null) last.Value = Shape(m);
             Measure(m);
-            if (NeedsArrange(m)) Arrange(m);
+            string shape = Shape(m);
+            int mode = m.DerivedLayoutAssistanceMode();
+            if (NeedsArrange(m) || mode == (int)LayoutAssistanceMode.Assisted && shape != last.Value)
+                Arrange(m);
+            last.Value = shape;
         }
 
         /// <summary>The area the map covers: shown branches, their attachments and boundaries.</summary>

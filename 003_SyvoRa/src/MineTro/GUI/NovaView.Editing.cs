@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using GNUstep.Foundation;
+using MineTro.Datas;
+using MineTro.GUI.Text;
+using ZendeRel.Text;
+
+namespace MineTro.GUI
+{
+    /// <summary>In-place editing of a branch's text or a text graphic in a text view laid over
+    /// it. The edited text goes back to the model as one undoable change when editing stops.</summary>
+    public partial class NovaView
+    {
+        static readonly HashSet<NMTextArea> editingTexts = new HashSet<NMTextArea>();
+        TextView editor;
+        NMTextArea editingText;
+        bool editorChanged;
+
+        public bool IsEditing { get { return editor != null; } }
+
+        /// <summary>The text graphic being edited, or null.</summary>
+        public NMTextArea EditingText { get { return editingText; } }
+
+        /// <summary>Whether some view edits the text graphic (its text is then not drawn).</summary>
+        internal static bool IsEditingText(NMTextArea t) { return editingTexts.Contains(t); }
+
+        /// <summary>Edits the selected text graphic, or the text of the first selected branch.</summary>
+        public void StartEditing() { StartEditing(null); }
+
+        /// <summary>As StartEditing; typed, when given, replaces the text.</summary>
+        void StartEditing(string typed)
+        {
+            if (map == null || ReadOnly || IsEditing) return;
+            EnsureLayout();
+            var sel = GetSelectedGraphics();
+            NMTextArea t = sel.OfType<NMTextArea>().FirstOrDefault()
+                ?? map.SelectedBranches().Cast<NMMapBranch>().Select(b => b.EnclosedTextArea()).FirstOrDefault();
+            if (t == null) return;
+            ScrollSelectionToVisible();
+            editingText = t;
+            editingTexts.Add(t);
+            editor = NewEditor();
+            editor.Document = NSStringDocument.GetDocument(t.Text());
+            editor.SelectAll();
+            if (typed != null) editor.ReplaceSelection(typed);
+            editorChanged = typed != null;
+            editor.Document.DocumentChanged += delegate { editorChanged = true; PlaceEditor(); };
+            editor.KeyDown += EditorKeyDown;
+            PlaceEditor();
+            Controls.Add(editor);
+            editor.Focus();
+            Invalidate();
+            if (IsEditingChanged != null) IsEditingChanged(this, EventArgs.Empty);
+        }
+
+        /// <summary>Lays the editor over the text, wide enough for the text as it grows.</summary>
+        void PlaceEditor()
+        {
+            if (editor == null) return;
+            RectangleF r = editingText.Frame;
+            string s = editor.Text;
+            SizeF need;
+            using (Font f = MapLayout.FontOf(editingText)) need = MapLayout.MeasureText(s + "W", f, editingText.Branch() != null && editingText.Branch().TextMaxWidthSet() ? editingText.Branch().TextMaxWidth() : 0);
+            PointF c = ToControl(MapLayout.Center(r));
+            float w = Math.Max(need.Width, r.Width) * shownZoom + 12, h = Math.Max(need.Height, r.Height) * shownZoom + 10;
+            editor.Bounds = Rectangle.Round(new RectangleF(c.X - w / 2, c.Y - h / 2, w, h));
+        }
+
+        static TextView NewEditor()
+        {
+            return new TextView();
+        }
+
+        public void StopEditing() { EndEditing(true); }
+
+        void EndEditing(bool commit)
+        {
+            if (editor == null) return;
+            TextView ed = editor;
+            NMTextArea t = editingText;
+            editor = null;
+            editingText = null;
+            editingTexts.Remove(t);
+            if (commit && editorChanged && !ReadOnly)
+            {
+                NSAttributedString s = NSStringDocument.GetAttributedString(ed.Document);
+                t.Group("Typing", () => t.SetText(s));
+            }
+            bool focused = ed.ContainsFocus;
+            Controls.Remove(ed);
+            ed.Dispose();
+            if (focused) Focus();
+            dirty = true;
+            Invalidate();
+            if (IsEditingChanged != null) IsEditingChanged(this, EventArgs.Empty);
+        }
+
+        /// <summary>Enter leaves editing (in rapid fire mode adding and editing the next branch),
+        /// Escape drops the change; both after the key is done with.</summary>
+        void EditorKeyDown(object sender, KeyEventArgs e)
+        {
+            KeyController k = KeyController.Shared;
+            bool cancel = e.KeyData == k.CancelEditMode;
+            if (!cancel && e.KeyData != k.LeaveEditMode) return;
+            e.Handled = true;
+            NMMapBranch b = editingText.Branch();
+            bool next = !cancel && rapidFire && b != null && editingText == b.EnclosedTextArea();
+            Action end = () => {
+                EndEditing(!cancel);
+                if (next && b.Map() == map) AddTo(b, b.Parent() != null);
+            };
+            if (IsHandleCreated) BeginInvoke(end); else end();
+        }
+    }
+}

@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using MineTro.Datas;
+
+namespace MineTro.GUI.Printing
+{
+    /// <summary>
+    /// Prints the maps of a document, each at its print scale: a map larger than the printable
+    /// area of a page runs over several pages, row by row. Print asks for the printer and pages
+    /// first; PreviewDocument shows the pages.
+    /// </summary>
+    public class NMPrintDialog : IDisposable
+    {
+        /// <summary>Map units (pixels at 100%) per hundredth of an inch.</summary>
+        const float UnitsPerHundredth = 0.96f;
+
+        readonly NMMapsDoc doc;
+        readonly PrintDocument print = new PrintDocument();
+        readonly List<KeyValuePair<NMMap, RectangleF>> pages = new List<KeyValuePair<NMMap, RectangleF>>();
+        int next, first, last;
+
+        public NMPrintDialog(NMMapsDoc doc)
+        {
+            this.doc = doc;
+            print.DocumentName = string.IsNullOrEmpty(doc.Filename()) ? "Untitled" : System.IO.Path.GetFileNameWithoutExtension(doc.Filename());
+            print.BeginPrint += delegate { Paginate(); };
+            print.PrintPage += PrintPage;
+        }
+
+        /// <summary>Whether a printer is installed.</summary>
+        public static bool CanPrint
+        {
+            get
+            {
+                try { return PrinterSettings.InstalledPrinters.Count > 0; }
+                catch (Exception) { return false; }
+            }
+        }
+
+        internal PrintDocument Document { get { return print; } }
+
+        /// <summary>The printable area of the default printer's page, in map units (Letter with
+        /// one-inch margins when there is no printer).</summary>
+        internal static SizeF PageSize()
+        {
+            try
+            {
+                PageSettings p = new PrintDocument().DefaultPageSettings;
+                return new SizeF((p.Bounds.Width - p.Margins.Left - p.Margins.Right) * UnitsPerHundredth, (p.Bounds.Height - p.Margins.Top - p.Margins.Bottom) * UnitsPerHundredth);
+            }
+            catch (InvalidPrinterException) { return new SizeF(650 * UnitsPerHundredth, 900 * UnitsPerHundredth); }
+        }
+
+        public void PrintDocument()
+        {
+            using (PrintDialog d = new PrintDialog())
+            {
+                d.Document = print;
+                d.AllowSomePages = true;
+                d.UseEXDialog = true;
+                if (d.ShowDialog() == DialogResult.OK)
+                    print.Print();
+            }
+        }
+
+        public void PreviewDocument()
+        {
+            using (PrintPreviewDialog d = new PrintPreviewDialog())
+            {
+                d.Document = print;
+                d.ShowDialog();
+            }
+        }
+
+        static float Scale(NMMap m)
+        {
+            float s = m.ScaleAmount() > 0 ? m.ScaleAmount() : m.Document().ScaleAmount();
+            return Math.Max(1, s) / 100;
+        }
+
+        /// <summary>Cuts each map into the page-sized pieces it prints on.</summary>
+        void Paginate()
+        {
+            pages.Clear();
+            Rectangle area = print.DefaultPageSettings.Bounds;
+            Margins mg = print.DefaultPageSettings.Margins;
+            foreach (NMMap m in doc.Maps())
+            {
+                MapLayout.Update(m);
+                RectangleF b = MapLayout.Bounds(m);
+                b.Inflate(10, 10);
+                float s = Scale(m);
+                float pw = (area.Width - mg.Left - mg.Right) * UnitsPerHundredth / s, ph = (area.Height - mg.Top - mg.Bottom) * UnitsPerHundredth / s;
+                for (float y = b.Y; y < b.Bottom; y += ph)
+                    for (float x = b.X; x < b.Right; x += pw)
+                        pages.Add(new KeyValuePair<NMMap, RectangleF>(m, new RectangleF(x, y, Math.Min(pw, b.Right - x), Math.Min(ph, b.Bottom - y))));
+            }
+            bool some = print.PrinterSettings.PrintRange == PrintRange.SomePages;
+            first = some ? Math.Max(0, print.PrinterSettings.FromPage - 1) : 0;
+            last = some ? Math.Min(pages.Count, print.PrinterSettings.ToPage) : pages.Count;
+            next = first;
+        }
+
+        void PrintPage(object sender, PrintPageEventArgs e)
+        {
+            if (next >= last) { e.HasMorePages = false; return; }
+            var page = pages[next++];
+            Graphics g = e.Graphics;
+            float s = Scale(page.Key) / UnitsPerHundredth;
+            g.TranslateTransform(e.MarginBounds.X, e.MarginBounds.Y);
+            g.ScaleTransform(s, s);
+            g.TranslateTransform(-page.Value.X, -page.Value.Y);
+            g.SetClip(page.Value);
+            MapPainter.Draw(g, page.Key, page.Value, null);
+            e.HasMorePages = next < last;
+        }
+
+        public void Dispose()
+        {
+            print.Dispose();
+        }
+    }
+}

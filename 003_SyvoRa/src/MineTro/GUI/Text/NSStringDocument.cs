@@ -1,0 +1,69 @@
+using System.Collections;
+using System.Drawing;
+using GNUstep.AppKit;
+using GNUstep.Foundation;
+using ZendeRel.Text;
+
+namespace MineTro.GUI.Text
+{
+    /// <summary>
+    /// Converts the model's attributed strings to the editor's documents and back. Fonts
+    /// (family, size, bold, italic), text colours and links carry over.
+    /// </summary>
+    public static class NSStringDocument
+    {
+        public static readonly NSString NSFontAttributeName = new NSString("NSFont");
+        public static readonly NSString NSForegroundColorAttributeName = new NSString("NSColor");
+        public static readonly NSString NSLinkAttributeName = new NSString("NSLink");
+
+        public static Document GetDocument(NSAttributedString s)
+        {
+            Document doc = new Document(s == null ? "" : (string)s.String() ?? "");
+            if (s == null) return doc;
+            NSRange r = new NSRange();
+            for (uint i = 0; i < s.Length(); i = r.location + r.length)
+            {
+                NSDictionary a = s.AttributesAtIndexEffectiveRange(i, ref r);
+                Hashtable style = new Hashtable();
+                NSFont f = a == null ? null : a.ObjectForKey(NSFontAttributeName) as NSFont;
+                if (f != null)
+                    using (Font font = FontManager.GetFont(f))
+                    {
+                        style[StyleFlag.FontFamily] = font.FontFamily.Name;
+                        style[StyleFlag.EmSize] = font.SizeInPoints;
+                        style[StyleFlag.Bold] = font.Bold;
+                        style[StyleFlag.Italic] = font.Italic;
+                    }
+                NSColor c = a == null ? null : a.ObjectForKey(NSForegroundColorAttributeName) as NSColor;
+                if (c != null) style[StyleFlag.ForeColor] = (Color)c;
+                NSString link = a == null ? null : a.ObjectForKey(NSLinkAttributeName) as NSString;
+                if (link != null) style[StyleFlag.Link] = (string)link;
+                if (style.Count > 0) doc.SetTextStyles((int)r.location, (int)r.length, style);
+                if (r.length == 0) break;
+            }
+            doc.ClearUndos();
+            return doc;
+        }
+
+        public static NSAttributedString GetAttributedString(Document doc)
+        {
+            NSMutableAttributedString s = new NSMutableAttributedString();
+            string text = doc.ToString();
+            ReadOnlyAttributedRange runs = doc.TextStyle;
+            for (int i = 0; i < runs.Count; i++)
+            {
+                var run = runs[i];
+                if (run.Length == 0 || run.Location >= text.Length) continue;
+                TextStyle t = new TextStyle(run.Attributes);
+                NSMutableDictionary a = new NSMutableDictionary();
+                if (run.Attributes.Contains(StyleFlag.FontFamily) || run.Attributes.Contains(StyleFlag.EmSize) || t.Bold || t.Italic)
+                    using (Font f = new Font(t.FontFamily ?? System.Windows.Forms.Control.DefaultFont.FontFamily.Name, t.EmSize, t.FontStyle, GraphicsUnit.Point))
+                        a.SetObjectForKey(FontManager.GetFont(f), NSFontAttributeName);
+                if (!t.ForeColor.IsEmpty) a.SetObjectForKey((NSColor)t.ForeColor, NSForegroundColorAttributeName);
+                if (t.Link != null) a.SetObjectForKey(new NSString(t.Link.ToString()), NSLinkAttributeName);
+                s.AppendAttributedString(new NSAttributedString().InitWithStringAttributes(text.Substring(run.Location, System.Math.Min(run.Length, text.Length - run.Location)), a));
+            }
+            return s;
+        }
+    }
+}

@@ -1,0 +1,212 @@
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using GNUstep.Foundation;
+using MineTro.Datas;
+using MineTro.GUI;
+using Xunit;
+
+namespace Tests.NovaView
+{
+    /// <summary>A map view in a shown form, driven by its own mouse and key handlers.</summary>
+    class View : global::MineTro.GUI.NovaView
+    {
+        public readonly Form Form = new Form { ClientSize = new Size(900, 700) };
+
+        public View(NMMap map)
+        {
+            Dock = DockStyle.Fill;
+            Form.Controls.Add(this);
+            Form.Show();
+            Document = map;
+            CenterRoot();
+        }
+
+        public static RectangleF Frame(NMGraphic g)
+        {
+            return (RectangleF)typeof(NMGraphic).GetProperty("Frame", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g);
+        }
+
+        /// <summary>The control point over a map point (the view is at 100%).</summary>
+        public Point At(PointF p)
+        {
+            PointF o = ToClient(Point.Empty);
+            return Point.Round(new PointF(p.X - o.X, p.Y - o.Y));
+        }
+
+        public Point At(NMMapBranch b)
+        {
+            RectangleF f = Frame(b.MainGraphic());
+            return At(new PointF(f.X + f.Width / 2, f.Y + f.Height / 2));
+        }
+
+        public void Click(Point p, int clicks = 1)
+        {
+            OnMouseDown(new MouseEventArgs(MouseButtons.Left, clicks, p.X, p.Y, 0));
+            OnMouseUp(new MouseEventArgs(MouseButtons.Left, clicks, p.X, p.Y, 0));
+        }
+
+        public void Drag(Point from, Point to)
+        {
+            OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, from.X, from.Y, 0));
+            OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, (from.X + to.X) / 2, (from.Y + to.Y) / 2, 0));
+            OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, to.X, to.Y, 0));
+            OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, to.X, to.Y, 0));
+        }
+
+        public void Type(string s) { foreach (char c in s) OnKeyPress(new KeyPressEventArgs(c)); }
+    }
+
+    public class NovaViewTests
+    {
+        static NMMapsDoc doc;
+
+        static NMMap NewMap()
+        {
+            doc = NMHelper.CreateDocument();
+            NMMap m = (NMMap)doc.ObjectInMapsAtIndex(0);
+            doc.PublicSetLayoutAssistanceMode((int)LayoutAssistanceMode.Controlled);
+            doc.PublicSetFirstLevelSpacing(50);
+            doc.PublicSetSpacingBetweenChildren(12);
+            doc.PublicSetRepelDistance(30);
+            return m;
+        }
+
+        static NMMapBranch Add(NMMapBranch parent, string text)
+        {
+            NMMap m = parent.Map();
+            m.RemoveAllSelectedGraphics();
+            parent.EnclosedTextArea().TryToSelect();
+            m.PublicCreateChildrenOfTypeCustomBranchName(2, text);
+            return (NMMapBranch)parent.ObjectInChildrenAtIndex(parent.CountOfChildren() - 1);
+        }
+
+        static string Text(NMMapBranch b) { return b.EnclosedTextArea().Text().String(); }
+
+        static RectangleF F(NMMapBranch b) { return View.Frame(b.MainGraphic()); }
+
+        [Fact]
+        public void LayoutFollowsSpacingsOrderingAndHideLevel()
+        {
+            NMMap m = NewMap();
+            doc.PublicSetOrderingMode((int)ORDER_GRAPHICS.ORDER_DOWNBOTHSIDES_RIGHTFIRST);
+            var k = Enumerable.Range(0, 4).Select(i => Add(m.Root(), "first " + i)).ToArray();
+            NMMapBranch g = Add(k[0], "grandchild"), g2 = Add(g, "deepest");
+            using (View v = new View(m))
+            {
+                RectangleF r = F(m.Root());
+                Assert.Equal(r.Right + 50, F(k[0]).X, 1);
+                Assert.Equal(F(k[0]).X, F(k[1]).X, 1);
+                Assert.Equal(r.X - 50, F(k[2]).Right, 1);
+                Assert.True(F(k[3]).Y > F(k[2]).Y);
+                Assert.Equal(F(k[0]).Right + 30, F(g).X, 1);
+                Assert.True(F(k[1]).Y - F(k[0]).Bottom >= 12 - 0.01);
+                Assert.Equal(r.Y + r.Height / 2, (F(k[0]).Y + F(k[1]).Bottom) / 2, 0);
+                // Clockwise from the top: the left side runs bottom to top.
+                doc.PublicSetOrderingMode((int)ORDER_GRAPHICS.ORDER_CLOCKWISE_FROMTOP);
+                v.CenterRoot();
+                Assert.True(F(k[3]).Y < F(k[2]).Y);
+                // Hiding the deepest level, then collapsing, takes branches out of the picture.
+                Point deep = v.At(g2);
+                m.PublicSetBranchHideLevelCommitting(1, true);
+                v.Click(deep);
+                Assert.Empty(m.SelectedBranches());
+                m.PublicSetBranchHideLevelCommitting(0, true);
+                v.Click(v.At(g2));
+                Assert.Same(g2, m.SelectedBranches().ObjectAtIndex(0));
+            }
+        }
+
+        [Fact]
+        public void ClicksSelectEditAndAddBranches()
+        {
+            NMMap m = NewMap();
+            NMMapBranch a = Add(m.Root(), "alpha"), b = Add(m.Root(), "beta");
+            using (View v = new View(m))
+            {
+                v.Click(v.At(a));
+                Assert.Equal(new[] { a }, m.SelectedBranches().Cast<NMMapBranch>());
+                v.Click(v.At(new PointF(F(m.Root()).X - 300, F(m.Root()).Y - 300)));
+                Assert.Empty(m.SelectedBranches());
+                // Rubber band over the root and the branch right of it.
+                RectangleF u = RectangleF.Union(F(a), F(m.Root()));
+                v.Drag(v.At(new PointF(u.X - 5, u.Y - 5)), v.At(new PointF(u.Right + 5, u.Bottom + 5)));
+                Assert.Equal(2, (int)m.SelectedBranches().Count());
+                // Typing over a selected branch edits its text; Escape would drop it, stopping keeps it.
+                v.Click(v.At(b));
+                v.Type("G");
+                Assert.True(v.IsEditing);
+                v.Controls.OfType<global::ZendeRel.Text.TextView>().Single().ReplaceSelection("amma");
+                Assert.Same(b.EnclosedTextArea(), v.EditingText);
+                v.StopEditing();
+                Assert.Equal("Gamma", Text(b));
+                v.Undo();
+                Assert.Equal("beta", Text(b));
+                // Add modes: a single child, then a branch at a point; both fall back to normal.
+                v.ModeLifeTime = global::MineTro.GUI.NovaView.ViewModeLifetime.OneShot;
+                v.Mode = global::MineTro.GUI.NovaView.ViewMode.AddChildView;
+                v.Click(v.At(a));
+                v.StopEditing();
+                Assert.Equal(1, (int)a.CountOfChildren());
+                Assert.Equal(global::MineTro.GUI.NovaView.ViewMode.NormalView, v.Mode);
+                v.Mode = global::MineTro.GUI.NovaView.ViewMode.AddSiblingView;
+                v.Click(v.At(a));
+                v.StopEditing();
+                Assert.Equal(3, (int)m.Root().CountOfChildren());
+                // A link line from a to b, by pressing on a and releasing over b.
+                v.Mode = global::MineTro.GUI.NovaView.ViewMode.LinkView;
+                v.Drag(v.At(a), v.At(b));
+                Assert.Equal(1, (int)m.LinkLines().Count());
+                Assert.Same(a, ((NMLinkLine)m.LinkLines().ObjectAtIndex(0)).Branch());
+            }
+        }
+
+        [Fact]
+        public void DraggingMovesSubtreeUndoably()
+        {
+            NMMap m = NewMap();
+            doc.PublicSetLayoutAssistanceMode((int)LayoutAssistanceMode.Free);
+            NMMapBranch a = Add(m.Root(), "alpha"), c = Add(a, "child");
+            using (View v = new View(m))
+            {
+                RectangleF fa = F(a), fc = F(c);
+                Point p = v.At(a);
+                v.Drag(p, new Point(p.X + 40, p.Y + 70));
+                Assert.Equal(fa.X + 40, F(a).X, 1);
+                Assert.Equal(fc.Y + 70, F(c).Y, 1);
+                v.Undo();
+                Assert.Equal(fc.Location, F(c).Location);
+                v.Redo();
+                Assert.Equal(fa.Y + 70, F(a).Y, 1);
+            }
+        }
+
+        [Fact]
+        public void CopyPasteCarriesSubtreeAndLinks()
+        {
+            NMMap m = NewMap();
+            NMMapBranch a = Add(m.Root(), "alpha"), c = Add(a, "child"), b = Add(m.Root(), "beta");
+            m.PublicCreateLinkLineFromBranchToBranch(a, c);
+            using (View v = new View(m))
+            {
+                v.Select(a.EnclosedTextArea());
+                Assert.True(v.CanCopy());
+                v.Copy();
+                v.Select(b.EnclosedTextArea());
+                Assert.True(v.CanPaste(global::MineTro.GUI.NovaView.PasteMode.NORMAL));
+                v.Paste();
+                NMMapBranch p = (NMMapBranch)b.ObjectInChildrenAtIndex(0);
+                Assert.Equal("alpha", Text(p));
+                Assert.Equal("child", Text((NMMapBranch)p.ObjectInChildrenAtIndex(0)));
+                Assert.Equal(2, (int)m.LinkLines().Count());
+                Clipboard.SetText("one\n\ttwo\nthree");
+                v.Select(c.EnclosedTextArea());
+                v.Paste(global::MineTro.GUI.NovaView.PasteMode.PLAIN_TEXT);
+                Assert.Equal(new[] { "one", "three" }, c.Children().Cast<NMMapBranch>().Select(Text));
+                v.Undo();
+                Assert.Equal(0, (int)c.CountOfChildren());
+            }
+        }
+    }
+}
