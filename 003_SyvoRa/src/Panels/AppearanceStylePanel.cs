@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
+using MineTro.Datas;
+using MineTro.GUI;
 using MineTro.Resources;
 using XPTable.Editors;
 
@@ -23,10 +26,53 @@ namespace SyvoRa.Panels
             // Required for Windows Form Designer support
             //
             InitializeComponent();
+            tableStyles.ColumnModel = new XPTable.Models.ColumnModel();
+            tableStyles.ColumnModel.Columns.Add(new XPTable.Models.TextColumn() { Width = 230 });
+            tableStyles.TableModel = new XPTable.Models.TableModel();
+            NMMap map = GetMap();
+            if (map != null)
+                Collect(map.Root());
         }
 
+        /// <summary>
+        /// The branches of each style: fill and line colours and line style of their shapes.
+        /// </summary>
+        readonly List<List<NMGraphic>> styles = new List<List<NMGraphic>>();
+        readonly Dictionary<string, int> rows = new Dictionary<string, int>();
+
+        void Collect(NMMapBranch branch)
+        {
+            NMGraphic g = branch.MainGraphic();
+            if (g != null)
+            {
+                string style = string.Format("{0}, {1}, {2}",
+                    g.DrawsFill() ? ColorTranslator.ToHtml(g.InheritedFillColor()) : "-",
+                    g.DrawsStroke() ? ColorTranslator.ToHtml(g.InheritedStrokeColor()) : "-", (NM_LINE)g.StrokeStyle());
+                int row;
+                if (!rows.TryGetValue(style, out row))
+                {
+                    rows[style] = row = styles.Count;
+                    styles.Add(new List<NMGraphic>());
+                    tableStyles.TableModel.Rows.Add(new XPTable.Models.Row(new string[] { style }));
+                }
+                styles[row].Add(g);
+            }
+            foreach (NMMapBranch child in branch.Children())
+                Collect(child);
+        }
+
+        /// <summary>
+        /// Selects the branches of the chosen styles.
+        /// </summary>
         private void buttonSelectAll_Click(object sender, System.EventArgs e)
         {
+            if (Context == null || Context.CurrentView == null)
+                return;
+            List<NMGraphic> selection = new List<NMGraphic>();
+            foreach (int row in tableStyles.SelectedIndicies)
+                selection.AddRange(styles[row]);
+            Context.CurrentView.Select(selection.ToArray());
+            OnWorkDone();
         }
 
         /// <summary>

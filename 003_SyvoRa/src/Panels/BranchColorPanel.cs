@@ -351,6 +351,7 @@ public class BranchColorPanel : BasePanel {
 		this.numTextBoxShadowOffsetY.Name = "numTextBoxShadowOffsetY";
 		this.numTextBoxShadowOffsetY.Precision = 0;
 		this.numTextBoxShadowOffsetY.Value = null;
+		this.numTextBoxShadowOffsetY.ValueChanged += new System.EventHandler(this.numTextBoxShadowOffsetX_ValueChanged);
 		// 
 		// label6
 		// 
@@ -698,8 +699,7 @@ public class BranchColorPanel : BasePanel {
 	}
 
 	private void SetShadowOffset(NMGraphic graphic) {
-		// An empty offset box (AcceptNull) is sent as 0. Only the X box raises this handler, so a
-		// Y edit takes effect on the next X change or any other change.
+		// An empty offset box (AcceptNull) is sent as 0.
 		graphic.PublicSetShadowOffset(new Foundation.NSSize((float)numTextBoxShadowOffsetX.Value.GetValueOrDefault(), (float)numTextBoxShadowOffsetY.Value.GetValueOrDefault()));
 	}
 

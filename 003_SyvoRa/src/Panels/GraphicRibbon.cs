@@ -274,7 +274,9 @@ namespace SyvoRa.Panels
 
 		private void buttonShadow_PopupContainerLoad(object sender, System.EventArgs e)
 		{
-			return;
+			// The shadow settings of the selected graphics are part of the colour panel.
+			ButtonItem button = sender as ButtonItem;
+			SetupPopupPanel(button.PopupContainerControl, new BranchColorPanel(this.Context));
 		}
 		#endregion
 

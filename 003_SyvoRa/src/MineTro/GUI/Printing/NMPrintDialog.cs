@@ -42,13 +42,14 @@ namespace MineTro.GUI.Printing
 
         internal PrintDocument Document { get { return print; } }
 
-        /// <summary>The printable area of the default printer's page, in map units (Letter with
-        /// one-inch margins when there is no printer).</summary>
-        internal static SizeF PageSize()
+        /// <summary>The printable area of the page, in map units (Letter with one-inch margins
+        /// when no printer is installed).</summary>
+        internal static SizeF PageSize() { return PageSize(new PrintDocument().DefaultPageSettings); }
+
+        static SizeF PageSize(PageSettings p)
         {
             try
             {
-                PageSettings p = new PrintDocument().DefaultPageSettings;
                 return new SizeF((p.Bounds.Width - p.Margins.Left - p.Margins.Right) * UnitsPerHundredth, (p.Bounds.Height - p.Margins.Top - p.Margins.Bottom) * UnitsPerHundredth);
             }
             catch (InvalidPrinterException) { return new SizeF(650 * UnitsPerHundredth, 900 * UnitsPerHundredth); }
@@ -82,18 +83,16 @@ namespace MineTro.GUI.Printing
         }
 
         /// <summary>Cuts each map into the page-sized pieces it prints on.</summary>
-        void Paginate()
+        internal int Paginate()
         {
             pages.Clear();
-            Rectangle area = print.DefaultPageSettings.Bounds;
-            Margins mg = print.DefaultPageSettings.Margins;
+            SizeF page = PageSize(print.DefaultPageSettings);
             foreach (NMMap m in doc.Maps())
             {
                 MapLayout.Update(m);
                 RectangleF b = MapLayout.Bounds(m);
                 b.Inflate(10, 10);
-                float s = Scale(m);
-                float pw = (area.Width - mg.Left - mg.Right) * UnitsPerHundredth / s, ph = (area.Height - mg.Top - mg.Bottom) * UnitsPerHundredth / s;
+                float pw = page.Width / Scale(m), ph = page.Height / Scale(m);
                 for (float y = b.Y; y < b.Bottom; y += ph)
                     for (float x = b.X; x < b.Right; x += pw)
                         pages.Add(new KeyValuePair<NMMap, RectangleF>(m, new RectangleF(x, y, Math.Min(pw, b.Right - x), Math.Min(ph, b.Bottom - y))));
@@ -102,20 +101,27 @@ namespace MineTro.GUI.Printing
             first = some ? Math.Max(0, print.PrinterSettings.FromPage - 1) : 0;
             last = some ? Math.Min(pages.Count, print.PrinterSettings.ToPage) : pages.Count;
             next = first;
+            return pages.Count;
         }
 
         void PrintPage(object sender, PrintPageEventArgs e)
         {
-            if (next >= last) { e.HasMorePages = false; return; }
-            var page = pages[next++];
-            Graphics g = e.Graphics;
+            if (next < last) Render(e.Graphics, e.MarginBounds, next++);
+            e.HasMorePages = next < last;
+        }
+
+        /// <summary>Draws page number index (from 0) into the margins, in hundredths of an inch.</summary>
+        internal void Render(Graphics g, Rectangle margins, int index)
+        {
+            var page = pages[index];
             float s = Scale(page.Key) / UnitsPerHundredth;
-            g.TranslateTransform(e.MarginBounds.X, e.MarginBounds.Y);
+            var state = g.Save();
+            g.TranslateTransform(margins.X, margins.Y);
             g.ScaleTransform(s, s);
             g.TranslateTransform(-page.Value.X, -page.Value.Y);
             g.SetClip(page.Value);
             MapPainter.Draw(g, page.Key, page.Value, null);
-            e.HasMorePages = next < last;
+            g.Restore(state);
         }
 
         public void Dispose()
