@@ -70,6 +70,32 @@ namespace Tests.MineTro
         }
 
         [Fact]
+        public void PictureAndScreenplayExportsReadBack()
+        {
+            NMMapsDoc doc = new OpmlReader().LoadFile(Temp("s.opml", "<opml><body><outline text=\"Act\"><outline text=\"Cut\"/></outline></body></opml>"));
+            NMMap map = FirstMap(doc);
+            foreach (var type in new[] { ImageExportType.Png, ImageExportType.Jpeg })
+            {
+                string pic = Path.Combine(Path.GetTempPath(), "t." + type);
+                new ImageExports(type).Save(map, pic);
+                using (var image = System.Drawing.Image.FromFile(pic))
+                {
+                    Assert.Equal(type == ImageExportType.Png ? System.Drawing.Imaging.ImageFormat.Png : System.Drawing.Imaging.ImageFormat.Jpeg, image.RawFormat);
+                    Assert.True(image.Width > 20 && image.Height > 20);
+                }
+            }
+            NMMapBranch cut = (NMMapBranch)map.Root().ObjectInChildrenAtIndex(0);
+            map.Root().SetScreenWriterText(global::MineTro.GUI.ScreenWriter.SWUtility.ToXmlString(new global::ZendeRel.Text.Document("int. kitchen - day\nBob enters.")));
+            cut.SetScreenWriterText(global::MineTro.GUI.ScreenWriter.SWUtility.ToXmlString(new global::ZendeRel.Text.Document("BOB\n(quietly)\nHello.\nFADE TO:")));
+            string play = Path.Combine(Path.GetTempPath(), "t.fountain");
+            new ScreenScriptExports().Save(map, play);
+            Assert.Equal("INT. KITCHEN - DAY\n\nBob enters.\n\nBOB\n(quietly)\nHello.\n\nFADE TO:\n", File.ReadAllText(play).Replace("\r", ""));
+            cut.SetPrintScreenWriterText(false);
+            new ScreenScriptExports().Save(map, play);
+            Assert.DoesNotContain("BOB", File.ReadAllText(play));
+        }
+
+        [Fact]
         public void OmniOutlinerImportsCompressedFile()
         {
             string path = Path.Combine(Path.GetTempPath(), "t.oo3");

@@ -137,7 +137,7 @@ namespace Tests.NovaView
                 v.Click(v.At(b));
                 v.Type("G");
                 Assert.True(v.IsEditing);
-                v.Controls.OfType<global::ZendeRel.Text.TextView>().Single().ReplaceSelection("amma");
+                v.EditingTextView.ReplaceSelection("amma");
                 Assert.Same(b.EnclosedTextArea(), v.EditingText);
                 v.StopEditing();
                 Assert.Equal("Gamma", Text(b));
@@ -208,5 +208,76 @@ namespace Tests.NovaView
                 Assert.Equal(0, (int)c.CountOfChildren());
             }
         }
-    }
+    
+        [Fact]
+        public void PrintedPagesAndImageShowTheMap()
+        {
+            NMMap m = NewMap();
+            Add(m.Root(), "alpha");
+            m.Root().PublicChangeToBranchType(2);
+            Color fill = m.Root().MainGraphic().InheritedFillColor();
+            System.Func<Bitmap, bool> shows = bmp => Enumerable.Range(0, bmp.Width * bmp.Height / 7).Any(i => bmp.GetPixel(i * 7 % bmp.Width, i * 7 / bmp.Width).ToArgb() == fill.ToArgb());
+            Assert.True(shows(Map2Image.ToBitmap(m)));
+            using (var d = new global::MineTro.GUI.Printing.NMPrintDialog(doc))
+            {
+                System.Type t = d.GetType();
+                BindingFlags f = BindingFlags.NonPublic | BindingFlags.Instance;
+                Assert.Equal(1, (int)t.GetMethod("Paginate", f).Invoke(d, null));
+                var page = new Bitmap(850, 1100);
+                using (Graphics g = Graphics.FromImage(page)) t.GetMethod("Render", f).Invoke(d, new object[] { g, new Rectangle(100, 100, 650, 900), 0 });
+                Assert.True(shows(page));
+                m.SetScaleAmount(800);
+                Assert.True((int)t.GetMethod("Paginate", f).Invoke(d, null) > 1);
+            }
+        }
+
+        [Fact]
+        public void OutlineNodesMoveBranches()
+        {
+            NMMap m = NewMap();
+            NMMapBranch a = Add(m.Root(), "alpha"), b = Add(m.Root(), "beta"), c = Add(a, "child");
+            using (var o = new OutlineView())
+            {
+                o.Document = doc;
+                var root = (OutlineNode)o.Nodes[0];
+                var na = (OutlineNode)root.ChildNodes[0];
+                var nc = (OutlineNode)na.ChildNodes[0];
+                nc.Parent = (OutlineNode)root.ChildNodes[1];
+                Assert.Same(b, c.Parent());
+                Assert.Same(root.ChildNodes[1], nc.Parent);
+                ((OutlineNode)root.ChildNodes[1]).SiblingIndex = 0;
+                Assert.Equal(new[] { b, a }, m.Root().Children().Cast<NMMapBranch>());
+                Assert.Same(b, ((OutlineNode)root.ChildNodes[0]).Branch);
+                doc.UndoManager().Undo();
+                doc.UndoManager().Undo();
+                Assert.Same(a, c.Parent());
+                Assert.Same(nc, na.ChildNodes[0]);
+                Add(b, "new");
+                Assert.Equal("new", ((OutlineNode)root.ChildNodes[1]).ChildNodes[0].Value);
+            }
+        }
+
+        [Fact]
+        public void NoteAndScreenplayTextKeepStyles()
+        {
+            var a = new NSMutableAttributedString();
+            var bold = new NSMutableDictionary();
+            bold.SetObjectForKey(global::GNUstep.AppKit.NSFont.cls_FontWithNameSize("DejaVu Sans-Bold", 14), new NSString("NSFont"));
+            bold.SetObjectForKey((global::GNUstep.AppKit.NSColor)Color.Red, new NSString("NSColor"));
+            a.AppendAttributedString(new NSAttributedString().InitWithString("plain "));
+            a.AppendAttributedString(new NSAttributedString().InitWithStringAttributes("bold", bold));
+            var doc = global::MineTro.GUI.Text.NSStringDocument.GetDocument(a);
+            Assert.Equal("plain bold", doc.ToString());
+            var back = global::MineTro.GUI.Text.NSStringDocument.GetAttributedString(doc);
+            NSRange r = new NSRange();
+            NSDictionary at = back.AttributesAtIndexEffectiveRange(7, ref r);
+            Assert.Equal(6u, r.location);
+            Assert.Equal("DejaVu Sans-Bold", (string)((global::GNUstep.AppKit.NSFont)at.ObjectForKey(new NSString("NSFont"))).FontName());
+            Assert.Equal(Color.Red.ToArgb(), ((Color)(global::GNUstep.AppKit.NSColor)at.ObjectForKey(new NSString("NSColor"))).ToArgb());
+            doc.SetLineStyle(0, doc.Length, global::ZendeRel.Text.LineStyleFlag.ParagraphStyle, global::ZendeRel.Text.TextAlignment.Center);
+            string xml = global::MineTro.GUI.ScreenWriter.SWUtility.ToXmlString(doc);
+            Assert.Equal(xml, global::MineTro.GUI.ScreenWriter.SWUtility.ToXmlString(global::MineTro.GUI.ScreenWriter.SWUtility.FromXmlString(xml)));
+            Assert.Contains("Center", xml);
+        }
+}
 }

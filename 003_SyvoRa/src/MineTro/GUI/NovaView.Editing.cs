@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using GNUstep.Foundation;
 using MineTro.Datas;
 using MineTro.GUI.Text;
-using ZendeRel.Text;
+using NRichEdit;
 
 namespace MineTro.GUI
 {
@@ -15,11 +15,14 @@ namespace MineTro.GUI
     public partial class NovaView
     {
         static readonly HashSet<NMTextArea> editingTexts = new HashSet<NMTextArea>();
-        TextView editor;
+        TextViewEx editor;
         NMTextArea editingText;
         bool editorChanged;
 
         public bool IsEditing { get { return editor != null; } }
+
+        /// <summary>The text view laid over the text being edited, or null.</summary>
+        public TextViewEx EditingTextView { get { return editor; } }
 
         /// <summary>The text graphic being edited, or null.</summary>
         public NMTextArea EditingText { get { return editingText; } }
@@ -49,6 +52,8 @@ namespace MineTro.GUI
             editorChanged = typed != null;
             editor.Document.DocumentChanged += delegate { editorChanged = true; PlaceEditor(); };
             editor.KeyDown += EditorKeyDown;
+            // Escape is no input key of a text view; it must reach KeyDown all the same.
+            editor.PreviewKeyDown += delegate (object s, PreviewKeyDownEventArgs e) { if (e.KeyData == KeyController.Shared.CancelEditMode) e.IsInputKey = true; };
             PlaceEditor();
             Controls.Add(editor);
             editor.Focus();
@@ -69,9 +74,9 @@ namespace MineTro.GUI
             editor.Bounds = Rectangle.Round(new RectangleF(c.X - w / 2, c.Y - h / 2, w, h));
         }
 
-        static TextView NewEditor()
+        static TextViewEx NewEditor()
         {
-            return new TextView();
+            return new TextViewEx { VerticalScrollBarPolicy = ZendeRel.Controls.ScrollBarPolicy.Never };
         }
 
         public void StopEditing() { EndEditing(true); }
@@ -79,7 +84,7 @@ namespace MineTro.GUI
         void EndEditing(bool commit)
         {
             if (editor == null) return;
-            TextView ed = editor;
+            TextViewEx ed = editor;
             NMTextArea t = editingText;
             editor = null;
             editingText = null;

@@ -112,6 +112,9 @@ namespace MineTro.GUI
                     drag = Drag.Link;
                     return;
             }
+            // The mark beside a collapsed branch shows its children again.
+            NMMapBranch shut = MapLayout.Shown(map).FirstOrDefault(x => x.ChildrenHidden() && x.CountOfChildren() > 0 && MapPainter.CollapsedMark(x).Contains(p));
+            if (shut != null && !ReadOnly) { shut.PublicSetChildrenHidden(false); return; }
             if (!Selectable) return;
             NMGraphic g = GraphicAt(p);
             bool shift = (ModifierKeys & (Keys.Shift | Keys.Control)) != 0;
@@ -125,7 +128,7 @@ namespace MineTro.GUI
             if (shift && selected) { map.Deselect(g); return; }
             if (shift) g.TryToSelect();
             else if (!selected) Select(g);
-            if (e.Clicks == 2 && g is NMTextArea) { StartEditing(); return; }
+            if (e.Clicks == 2) { StartEditing(); return; }
             if (ReadOnly) return;
             // Dragging moves the selected branches with their subtrees and the selected attachments.
             var sel = GetSelectedGraphics();

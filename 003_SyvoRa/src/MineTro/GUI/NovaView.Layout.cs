@@ -88,10 +88,8 @@ namespace MineTro.GUI
         {
             NSDictionary a = Attributes(t.Text());
             NSFont f = a == null ? null : a.ObjectForKey(new NSString("NSFont")) as NSFont;
-            if (f != null) return FontManager.GetFont(f);
-            NMMapBranch b = t.Branch();
-            bool root = b != null && b.Parent() == null && b.EnclosedTextArea() == t;
-            return new Font(System.Windows.Forms.Control.DefaultFont.FontFamily, root ? 12 : 9, root ? FontStyle.Bold : FontStyle.Regular);
+            // Without a font of its own, text shows in the text editor's default style.
+            return f != null ? FontManager.GetFont(f) : new Font(SystemFonts.DefaultFont.FontFamily, ZendeRel.Text.TextStyle.DefaultEmSize, GraphicsUnit.Point);
         }
 
         internal static Color ColorOf(NMTextArea t)

@@ -58,6 +58,7 @@ namespace MineTro.GUI
         {
             if (disposing)
             {
+                StopEditing();
                 NSNotificationCenter.cls_DefaultCenter().Notification -= OnModelNotification;
                 if (ActiveView == this) ActiveView = null;
             }
@@ -293,6 +294,7 @@ namespace MineTro.GUI
 
         public void SelectAll()
         {
+            if (IsEditing) { editor.SelectAll(); return; }
             if (map == null) return;
             Select(MapLayout.Shown(map).Select(MapLayout.Handle).ToArray());
         }
@@ -300,17 +302,20 @@ namespace MineTro.GUI
         public void DeleteSelection()
         {
             if (map == null || ReadOnly) return;
+            if (IsEditing) { editor.ReplaceSelection(""); return; }
             map.PublicDeleteSelectedGraphics();
         }
 
         public void Undo()
         {
+            if (IsEditing) { editor.Undo(); return; }
             NSUndoManager um = map == null ? null : map.Document().UndoManager();
             if (um != null && um.CanUndo()) um.Undo();
         }
 
         public void Redo()
         {
+            if (IsEditing) { editor.Redo(); return; }
             NSUndoManager um = map == null ? null : map.Document().UndoManager();
             if (um != null && um.CanRedo()) um.Redo();
         }
@@ -318,7 +323,7 @@ namespace MineTro.GUI
         /// <summary>Puts the keyboard focus where typing goes: the text being edited, or the view.</summary>
         public void FocusAppropriately()
         {
-            Focus();
+            if (IsEditing) editor.Focus(); else Focus();
         }
 
         /// <summary>Adds a child or sibling of each selected branch (a child of the root when

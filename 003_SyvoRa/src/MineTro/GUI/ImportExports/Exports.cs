@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using GNUstep.Foundation;
 using MineTro.Datas;
+using MineTro.GUI.ScreenWriter;
 using ZendeRel.Text.RtfWrite;
 
 namespace MineTro.GUI.ImportExports
@@ -62,6 +63,49 @@ namespace MineTro.GUI.ImportExports
             rtf.WriteRtf(string.Format("\\pard\\li{0}\\plain{1} ", level * 360, style));
             rtf.Write(text);
             rtf.WriteRtf("\\par\r\n");
+        }
+    }
+
+    /// <summary>
+    /// Writes the screenplay texts of a map's branches (those marked for printing, in outline
+    /// order) as one Fountain screenplay: scene headings, character cues and transitions in
+    /// capitals, each element after a blank line, dialogue right under its cue.
+    /// </summary>
+    public class ScreenScriptExports : NMReader
+    {
+        protected override string Filter { get { return "Fountain screenplay|*.fountain;*.txt|All files|*.*"; } }
+
+        public override void Save(NMMap map, string path)
+        {
+            StringBuilder b = new StringBuilder();
+            Write(b, map.Root());
+            File.WriteAllText(path, b.ToString(), Encoding.UTF8);
+        }
+
+        static void Write(StringBuilder b, NMMapBranch branch)
+        {
+            string xml = branch.ScreenWriterText();
+            if (xml != null && branch.PrintScreenWriterText())
+            {
+                ScreenplayElement previous = ScreenplayElement.Action;
+                foreach (string raw in SWUtility.FromXmlString(xml).ToString().Split('\n'))
+                {
+                    string line = raw.Trim();
+                    if (line.Length == 0)
+                    {
+                        previous = ScreenplayElement.Action;
+                        continue;
+                    }
+                    ScreenplayElement e = SWView.ElementOf(line, previous);
+                    if (e != ScreenplayElement.Dialogue && e != ScreenplayElement.Parenthetical && b.Length > 0)
+                        b.Append(Environment.NewLine);
+                    b.Append(e == ScreenplayElement.SceneHeading || e == ScreenplayElement.Character || e == ScreenplayElement.Transition ? line.ToUpperInvariant() : line);
+                    b.Append(Environment.NewLine);
+                    previous = e;
+                }
+            }
+            foreach (NMMapBranch child in branch.Children())
+                Write(b, child);
         }
     }
 }
