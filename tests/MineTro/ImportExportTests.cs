@@ -10,7 +10,7 @@ namespace Tests.MineTro
 {
     public class ImportExportTests
     {
-        static string Temp(string name, string content)
+        internal static string Temp(string name, string content)
         {
             string path = Path.Combine(Path.GetTempPath(), name);
             File.WriteAllText(path, content, Encoding.UTF8);
