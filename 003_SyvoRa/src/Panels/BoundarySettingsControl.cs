@@ -44,6 +44,8 @@ namespace SyvoRa.Panels
             this.InitializeComponent();
             this.lineStyleCombo.LoadData();
             this.cornerStyleCombo.LoadData();
+            this.lineStyleCombo.SelectedLine = this._lineStyle;
+            this.cornerStyleCombo.SelectedCorner = this._cornerStyle;
             this.AutoSize = true;
         }
 

@@ -143,8 +143,10 @@ namespace SyvoRa.Panels {
 
       // The cursor is first rendered at its native size and then cropped, so any empty margin does
       // not shrink the scaled image.
+      // A cursor that does not know its size (Mono's stock cursors) is drawn at the system's.
+      Size cursorSize = DrawnCursorStyle.Size.IsEmpty ? SystemInformation.CursorSize : DrawnCursorStyle.Size;
       using ( Bitmap w = 
-        new Bitmap( DrawnCursorStyle.Size.Width, DrawnCursorStyle.Size.Height ) ) {
+        new Bitmap( cursorSize.Width, cursorSize.Height ) ) {
         using ( Graphics wg = Graphics.FromImage( w ) ) {
           wg.SmoothingMode = SmoothingMode.AntiAlias;
           wg.CompositingQuality = CompositingQuality.HighQuality;
@@ -152,7 +154,7 @@ namespace SyvoRa.Panels {
             wg, 
             new Rectangle(
               0, 0, 
-              DrawnCursorStyle.Size.Width, DrawnCursorStyle.Size.Height ) );
+              cursorSize.Width, cursorSize.Height ) );
         }
 
         using ( Bitmap i = MineTro.Utils.Drawing.Image.AutoCropBitmap( w ) ) {

@@ -110,12 +110,13 @@ namespace SyvoRa.Panels
 		}
 
 		/// <summary>
-		/// Puts the panel into the popup, sized to it; the panel's WorkDone closes the popup.
+		/// Puts the panel into the popup, sized to it (its laid-out size: docked panels have no useful
+		/// preferred size); the panel's WorkDone closes the popup.
 		/// </summary>
 		protected void SetupPopupPanel(Control popupContainer, BasePanel panel)
 		{
 			popupContainer.Controls.Add(panel);
-			popupContainer.ClientSize = panel.PreferredSize;
+			popupContainer.ClientSize = panel.Size;
 			panel.WorkDone += delegate { PopupManager.Shared.Popdown(popupContainer); };
 		}
 	}

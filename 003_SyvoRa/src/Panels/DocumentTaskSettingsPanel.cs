@@ -27,6 +27,7 @@ namespace SyvoRa.Panels
             listControl.LoadDataFromDocument(context.GetMapsDocument());
             panelListPlaceholder.Controls.Add(listControl);
             listControl.Dock = DockStyle.Fill;
+            listControl.BringToFront();
             listControl.SelectedItemChanged += new EventHandler<GenericEventArgs<NMResourceWrapper>>(listControl_SelectedItemChanged);
             resourceEditControl1.SetResource(null);
             documentTaskCheckboxControl1.SetContext(context);

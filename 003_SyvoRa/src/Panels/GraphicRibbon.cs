@@ -69,6 +69,7 @@ namespace SyvoRa.Panels
 			this.buttonShape.Image = UIImages.tGraphicShape;
 			this.buttonShape.KeyTips = "S";
 			this.buttonShape.Name = "buttonShape";
+			resources.ApplyResources(this.buttonShape, "buttonShape");
 			this.buttonShape.PopupType = DevComponents.DotNetBar.ePopupType.Container;
 			this.buttonShape.NMPopupContainerLoad += new System.EventHandler(this.buttonShape_PopupContainerLoad);
 			// 
@@ -109,6 +110,7 @@ namespace SyvoRa.Panels
 			this.buttonFill.Image = ((System.Drawing.Image)(resources.GetObject("buttonFill.Image")));
 			this.buttonFill.KeyTips = "F";
 			this.buttonFill.Name = "buttonFill";
+			resources.ApplyResources(this.buttonFill, "buttonFill");
 			this.buttonFill.PopupType = DevComponents.DotNetBar.ePopupType.Container;
 			this.buttonFill.NMPopupContainerLoad += new System.EventHandler(this.buttonFill_PopupContainerLoad);
 			// 
@@ -118,6 +120,7 @@ namespace SyvoRa.Panels
 			this.buttonStroke.Image = UIImages.tGraphicPencil;
 			this.buttonStroke.KeyTips = "L";
 			this.buttonStroke.Name = "buttonStroke";
+			resources.ApplyResources(this.buttonStroke, "buttonStroke");
 			this.buttonStroke.PopupType = DevComponents.DotNetBar.ePopupType.Container;
 			this.buttonStroke.NMPopupContainerLoad += new System.EventHandler(this.buttonStroke_PopupContainerLoad);
 			// 

@@ -178,6 +178,7 @@ namespace SyvoRa.Panels
 			this.buttonItemCanvas.Image = ((System.Drawing.Image)(UIImages.tCanvas));
 			this.buttonItemCanvas.KeyTips = "G";
 			this.buttonItemCanvas.Name = "buttonItemCanvas";
+			resources.ApplyResources(this.buttonItemCanvas, "buttonItemCanvas");
 			this.buttonItemCanvas.PopupType = DevComponents.DotNetBar.ePopupType.Container;
 			this.buttonItemCanvas.NMPopupContainerLoad += new System.EventHandler(this.buttonItemCanvas_PopupContainerLoad);
 			// 
@@ -197,6 +198,7 @@ namespace SyvoRa.Panels
 			this.buttonItemViewOptions.Image = ((System.Drawing.Image)(UIImages.tViewOptions));
 			this.buttonItemViewOptions.KeyTips = "V";
 			this.buttonItemViewOptions.Name = "buttonItemViewOptions";
+			resources.ApplyResources(this.buttonItemViewOptions, "buttonItemViewOptions");
 			this.buttonItemViewOptions.PopupType = DevComponents.DotNetBar.ePopupType.Container;
 			this.buttonItemViewOptions.NMPopupContainerLoad += new System.EventHandler(this.buttonItemViewOptions_PopupContainerLoad);
 			// 
@@ -221,6 +223,7 @@ namespace SyvoRa.Panels
 			this.buttonItemTextSettings.Image = ((System.Drawing.Image)(UIImages.tText));
 			this.buttonItemTextSettings.KeyTips = "T";
 			this.buttonItemTextSettings.Name = "buttonItemTextSettings";
+			resources.ApplyResources(this.buttonItemTextSettings, "buttonItemTextSettings");
 			this.buttonItemTextSettings.PopupType = DevComponents.DotNetBar.ePopupType.Container;
 			this.buttonItemTextSettings.NMPopupContainerLoad += new System.EventHandler(this.buttonItemTextSettings_PopupContainerLoad);
 			// 
@@ -230,6 +233,7 @@ namespace SyvoRa.Panels
 			this.buttonItemLayout.Image = ((System.Drawing.Image)(UIImages.tLayout));
 			this.buttonItemLayout.KeyTips = "L";
 			this.buttonItemLayout.Name = "buttonItemLayout";
+			resources.ApplyResources(this.buttonItemLayout, "buttonItemLayout");
 			this.buttonItemLayout.PopupType = DevComponents.DotNetBar.ePopupType.Container;
 			this.buttonItemLayout.NMPopupContainerLoad += new System.EventHandler(this.buttonItemLayout_PopupContainerLoad);
 			// 
@@ -239,6 +243,7 @@ namespace SyvoRa.Panels
 			this.buttonItemOutlineNumbering.Image = ((System.Drawing.Image)(UIImages.tOutlineNumbering));
 			this.buttonItemOutlineNumbering.KeyTips = "O";
 			this.buttonItemOutlineNumbering.Name = "buttonItemOutlineNumbering";
+			resources.ApplyResources(this.buttonItemOutlineNumbering, "buttonItemOutlineNumbering");
 			this.buttonItemOutlineNumbering.PopupType = DevComponents.DotNetBar.ePopupType.Container;
 			this.buttonItemOutlineNumbering.NMPopupContainerLoad += new System.EventHandler(this.buttonItemOutlineNumbering_PopupContainerLoad);
 			// 
@@ -248,6 +253,7 @@ namespace SyvoRa.Panels
 			this.buttonItemWorker.Image = ((System.Drawing.Image)(UIImages.tWorker));
 			this.buttonItemWorker.KeyTips = "R";
 			this.buttonItemWorker.Name = "buttonItemWorker";
+			resources.ApplyResources(this.buttonItemWorker, "buttonItemWorker");
 			this.buttonItemWorker.PopupType = DevComponents.DotNetBar.ePopupType.Container;
 			this.buttonItemWorker.NMPopupContainerLoad += new System.EventHandler(this.buttonItemWorker_PopupContainerLoad);
 			// 
@@ -257,6 +263,7 @@ namespace SyvoRa.Panels
 			this.buttonItemScreenWriter.Image = ((System.Drawing.Image)(UIImages.tMovieDocument));
 			this.buttonItemScreenWriter.KeyTips = "S";
 			this.buttonItemScreenWriter.Name = "buttonItemScreenWriter";
+			resources.ApplyResources(this.buttonItemScreenWriter, "buttonItemScreenWriter");
 			this.buttonItemScreenWriter.PopupType = DevComponents.DotNetBar.ePopupType.Container;
 			this.buttonItemScreenWriter.NMPopupContainerLoad += new System.EventHandler(this.buttonItemScreenWriter_PopupContainerLoad);
 			// 
@@ -266,6 +273,7 @@ namespace SyvoRa.Panels
 			this.buttonItemColor.Image = ((System.Drawing.Image)(UIImages.tColor));
 			this.buttonItemColor.KeyTips = "C";
 			this.buttonItemColor.Name = "buttonItemColor";
+			resources.ApplyResources(this.buttonItemColor, "buttonItemColor");
 			this.buttonItemColor.PopupType = DevComponents.DotNetBar.ePopupType.Container;
 			this.buttonItemColor.NMPopupContainerLoad += new System.EventHandler(this.buttonItemColor_PopupContainerLoad);
 			// 

@@ -309,21 +309,6 @@ namespace SyvoRa.Preference
             Hide();
         }
 
-        /// <summary>
-        /// ToolWindow turns a close into hiding and drops the owner; shown modally the dialog
-        /// really closes and keeps its owner, so that the owner is enabled again (Mono).
-        /// </summary>
-        protected override void OnFormClosing(FormClosingEventArgs e)
-        {
-            Form owner = Owner;
-            base.OnFormClosing(e);
-            if (Modal)
-            {
-                Owner = owner;
-                e.Cancel = false;
-            }
-        }
-
         #endregion
 
         #region Preference Panels

@@ -72,6 +72,9 @@ namespace ZendeRel.Controls
         {
             base.OnFormClosing(e);
             e.Cancel = false;
+            // A modal dialog really closes, so that ShowDialog returns and enables its owner again.
+            if (Modal)
+                return;
             // Shutdown, Task Manager and Application.Exit let the window really close. For the
             // other listed reasons the close is cancelled, the window is hidden, and it is
             // detached from its owner.

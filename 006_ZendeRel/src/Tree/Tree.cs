@@ -312,7 +312,7 @@ namespace ZendeRel.Tree
                 return;
             TreeNode n = selection.SelectedNode;
             if (n != null && RowOf(n) != null)
-                DragingForm.Track(this, ToControl(GetNodeBounds(n)));
+                { DragingForm.Track(this, ToControl(GetNodeBounds(n))); DragingForm.MouseOffset = new Size(8, 8); }
             StartDraging(DragAllowedEffects(), value);
         }
     }

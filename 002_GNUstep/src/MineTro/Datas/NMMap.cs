@@ -222,6 +222,7 @@ namespace MineTro.Datas
 		{
 			var tops = Items<NMMapBranch>(moved).Select(b => subtreeOnly || b.parent == null ? b : b.parent).Distinct().ToList();
 			Group("Arrange", () => { foreach (NMMapBranch b in tops) Place(b); });
+			Post("GraphicNeedsRedraw");
 		}
 
 		float Block(NMMapBranch b) { return b.children.Sum(c => Height(c)) + DerivedInterChildSpacing() * (b.children.Count - 1); }

@@ -103,7 +103,7 @@ namespace MineTro.GUI
             foreach (NMMapBranch b in tops)
             {
                 NMMapBranch c = dup[orig.IndexOf(b)];
-                c.parent.children.Remove(c);
+                if (c.parent != null) c.parent.children.Remove(c);
                 holder.Attach(c, holder.root, holder.root.children.Count);
             }
             var inside = new HashSet<NMMapBranch>(holder.root.Subtree());
@@ -190,7 +190,7 @@ namespace MineTro.GUI
             else
             {
                 g.Values["Text"] = new NSAttributedString().InitWithString(text ?? "");
-                using (Font f = new Font(Control.DefaultFont.FontFamily, 9)) size = MapLayout.MeasureText(text ?? "", f, 200);
+                using (Font f = MapLayout.FontOf((NMTextArea)g)) size = MapLayout.MeasureText(text ?? "", f, 200);
             }
             RectangleF bf = branch.MainGraphic().Frame;
             g.Frame = new RectangleF(bf.Right + 20, bf.Bottom + 10, size.Width, size.Height);

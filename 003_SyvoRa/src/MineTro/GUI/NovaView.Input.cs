@@ -22,6 +22,7 @@ namespace MineTro.GUI
         List<NMMapBranch> dragBranches;
         List<NMGraphic> dragGraphics;
         NMMapBranch linkStart;
+        NMGraphic clicked;
 
         /// <summary>The topmost graphic shown at a map point: attached graphics, then branches
         /// (deepest first), then link lines. A branch answers with the graphic that selects it.</summary>
@@ -128,6 +129,8 @@ namespace MineTro.GUI
             if (shift && selected) { map.Deselect(g); return; }
             if (shift) g.TryToSelect();
             else if (!selected) Select(g);
+            // A click on one of several selected graphics selects it alone unless it drags them.
+            clicked = !shift && selected ? g : null;
             if (e.Clicks == 2) { StartEditing(); return; }
             if (ReadOnly) return;
             // Dragging moves the selected branches with their subtrees and the selected attachments.
@@ -205,7 +208,7 @@ namespace MineTro.GUI
                         MapLayout.Handle(b).TryToSelect();
                     break;
                 case Drag.Move:
-                    if (!moved) break;
+                    if (!moved) { if (clicked != null) Select(clicked); break; }
                     float dx = nowMap.X - downMap.X, dy = nowMap.Y - downMap.Y;
                     MoveBy(map, dragBranches, dragGraphics, -dx, -dy, false);
                     map.Group("Move", () => MoveBy(map, dragBranches, dragGraphics, dx, dy, true));
@@ -265,6 +268,13 @@ namespace MineTro.GUI
             else if (key == k.EnterEditModeKey) StartEditing();
             else if (key == k.AutoArrangeBranch && !ReadOnly && sel != null) map.PerformTightAutoLayoutWithMovedBranchesSubtreeOnly(map.SelectedBranches(), true);
             else if (key == Keys.Delete || key == Keys.Back) DeleteSelection();
+            // The window hands the edit shortcuts to the focused control.
+            else if (key == (Keys.Control | Keys.Z)) Undo();
+            else if (key == (Keys.Control | Keys.Y)) Redo();
+            else if (key == (Keys.Control | Keys.X)) Cut();
+            else if (key == (Keys.Control | Keys.C)) Copy();
+            else if (key == (Keys.Control | Keys.V)) Paste();
+            else if (key == (Keys.Control | Keys.A)) SelectAll();
             else if (key == Keys.Escape) { if (mode != ViewMode.NormalView) Mode = ViewMode.NormalView; else map.RemoveAllSelectedGraphics(); }
             else if (key == Keys.Apps || key == (Keys.Shift | Keys.F10))
             {

@@ -44,6 +44,7 @@ namespace MineTro.GUI
         bool rapidFire, dirty = true;
         RectangleF canvas;
         float shownZoom = 1;
+        PointF? pending;
 
         public NovaView()
         {
@@ -172,7 +173,7 @@ namespace MineTro.GUI
         void UpdateCanvas()
         {
             if (map == null) { AutoScrollMinSize = Size.Empty; return; }
-            PointF keep = canvas.IsEmpty ? PointF.Empty : ToClient(new Point(ClientSize.Width / 2, ClientSize.Height / 2));
+            PointF keep = pending ?? (canvas.IsEmpty ? PointF.Empty : ToClient(new Point(ClientSize.Width / 2, ClientSize.Height / 2)));
             dirty = false;
             MapLayout.Update(map);
             float z = Zoom;
@@ -208,8 +209,11 @@ namespace MineTro.GUI
             }
         }
 
+        /// <summary>Scrolls the map point to the middle of the view. A view not yet shown at its
+        /// size keeps the point and centres it when it is.</summary>
         internal void CenterOn(PointF p)
         {
+            pending = Visible && ClientSize.Width > 0 && ClientSize.Height > 0 ? (PointF?)null : p;
             AutoScrollPosition = new Point((int)((p.X - canvas.X) * shownZoom - ClientSize.Width / 2), (int)((p.Y - canvas.Y) * shownZoom - ClientSize.Height / 2));
             Invalidate();
         }
@@ -258,6 +262,13 @@ namespace MineTro.GUI
         {
             base.OnResize(e);
             if (map != null && !canvas.IsEmpty) UpdateCanvas();
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            // Scrolling waits for the window to be shown, so it comes after.
+            if (pending != null && map != null && IsHandleCreated) BeginInvoke((Action)delegate { if (pending != null) UpdateCanvas(); });
         }
 
         // --- Painting ---------------------------------------------------------------------

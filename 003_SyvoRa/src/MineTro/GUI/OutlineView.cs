@@ -145,6 +145,7 @@ namespace MineTro.GUI
 
         protected override void OnDragOver(DragEventArgs e)
         {
+            Console.Error.WriteLine("DBG over eff=" + e.Effect + " allowed=" + e.AllowedEffect + " fmts=" + string.Join(",", e.Data.GetFormats()));
             base.OnDragOver(e);
             TreeLocation l = HitTest(PointToClient(new Point(e.X, e.Y)));
             TreeNode[] dragged = e.Data.GetData(typeof(TreeNode[])) as TreeNode[];
@@ -156,6 +157,7 @@ namespace MineTro.GUI
         /// <summary>Dropped nodes become the last children of the node they are dropped on.</summary>
         protected override void OnDragDrop(DragEventArgs e)
         {
+            Console.Error.WriteLine("DBG drop eff=" + e.Effect);
             base.OnDragDrop(e);
             TreeLocation l = HitTest(PointToClient(new Point(e.X, e.Y)));
             TreeNode[] dragged = e.Data.GetData(typeof(TreeNode[])) as TreeNode[];
@@ -226,6 +228,7 @@ namespace MineTro.GUI
     {
         public OutlineCell()
         {
+            EditorType = EditorType.Bulk;
             Control.KeyDown += delegate (object s, KeyEventArgs e) {
                 if (e.KeyData == Keys.Return) { e.Handled = true; EditingTree.EditorManager.StopEditing(); }
                 else if (e.KeyData == Keys.Escape) { e.Handled = true; EditingTree.EditorManager.CancelEditing(); }
@@ -238,6 +241,13 @@ namespace MineTro.GUI
         {
             get { return Control.Text; }
             set { Control.Document = NSStringDocument.GetDocument(Branch.EnclosedTextArea().Text()); Control.SelectAll(); }
+        }
+
+        /// <summary>A branch without text still gets a cell of one line that can be clicked.</summary>
+        public override Size Measure(TreeNode node)
+        {
+            Size s = base.Measure(node);
+            return new Size(Math.Max(s.Width, 2 * Font.Height), Math.Max(s.Height, Font.Height));
         }
 
         public override Rectangle EditRect(TreeCellEventArgs e)

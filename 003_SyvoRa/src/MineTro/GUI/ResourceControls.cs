@@ -56,7 +56,6 @@ namespace MineTro.GUI
             label.Text = "Name:";
             label.SetBounds(3, 6, 60, 20);
             name.SetBounds(66, 3, 280, 22);
-            name.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
             name.TextChanged += delegate { if (resource != null && name.Text.Length > 0) resource.Resource.name = name.Text; };
             Controls.Add(label);
             Controls.Add(name);
