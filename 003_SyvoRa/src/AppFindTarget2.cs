@@ -401,9 +401,7 @@ namespace SyvoRa
 			if (doc == null || doc.Length == 0)
 				return false;
 			FindOption fo = new FindOption();
-			// MatchCase is set when the MatchCase flag is absent, so FindOption's flag has the
-			// opposite sense here; ReplaceAll and ShowFind use the same inversion.
-			fo.MatchCase = ((option & NMFindOption.MatchCase) != NMFindOption.MatchCase);
+			fo.MatchCase = ((option & NMFindOption.MatchCase) == NMFindOption.MatchCase);
 			fo.WholeWord = ((option & NMFindOption.WholeWord) == NMFindOption.WholeWord);
 			return doc.Text.Find(text, fo) > -1;
 
@@ -419,7 +417,7 @@ namespace SyvoRa
 				return;
 			// Replaces only when the current selection equals the search text, so a Replace
 			// straight after a find swaps just the found match.
-			if (string.Compare(tv.Selection().ToString(), textOld, ((option & NMFindOption.MatchCase) == NMFindOption.MatchCase)) == 0)
+			if (string.Compare(tv.Selection().ToString(), textOld, ((option & NMFindOption.MatchCase) != NMFindOption.MatchCase)) == 0)
 				tv.ReplaceSelection(textNew);
 		}
 
@@ -432,7 +430,7 @@ namespace SyvoRa
 			if (doc == null)
 				return;
 			FindOption fo = new FindOption();
-			fo.MatchCase = ((option & NMFindOption.MatchCase) != NMFindOption.MatchCase);
+			fo.MatchCase = ((option & NMFindOption.MatchCase) == NMFindOption.MatchCase);
 			fo.WholeWord = ((option & NMFindOption.WholeWord) == NMFindOption.WholeWord);
 			fo.Loop = false;
 			while ((fo.Start = doc.Text.Find(textOld, fo)) > -1)
@@ -501,7 +499,7 @@ namespace SyvoRa
 			tv.FindForm().Activate();
 
 			FindOption fo = new FindOption();
-			fo.MatchCase = ((option & NMFindOption.MatchCase) != NMFindOption.MatchCase);
+			fo.MatchCase = ((option & NMFindOption.MatchCase) == NMFindOption.MatchCase);
 			fo.WholeWord = ((option & NMFindOption.WholeWord) == NMFindOption.WholeWord);
 			fo.Forward = ((option & NMFindOption.FindUp) != NMFindOption.FindUp);
 			fo.Loop = false;

@@ -190,6 +190,8 @@ namespace SyvoRa
 
         void DocumentForm_Disposed(object sender, EventArgs e)
         {
+            if (ActiveDocumentForm == this)
+                ActiveDocumentForm = null;
             // The observers are only registered in OnLoad outside design mode, so they are only
             // removed under the same condition.
             if (!DesignMode)
@@ -2339,7 +2341,7 @@ namespace SyvoRa
                     case ContextMenuReason.Mouse:
                         // A right click on a graphic selects it if it is not already selected, so
                         // the branch menu acts on what was clicked.
-                        NMGraphic graphic = map.GraphicUnderPointIgnoringBranch(v.ToClient(e.ControlLocation), null);
+                        NMGraphic graphic = v.GraphicAt(v.ToClient(e.ControlLocation));
                         if (graphic != null)
                         {
                             if (!map.SelectedGraphics().ContainsObject(graphic))
@@ -2562,10 +2564,12 @@ namespace SyvoRa
                 }
                 else
                 {
+                    // The ribbon gets its height back before the border makes the window anew,
+                    // so its panel is not rebuilt squeezed to nothing.
+                    ribbonControl1.Height = _ribbonControlHeight;
                     FormBorderStyle = FormBorderStyle.Sizable;
                     Bounds = _lastBounds;
                     WindowState = _lastWindowState;
-                    ribbonControl1.Height = _ribbonControlHeight;
                 }
                 if (FullscreenModeChanged != null)
                     FullscreenModeChanged(this, EventArgs.Empty);

@@ -58,18 +58,23 @@ namespace SyvoRa
 				SavePreference.ApplyAutosave();
 
 				SplashForm splash = new SplashForm();
+				ManualResetEvent splashClosed = new ManualResetEvent(false);
+				splash.FormClosed += delegate { splashClosed.Set(); };
 				splash.ShowSplash();
 				DocumentForm form = new DocumentForm();
 				if (file.Length > 0)
 					form.OpenDocument(file);
 				else
 					form.NewDocument();
-				form.Show();
+				// The splash's thread reads window events too; it ends before the window shows, so
+				// it cannot take an event the window's thread waits for.
 				splash.HideSplash();
+				splashClosed.WaitOne();
+				form.Show();
 
 				single.RemoteCommand += delegate(string command)
 				{
-					DocumentForm target = DocumentForm.ActiveDocumentForm ?? form;
+					DocumentForm target = DocumentForm.ActiveDocumentForm ?? forms[0];
 					if (command.Length > 0)
 						target.OpenDocument(command);
 					else

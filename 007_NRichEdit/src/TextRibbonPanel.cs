@@ -122,6 +122,7 @@ namespace NRichEdit
                 textView = value;
                 if (textView != null)
                     textView.SelectionChanged += HSelectionChanged;
+                Enabled = textView != null;
                 UpdateControls();
             }
         }

@@ -24,7 +24,7 @@ namespace Tests.MineTro
             LibImage image = Images.Load(zip, Images.ArchiveFormat.MineTroLibrary)["Flags/red.png"];
             Assert.Equal("Red flag", image.FriendlyName);
             Assert.True(image.Match("danger") && !image.Match("green"));
-            Assert.Equal(32, image.GetMinimage().Width);
+            Assert.Equal(16, image.GetMinimage().Width);
             zip.Position = 0;
             var simple = Images.Load(zip, Images.ArchiveFormat.SimpleZipLibrary);
             Assert.Equal("red", simple["Flags/red.png"].FriendlyName);

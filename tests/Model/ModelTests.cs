@@ -230,6 +230,7 @@ namespace Tests.Model
 				Tuple.Create("RepelDistanceChangedNotification", (id)doc),
 				Tuple.Create("SetBoundaryMarginNotification", (id)root),
 				Tuple.Create("GraphicNeedsRedrawNotification", (id)root.EnclosedTextArea()),
+				Tuple.Create("UpdateMapTabsNotification", (id)map),
 				Tuple.Create("DefaultBranchTypeChangedNotification", (id)doc),
 				Tuple.Create("DefaultBranchTypeChangedNotification", (id)doc) }, seen);
 		}

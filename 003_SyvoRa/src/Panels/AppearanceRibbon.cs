@@ -421,12 +421,12 @@ namespace SyvoRa.Panels
                 bool showGradient = false;
                 bool uniformLineColor = true;
                 NSColor lineColor = null;
-                // -1 and 0 mark "no value seen yet"; the first graphic's value is taken, later
-                // ones are compared against it.
+                // -1 marks "no value seen yet" (style 0 is the solid line); the first graphic's
+                // value is taken, later ones are compared against it.
                 float lineWidth = -1;
-                int lineStyle = 0;
+                int lineStyle = -1;
                 bool uniformLineStyle = true;
-                int connectionStyle = 0;
+                int connectionStyle = -1;
                 bool uniformConnectionStyle = true;
                 bool hasConnection = false;
                 NSColor linkLineColor = null;
@@ -517,10 +517,7 @@ namespace SyvoRa.Panels
                             }
                         }
                         if ( checkGraphic.CanDrawStroke() ) {
-                            // A stroke style of 0 is treated as unset here, so a graphic reporting
-                            // 0 lets the next graphic's style be taken as the first value, and an
-                            // all-zero selection disables the line style box.
-                            if ( lineStyle == 0 ) {
+                            if ( lineStyle == -1 ) {
                                 lineStyle = checkGraphic.StrokeStyle();
                             } else if ( lineStyle != checkGraphic.StrokeStyle() ) {
                                 uniformLineStyle = false;
@@ -540,7 +537,7 @@ namespace SyvoRa.Panels
                         NMGraphic link = graphic.Branch().MainGraphic();
                         if ( link.Branch().ConnectionGraphic() != null && !( link.Branch().ConnectionGraphic() is NMTitleConnection ) ) {
                             hasConnection = true;
-                            if ( connectionStyle == 0 ) {
+                            if ( connectionStyle == -1 ) {
                                 connectionStyle = link.Branch().ConnectionGraphic().StrokeStyle();
                             } else if ( connectionStyle != link.Branch().ConnectionGraphic().StrokeStyle() ) {
                                 uniformConnectionStyle = false;
@@ -601,8 +598,8 @@ namespace SyvoRa.Panels
                         checkDrawLine.Checked = false;
                     }
                 }
-                this.lineStyle.Enabled = ( lineStyle == 0 ) ? false : true;
-                if ( lineStyle != 0 ) {
+                this.lineStyle.Enabled = ( lineStyle == -1 ) ? false : true;
+                if ( lineStyle != -1 ) {
                     if ( uniformLineStyle ) {
                         this.lineStyle.SelectedLine = ( NM_LINE )lineStyle;
                     } else {

@@ -45,9 +45,10 @@ namespace SyvoRa.Panels
             NMGraphic g = branch.MainGraphic();
             if (g != null)
             {
-                string style = string.Format("{0}, {1}, {2}",
-                    g.DrawsFill() ? ColorTranslator.ToHtml(g.InheritedFillColor()) : "-",
-                    g.DrawsStroke() ? ColorTranslator.ToHtml(g.InheritedStrokeColor()) : "-", (NM_LINE)g.StrokeStyle());
+                string style = string.Format("Fill {0}, line {1} {2}",
+                    g.DrawsFill() ? ColorTranslator.ToHtml(g.InheritedFillColor()) : "none",
+                    g.DrawsStroke() ? ColorTranslator.ToHtml(g.InheritedStrokeColor()) : "none",
+                    g.StrokeStyle() == 1 ? "dashed" : g.StrokeStyle() == 2 ? "dotted" : "solid");
                 int row;
                 if (!rows.TryGetValue(style, out row))
                 {

@@ -57,6 +57,29 @@ namespace SyvoRa.Panels
             this.UpdateUI();
         }
 
+        /// <summary>
+        /// A branch of this map that gets or loses its picture asks for a redraw; the panel then
+        /// shows the new picture too.
+        /// </summary>
+        protected override void RegisterGNUstep()
+        {
+            base.RegisterGNUstep();
+            ObjectiveCBridge.Observers["GraphicNeedsRedrawNotification"] += NGraphicNeedsRedraw;
+        }
+
+        protected override void UnregisterGNUstep()
+        {
+            base.UnregisterGNUstep();
+            ObjectiveCBridge.Observers["GraphicNeedsRedrawNotification"] -= NGraphicNeedsRedraw;
+        }
+
+        private void NGraphicNeedsRedraw(NSNotification n)
+        {
+            NMMapBranch branch = n.Object() as NMMapBranch;
+            if (branch != null && branch.Map() == this.GetMap())
+                this.UpdateUI();
+        }
+
         #endregion
 
         #region Methods
@@ -361,6 +384,7 @@ namespace SyvoRa.Panels
             this.radioButtonBelow.Name = "radioButtonBelow";
             this.radioButtonBelow.TabStop = true;
             this.radioButtonBelow.UseVisualStyleBackColor = true;
+            this.radioButtonBelow.CheckedChanged += new System.EventHandler(this.radioButtonAbove_CheckedChanged);
             // 
             // radioButtonCentered
             // 
@@ -368,6 +392,7 @@ namespace SyvoRa.Panels
             this.radioButtonCentered.Name = "radioButtonCentered";
             this.radioButtonCentered.TabStop = true;
             this.radioButtonCentered.UseVisualStyleBackColor = true;
+            this.radioButtonCentered.CheckedChanged += new System.EventHandler(this.radioButtonAbove_CheckedChanged);
             // 
             // radioButtonAbove
             // 
@@ -375,6 +400,7 @@ namespace SyvoRa.Panels
             this.radioButtonAbove.Name = "radioButtonAbove";
             this.radioButtonAbove.TabStop = true;
             this.radioButtonAbove.UseVisualStyleBackColor = true;
+            this.radioButtonAbove.CheckedChanged += new System.EventHandler(this.radioButtonAbove_CheckedChanged);
             // 
             // $this
             // 

@@ -45,7 +45,7 @@ namespace SyvoRa.Panels
         private void OnBoundarySettingChanged(NSNotification n)
         {
             var changed = n.Object();
-            if ((object)changed != null && (object)changed == (object)GetMapsDoc())
+            if (!this._saving && (object)changed != null && (object)changed == (object)GetMapsDoc())
             {
                 this.UpdateFromDocument();
             }
@@ -104,9 +104,25 @@ namespace SyvoRa.Panels
             }
         }
 
+        /// <summary>
+        /// Set while the settings are written one by one: the document's notice of each one must
+        /// not load the others back over the values still to be written.
+        /// </summary>
+        private bool _saving;
+
         private void boundarySettingsControl1_BoundarySettingChanged(object sender, EventArgs e)
         {
-            this.SaveToDocument();
+            if (this._saving)
+                return;
+            this._saving = true;
+            try
+            {
+                this.SaveToDocument();
+            }
+            finally
+            {
+                this._saving = false;
+            }
             this.UpdateFromDocument();
         }
 

@@ -68,7 +68,11 @@ namespace SyvoRa.Panels
 		{
 			base.OnHandleCreated(e);
 			if (!DesignMode)
+			{
 				RegisterGNUstep();
+				// A tab shown for the first time missed the selection changes made before.
+				OnSelectionChanged();
+			}
 		}
 
 		protected override void OnHandleDestroyed(EventArgs e)

@@ -190,7 +190,7 @@ namespace SyvoRa.Panels {
         float commonStrokeWidth = -1f;
         bool sameStrokeWidth = true;
 
-        int commonStrokeStyle = 0;
+        int commonStrokeStyle = -1;
         bool sameStrokeStyle = true;
 
         bool linkLineExists = false;
@@ -251,9 +251,9 @@ namespace SyvoRa.Panels {
             }
           }
 
-          // A style of 0 means "not yet seen", so the first non-zero style becomes the reference.
-          // If every style is 0, the style box is disabled.
-          if (commonStrokeStyle == 0) {
+          // -1 means "not yet seen" (0 is the solid line), so the first style becomes the
+          // reference. With no graphic seen, the style box is disabled.
+          if (commonStrokeStyle == -1) {
             commonStrokeStyle = g.StrokeStyle();
           } else if (commonStrokeStyle != g.StrokeStyle()) {
             sameStrokeStyle = false;
@@ -312,7 +312,7 @@ namespace SyvoRa.Panels {
             trackLineWidth.Value = (decimal)NMPreferences.cls_LineWidth();
           }
 
-          if (commonStrokeStyle != 0) {
+          if (commonStrokeStyle != -1) {
             lineStyleBox.Enabled = true;
             if (sameStrokeStyle) {
               lineStyleBox.SelectedLine = (NM_LINE)commonStrokeStyle;

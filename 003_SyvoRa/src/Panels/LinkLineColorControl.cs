@@ -40,7 +40,8 @@ namespace SyvoRa.Panels
             InitializeComponent();
         }
 
-        LinkLineColorSetting _colorSetting;
+        // No radio button is checked at first, so no setting is shown.
+        LinkLineColorSetting _colorSetting = LinkLineColorSetting.Undefined;
 
         /// <summary>
         /// Which coloring mode to use for the link line(s)

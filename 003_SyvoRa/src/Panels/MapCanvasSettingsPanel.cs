@@ -103,13 +103,12 @@ namespace SyvoRa.Panels
 			}
 		}
 
-		/// <summary>
-		/// This handler writes the color without the AffectCanvasChanges check, so it also fires
-		/// while UpdateUI sets CanvasColor and while the map inherits document settings.
-		/// </summary>
 		private void canvasSettingsControl1_CanvasColorChanged(object sender, EventArgs e)
 		{
-			GetMap().PublicSetBackgroundColorForceLocal((NSColor)canvasSettingsControl1.CanvasColor, 1);
+			if (AffectCanvasChanges())
+			{
+				GetMap().PublicSetBackgroundColorForceLocal((NSColor)canvasSettingsControl1.CanvasColor, 1);
+			}
 		}
 
 		#region Event Hooking

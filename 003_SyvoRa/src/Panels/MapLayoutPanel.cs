@@ -160,7 +160,8 @@ namespace SyvoRa.Panels
                 layoutControl.Enabled = !checkBoxUseDocumentSetting4LayoutMode.Checked;
                 if (!_isUpdating)
                 {
-                    LAYOUT layout = GetLayoutMode();
+                    // The map's own mode: LAYOUT_NONE while it follows the document.
+                    LAYOUT layout = IsMapNotNull() ? (LAYOUT)GetMap().LayoutAssistanceMode() : LAYOUT.LAYOUT_NONE;
                     // Writes only when the box and the current mode disagree, so a repeated event
                     // with no real change causes no write.
                     if (layout != LAYOUT.LAYOUT_NONE && checkBoxUseDocumentSetting4LayoutMode.Checked)

@@ -348,6 +348,8 @@ namespace SyvoRa.Panels
 					checkBoxConstrainTextMaximumWidth.Checked = GetMap().DerivedTextMaxWidthSet();
 					// The width must lie between the slider's 20 and 300, as set in the designer.
 					trackTextMaximumTextWidth.Value = (decimal)GetMap().DerivedTextMaxWidth();
+					checkBoxUseDocumentSettingSpellCheck.Checked = GetMap().ContinuousSpellCheck() == 2;
+					checkBoxSpellCheckAsYouType.Checked = GetMap().DerivedContinuousSpellCheck();
 				}
 			}
 			finally

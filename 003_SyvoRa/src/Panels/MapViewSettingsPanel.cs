@@ -566,38 +566,39 @@ namespace SyvoRa.Panels
 			if(IsMapNotNull())
 			{
 				ProcessElement(checkBoxUseDocumentSettingCheckBoxes, checkBoxCheckboxes, 
-									(DisplayOptions) GetMap().HideAllCheckboxes(), true);
+									GetMap().HideAllCheckboxes(), true);
 				ProcessElement(checkBoxUseDocumentSettingPriorities, checkBoxPriorities, 
-									(DisplayOptions) GetMap().HidePriorities(), true);
+									GetMap().HidePriorities(), true);
 				ProcessElement(checkBoxUseDocumentSettingPercentageComplete, checkBoxPercentage, 
-									(DisplayOptions) GetMap().HidePercentComplete(), true);
+									GetMap().HidePercentComplete(), true);
 				ProcessElement(checkBoxUseDocumentSettingTextIndicators, checkBoxTextIndicators, 
-									(DisplayOptions) GetMap().HideTextIndicators(), true);
+									GetMap().HideTextIndicators(), true);
 				ProcessElement(checkBoxUseDocumentSettingScreenwriterTextIndicators, checkBoxScreenwriterIndicators, 
-									(DisplayOptions) GetMap().HideSWTextIndicators(), true);
+									GetMap().HideSWTextIndicators(), true);
 				
 				ProcessElement(checkBoxUseDocumentSettingLinkLines, checkBoxLinkLine, 
-									(DisplayOptions) GetMap().ShowingLinks(), false);
+									GetMap().ShowingLinks(), false);
 				ProcessElement(checkBoxUseDocumentSettingAttachedGraphics, checkBoxAttachedGraphic, 
-									(DisplayOptions) GetMap().ShowingAttachedGraphics(), false);
+									GetMap().ShowingAttachedGraphics(), false);
 				ProcessElement(checkBoxUseDocumentSettingShadows, checkBoxShadow, 
-									(DisplayOptions) GetMap().ShowingShadows(), false);
+									GetMap().ShowingShadows(), false);
 
 				ProcessElement(checkBoxUseDocumentSettingOutlineNumbers, checkBoxOutlineNumber,
-									(DisplayOptions) GetMap().DisplayingOutlineNumbers(), false);
+									GetMap().DisplayingOutlineNumbers(), false);
 				ProcessElement(checkBoxUseDocumentSettingBoundaries, checkBoxBoundaries, 
-									(DisplayOptions) GetMap().DisplayingBoundaries(), false);
+									GetMap().DisplayingBoundaries(), false);
 			}
 		}
 
 		/// <summary>
 		/// Maps a tri-state option onto the pair of checkboxes. False or True clears the "use
 		/// document setting" box and sets the display box; for Hide* options (inverse true), True
-		/// means hidden, so the display box is unchecked. Inherit and any unknown value only tick
-		/// the inherit box and leave the display box as it was.
+		/// means hidden, so the display box is unchecked. Inherit and any unknown value tick the
+		/// inherit box and show the inherited value in the display box.
 		/// </summary>
-		private void ProcessElement(CheckBox useDocumentSetting, CheckBox displayOption, DisplayOptions state, bool inverse)
+		private void ProcessElement(CheckBox useDocumentSetting, CheckBox displayOption, MineTro.Datas.NMDisplayOption option, bool inverse)
 		{
+			DisplayOptions state = (DisplayOptions)option;
 			switch(state)
 			{
 				case DisplayOptions.False:
@@ -613,6 +614,7 @@ namespace SyvoRa.Panels
 				case DisplayOptions.Inherit:
 				default:
 					useDocumentSetting.Checked = true;
+					displayOption.Checked = option != inverse;
 					break;
 			}		
 		}

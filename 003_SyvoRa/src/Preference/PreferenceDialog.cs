@@ -169,16 +169,11 @@ namespace SyvoRa.Preference
             this.optionGrid1.Selection.Mode = GridSelectionMode.Row;
             this.optionGrid1.HorizontalScrollBarPolicy = ScrollBarPolicy.Auto;
             this.optionGrid1.Selection.SelectionChanged += this.HSelectionChanged;
-            // Selecting row 0 here runs HSelectionChanged, and pColor is still null at that point.
+            // Selecting row 0 here runs HSelectionChanged, which creates the color page and sets
+            // it up as the page shown.
             this.optionGrid1.Selection.SelectTo(new CellLocation(0, 0));
-
-            // pColor may already exist from that selection, in which case a second color page is
-            // created here and replaces the reference.
-            this.pColor = new ColorPreference();
-            this.pColor.Dock = DockStyle.Fill;
-            this.pContent.Controls.Add(pColor);
-            this.topPreference = pColor;
-            this.topPreference.Setup();
+            if (this.pColor == null)
+                this.CurrentPanel = PrefPanel.Color;
             this.Text = MsgStr.MineTroPreferences;
 		}
         #endregion

@@ -22,7 +22,7 @@ namespace SyvoRa.Windows
 
         private TextType _textType;
         private SWViewEx _textView = new SWViewEx();
-        private string _category;
+        private string _category = "";
         private bool _enableEditing = true;
 
         #endregion //Fields
@@ -266,8 +266,8 @@ namespace SyvoRa.Windows
                             break;
                         case TextType.Notes:
                             // Notes come from the attached text whose category equals Category;
-                            // with no match the view gets a null document.
-                            _textView.Document = GetTextDocumentForCategory(Category);
+                            // with no match the view gets an empty document to type into.
+                            _textView.Document = GetTextDocumentForCategory(Category) ?? new Document();
                             _textView.ShowTextContextMenu = true;
                             _textView.FontFamily = NMPreferences.cls_BranchNotesFont().FontName().ToString();
                             break;
@@ -562,8 +562,17 @@ namespace SyvoRa.Windows
             set
             {
                 // The mode switch rebinds the ribbon panels before UpdateUI loads the text in the
-                // new format; both run even when the value is unchanged.
-                _textType = value; OnTextTypeChanged();
+                // new format; both run even when the value is unchanged. The view reformats the
+                // old text for the new mode, which must not be written back as the new mode's.
+                _isUpdating = true;
+                try
+                {
+                    _textType = value; OnTextTypeChanged();
+                }
+                finally
+                {
+                    _isUpdating = false;
+                }
                 UpdateUI();
             }
         }

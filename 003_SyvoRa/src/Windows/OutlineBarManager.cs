@@ -290,9 +290,13 @@ namespace SyvoRa.Windows {
             OutlineNode groupNode = new OutlineNode(nbr);
             groupNode.Expanded = true;
             groupNode.IsLeaf = false;
-            // The group node is inserted directly after the focused node in the outline. The
-            // selected nodes are then reparented under it in selection order.
-            focNode.Parent.ChildNodes.Insert(focNode.Parent.ChildNodes.IndexOf(focNode) + 1, groupNode);
+            // The group node is inserted directly after the focused node in the outline (under a
+            // focused root, as its last child). The selected nodes are then reparented under it in
+            // selection order.
+            if (focNode.Parent == null)
+                focNode.ChildNodes.Add(groupNode);
+            else
+                focNode.Parent.ChildNodes.Insert(focNode.Parent.ChildNodes.IndexOf(focNode) + 1, groupNode);
             foreach (OutlineNode on in selectedNodes) {
                 on.Parent = groupNode;
             }

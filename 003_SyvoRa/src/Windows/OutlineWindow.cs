@@ -101,9 +101,10 @@ namespace SyvoRa.Windows
 			view.Dock = DockStyle.Fill;
 			view.Parent = this;
 			view.BringToFront();
-			// Starting and canceling an edit both refresh the text menu, so it never stays bound
-			// to a control that is no longer editing.
+			// Starting, stopping and canceling an edit refresh the text menu, so it never stays
+			// bound to a control that is no longer editing.
 			view.EditorManager.EditingStarted += new EventHandler(EditorManager_EditingStarted);
+			view.EditorManager.EditingStopped += new EventHandler(view_Edit);
 			view.EditorManager.EditingCanceled += new EventHandler(view_Edit);
 			buttonManager=new OutlineBarManager(this);
 

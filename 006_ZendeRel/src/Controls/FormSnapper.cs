@@ -302,8 +302,11 @@ namespace ZendeRel.Controls
                 if (value)
                 {
                     // Reading Slave.Handle creates the handle if needed, and from here the slave's
-                    // messages pass through the tracker.
-                    tracker.AssignHandle(Slave.Handle);
+                    // messages pass through the tracker. Mono's NativeWindow takes all the messages
+                    // of a handle over instead (the form would no longer lay out or paint itself)
+                    // and sends no WM_MOVING; there the slave's moves come through LocationChanged.
+                    if (Type.GetType("Mono.Runtime") == null)
+                        tracker.AssignHandle(Slave.Handle);
                     Slave.LocationChanged += slave_Moved;
                     autoSnapping = true;
                     // Baseline for the delta applied in master_Moved.

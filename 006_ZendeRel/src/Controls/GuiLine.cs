@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace ZendeRel.Controls
 {
-    /// <summary>A separator: its caption, followed by an etched line to the right edge.</summary>
+    /// <summary>A separator: its caption (when as tall as a line of text), followed by an etched line to the right edge.</summary>
     public class GuiLine : Control
     {
         public GuiLine()
@@ -23,7 +23,7 @@ namespace ZendeRel.Controls
         protected override void OnPaint(PaintEventArgs e)
         {
             int x = 0;
-            if (!string.IsNullOrEmpty(Text))
+            if (!string.IsNullOrEmpty(Text) && Height >= Font.Height)
             {
                 Size s = TextRenderer.MeasureText(e.Graphics, Text, Font);
                 TextRenderer.DrawText(e.Graphics, Text, Font, new Point(0, (Height - s.Height) / 2), ForeColor);

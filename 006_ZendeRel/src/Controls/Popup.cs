@@ -117,6 +117,8 @@ namespace ZendeRel.Controls
             host.Deactivate -= host_Deactivate;
             host.Deactivate += host_Deactivate;
             host.Show();
+            // A popup shown again keeps its place in the stack; it must come above its owner.
+            host.BringToFront();
             info.Popping = true;
         }
 

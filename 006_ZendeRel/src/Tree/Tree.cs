@@ -312,7 +312,12 @@ namespace ZendeRel.Tree
                 return;
             TreeNode n = selection.SelectedNode;
             if (n != null && RowOf(n) != null)
-                { DragingForm.Track(this, ToControl(GetNodeBounds(n))); DragingForm.MouseOffset = new Size(8, 8); }
+            {
+                DragingForm.Track(this, ToControl(GetNodeBounds(n)));
+                // Beside the cursor, not under it: a window under the cursor would take the drop
+                // (Mono's windows are never click-through).
+                DragingForm.MouseOffset = new Size(8, 8);
+            }
             StartDraging(DragAllowedEffects(), value);
         }
     }

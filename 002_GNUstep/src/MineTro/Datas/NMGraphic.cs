@@ -141,7 +141,14 @@ namespace MineTro.Datas
 	{
 		public NSAttributedString Text() { return Get("Text", new NSAttributedString().InitWithString("")); }
 
-		public void SetText(NSAttributedString text) { Set("Text", text, "GraphicNeedsRedraw"); }
+		/// <summary>The root's text names its map, so changing it (or undoing that) also renames the map's tab.</summary>
+		public void SetText(NSAttributedString text)
+		{
+			NSAttributedString old = Get<NSAttributedString>("Text", null);
+			Set("Text", text, "GraphicNeedsRedraw", false);
+			Undoable(() => SetText(old));
+			if (branch != null && branch.parent == null && branch.text == this && branch.map != null) branch.map.Post("UpdateMapTabs");
+		}
 
 		public void PublicSetFont(NSFont font) { SetAttribute("NSFont", font); }
 

@@ -330,7 +330,8 @@ namespace MineTro.Datas
 
 		public int LayoutAssistanceMode() { return Get("LayoutAssistanceMode", 0); }
 		public int DerivedLayoutAssistanceMode() { return Derived<int>("LayoutAssistanceMode"); }
-		public void PublicSetLayoutAssistanceModeForceLocal(int mode, int forceLocal) { SetLocal("LayoutAssistanceMode", mode, forceLocal, "LayoutAssistanceModeChanged"); }
+		/// <summary>Mode 0 (LAYOUT_NONE) hands the map back to its document's mode.</summary>
+		public void PublicSetLayoutAssistanceModeForceLocal(int mode, int forceLocal) { SetLocal("LayoutAssistanceMode", mode, mode > 0 ? forceLocal : -1, "LayoutAssistanceModeChanged"); }
 		public int FirstLevelSpacing() { return Get("FirstLevelSpacing", 0); }
 		public int DerivedFirstLevelSpacing() { return Derived<int>("FirstLevelSpacing"); }
 		public int DerivedInterChildSpacing() { return Derived<int>("InterChildSpacing"); }
@@ -396,6 +397,8 @@ namespace MineTro.Datas
 		public int TextMaxWidthSet() { return Tri("TextMaxWidthSet"); }
 		public float DerivedTextMaxWidth() { return Derived<float>("TextMaxWidth"); }
 		public bool DerivedTextMaxWidthSet() { return Derived<bool>("TextMaxWidthSet"); }
+		public int ContinuousSpellCheck() { return Tri("ContinuousSpellCheck"); }
+		public bool DerivedContinuousSpellCheck() { return Derived<bool>("ContinuousSpellCheck"); }
 		public void PublicSetContinuousSpellCheckForceLocal(bool b, int forceLocal) { SetLocal("ContinuousSpellCheck", b, forceLocal, null); }
 
 		public void PublicSetTextMaxWidthTurnedOnForceLocalCommitting(float width, bool on, int forceLocal, bool committing)

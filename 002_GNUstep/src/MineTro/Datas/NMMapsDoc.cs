@@ -77,7 +77,8 @@ namespace MineTro.Datas
 			Group("Move Map", () => { RemoveObjectFromMapsAtIndex((uint)from); InsertObjectInMapsAtIndex(m, (uint)to); });
 		}
 
-		public int CurrentMapNumber() { return Get("CurrentMapNumber", 0); }
+		/// <summary>The current map's index; once the last maps are deleted, the last one left.</summary>
+		public int CurrentMapNumber() { return Math.Max(0, Math.Min(Get("CurrentMapNumber", 0), maps.Count - 1)); }
 		public void PublicSetCurrentMap(int index) { Set("CurrentMapNumber", index, "UpdateMapTabs", false); }
 		public float ScaleAmount() { return Setting<float>("ScaleAmount"); }
 		public float ZoomAmount() { return Setting<float>("ZoomAmount"); }

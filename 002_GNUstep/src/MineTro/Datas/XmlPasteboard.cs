@@ -114,6 +114,7 @@ namespace MineTro.Datas.XmlPasteboard
 			case float f: t = "f"; v = F(f); break;
 			case bool b: t = "b"; v = b ? "1" : "0"; break;
 			case NSString s: t = "s"; v = s.ToString(); break;
+			case NSNumber n: t = "n"; v = F(n.DoubleValue()); break;
 			case NSColor c: t = "c"; v = ((Color)c).ToArgb().ToString("x8"); break;
 			case NSFont f: t = "F"; v = f.FontName() + "|" + F(f.PointSize()); break;
 			case NSPoint p: t = "p"; v = F(p.x) + " " + F(p.y); break;
@@ -146,6 +147,7 @@ namespace MineTro.Datas.XmlPasteboard
 			case "f": return float.Parse(v, Inv);
 			case "b": return v == "1";
 			case "s": return new NSString(v);
+			case "n": return NSNumber.cls_NumberWithDouble(double.Parse(v, Inv));
 			case "c": return (NSColor)Color.FromArgb(int.Parse(v, NumberStyles.HexNumber));
 			case "F": return NSFont.cls_FontWithNameSize(v.Substring(0, v.LastIndexOf('|')), float.Parse(v.Substring(v.LastIndexOf('|') + 1), Inv));
 			case "p": float[] p = Floats(e); return new NSPoint(p[0], p[1]);

@@ -16,14 +16,15 @@ namespace MineTro.GUI
 		GRAPHIC_LABEL = 8
 	}
 
-	/// <summary>Layout assistance (0 = the map follows its document) and layout directions.</summary>
+	/// <summary>Layout assistance (0 = the map follows its document); the direction names are
+	/// other names of the same modes (MapLayoutPanel shows a mode through them).</summary>
 	public enum LAYOUT
 	{
 		LAYOUT_NONE = 0, LayoutMode_UNDEF = 0,
-		LAYOUT_FREE = 1, LayoutMode_Unlayed = 1,
-		LAYOUT_ASSISTED = 2, LayoutMode_Assisted = 2,
-		LAYOUT_CONTROLLED = 3, LayoutMode_Controlled = 3,
-		LAYOUT_LEFT, LAYOUT_RIGHT, LAYOUT_UP_DOWN, LAYOUT_SPIRAL
+		LAYOUT_FREE = 1, LayoutMode_Unlayed = 1, LAYOUT_RIGHT = 1,
+		LAYOUT_ASSISTED = 2, LayoutMode_Assisted = 2, LAYOUT_LEFT = 2,
+		LAYOUT_CONTROLLED = 3, LayoutMode_Controlled = 3, LAYOUT_UP_DOWN = 3,
+		LAYOUT_SPIRAL = 4
 	}
 
 	/// <summary>Graphic colouring mode; dgGCMUsingDefaults on a map means it follows its document.</summary>

@@ -34,7 +34,7 @@ namespace MineTro.GUI
         {
             using (Pen pen = new Pen(color, 2))
             {
-                pen.DashStyle = line == NM_LINE.STRAIGHT ? DashStyle.Dot : line == NM_LINE.LineSegmented_Uniform ? DashStyle.Dash : DashStyle.Solid;
+                pen.DashStyle = line == NM_LINE.STRAIGHT ? DashStyle.Dash : line == NM_LINE.LineSegmented_Uniform ? DashStyle.Dot : DashStyle.Solid;
                 int y = r.Top + r.Height / 2;
                 g.DrawLine(pen, r.Left + 4, y, r.Right - 4, y);
             }

@@ -249,8 +249,11 @@ namespace MineTro.GUI
         {
             switch (keyData & Keys.KeyCode)
             {
-                case Keys.Left: case Keys.Right: case Keys.Up: case Keys.Down: case Keys.Return: case Keys.Insert: case Keys.Tab: case Keys.Escape:
+                case Keys.Left: case Keys.Right: case Keys.Up: case Keys.Down: case Keys.Return: case Keys.Insert: case Keys.Escape:
                     return true;
+                // Ctrl+Tab goes on to the window, which moves to the next map.
+                case Keys.Tab:
+                    return (keyData & Keys.Control) == 0;
             }
             return base.IsInputKey(keyData);
         }
@@ -320,6 +323,23 @@ namespace MineTro.GUI
             if (map.SelectedBranches().Count() != 1) return;
             e.Handled = true;
             StartEditing(e.KeyChar.ToString());
+        }
+
+        /// <summary>A picture dragged from the images window is attached to the branch it is
+        /// dropped on.</summary>
+        protected override void OnDragOver(DragEventArgs e)
+        {
+            base.OnDragOver(e);
+            if (!ReadOnly && e.Data.GetDataPresent(DataFormats.Bitmap) && BranchAt(ToClient(PointToClient(new Point(e.X, e.Y)))) != null)
+                e.Effect = DragDropEffects.Copy;
+        }
+
+        protected override void OnDragDrop(DragEventArgs e)
+        {
+            base.OnDragDrop(e);
+            NMMapBranch b = ReadOnly ? null : BranchAt(ToClient(PointToClient(new Point(e.X, e.Y))));
+            Image image = e.Data.GetData(DataFormats.Bitmap) as Image;
+            if (b != null && image != null) PasteAttached(b, image, null);
         }
     }
 }

@@ -89,7 +89,11 @@ namespace MineTro.GUI
             NSDictionary a = Attributes(t.Text());
             NSFont f = a == null ? null : a.ObjectForKey(new NSString("NSFont")) as NSFont;
             // Without a font of its own, text shows in the text editor's default style.
-            return f != null ? FontManager.GetFont(f) : new Font(SystemFonts.DefaultFont.FontFamily, ZendeRel.Text.TextStyle.DefaultEmSize, GraphicsUnit.Point);
+            Font font = f != null ? FontManager.GetFont(f) : new Font(SystemFonts.DefaultFont.FontFamily, ZendeRel.Text.TextStyle.DefaultEmSize, GraphicsUnit.Point);
+            FontStyle lines = (a != null && a.ObjectForKey(new NSString("NSUnderline")) != null ? FontStyle.Underline : 0)
+                | (a != null && a.ObjectForKey(new NSString("NSStrikethrough")) != null ? FontStyle.Strikeout : 0);
+            if (lines == 0) return font;
+            using (font) return new Font(font, font.Style | lines);
         }
 
         internal static Color ColorOf(NMTextArea t)

@@ -52,6 +52,7 @@ namespace MineTro.GUI
                 | ControlStyles.ResizeRedraw | ControlStyles.Selectable, true);
             AutoScroll = true;
             Selectable = true;
+            AllowDrop = true;
             NSNotificationCenter.cls_DefaultCenter().Notification += OnModelNotification;
         }
 
@@ -290,10 +291,11 @@ namespace MineTro.GUI
 
         // --- Selection --------------------------------------------------------------------
 
-        /// <summary>Makes the graphics the selection.</summary>
+        /// <summary>Makes the graphics the selection, ending an edit in progress.</summary>
         public void Select(params NMGraphic[] graphics)
         {
             if (map == null) return;
+            StopEditing();
             map.RemoveAllSelectedGraphics();
             foreach (NMGraphic g in graphics) g.TryToSelect();
         }

@@ -145,7 +145,6 @@ namespace MineTro.GUI
 
         protected override void OnDragOver(DragEventArgs e)
         {
-            Console.Error.WriteLine("DBG over eff=" + e.Effect + " allowed=" + e.AllowedEffect + " fmts=" + string.Join(",", e.Data.GetFormats()));
             base.OnDragOver(e);
             TreeLocation l = HitTest(PointToClient(new Point(e.X, e.Y)));
             TreeNode[] dragged = e.Data.GetData(typeof(TreeNode[])) as TreeNode[];
@@ -157,7 +156,6 @@ namespace MineTro.GUI
         /// <summary>Dropped nodes become the last children of the node they are dropped on.</summary>
         protected override void OnDragDrop(DragEventArgs e)
         {
-            Console.Error.WriteLine("DBG drop eff=" + e.Effect);
             base.OnDragDrop(e);
             TreeLocation l = HitTest(PointToClient(new Point(e.X, e.Y)));
             TreeNode[] dragged = e.Data.GetData(typeof(TreeNode[])) as TreeNode[];
@@ -178,7 +176,12 @@ namespace MineTro.GUI
             base.IsLeaf = branch.CountOfChildren() == 0;
         }
 
-        static string Title(NMMapBranch b) { return NMHelper.GetText(b).Replace('\n', ' '); }
+        /// <summary>The branch's text after its outline number, as the map shows it.</summary>
+        static string Title(NMMapBranch b)
+        {
+            string n = MapLayout.OutlineNumber(b);
+            return ((n == null ? "" : n + " ") + NMHelper.GetText(b)).Replace('\n', ' ');
+        }
 
         public NMMapBranch Branch { get; private set; }
 

@@ -45,13 +45,13 @@ namespace MineTro.Resources
         }
 
         /// <summary>
-        /// A copy fitting 32x32 pixels for the gallery.
+        /// A copy fitting the gallery's 16x16 pixel glyph.
         /// </summary>
         public Image GetMinimage()
         {
             if (minimage == null)
             {
-                float scale = Math.Min(1f, Math.Min(32f / Image.Width, 32f / Image.Height));
+                float scale = Math.Min(1f, Math.Min(16f / Image.Width, 16f / Image.Height));
                 minimage = new Bitmap(Image, Math.Max(1, (int)(Image.Width * scale)), Math.Max(1, (int)(Image.Height * scale)));
             }
             return minimage;

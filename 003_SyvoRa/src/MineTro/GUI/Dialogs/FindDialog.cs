@@ -18,7 +18,7 @@ namespace MineTro.GUI.Dialogs
         readonly Label replaceLabel = new Label();
         readonly CheckBox matchCase = new CheckBox(), wholeWord = new CheckBox(), up = new CheckBox();
         readonly ComboBox scope = new ComboBox();
-        readonly Button replaceButton = new Button(), replaceAllButton = new Button();
+        readonly Button replaceButton = new Button(), replaceAllButton = new Button(), replaceMode = new Button();
         static readonly FindTargetFlag[] scopes = { FindTargetFlag.FindAllBranchSnippets, FindTargetFlag.FindAllBranches, FindTargetFlag.FindAllOpenMaps, FindTargetFlag.FindAllMaps };
 
         public static FindDialog SharedDialog
@@ -59,10 +59,14 @@ namespace MineTro.GUI.Dialogs
             replaceAllButton.Text = "Replace All";
             replaceAllButton.SetBounds(328, 63, 84, 24);
             replaceAllButton.Click += delegate { ReplaceAll(); };
+            // In find mode the replace row is one click away.
+            replaceMode.Text = "Replace...";
+            replaceMode.SetBounds(328, 35, 84, 24);
+            replaceMode.Click += delegate { PromptFind(true); };
             close.Text = "Close";
             close.SetBounds(328, 118, 84, 24);
             close.Click += delegate { Hide(); };
-            Controls.AddRange(new Control[] { findLabel, find, replaceLabel, replace, matchCase, wholeWord, up, scope, next, replaceButton, replaceAllButton, close });
+            Controls.AddRange(new Control[] { findLabel, find, replaceLabel, replace, matchCase, wholeWord, up, scope, next, replaceButton, replaceAllButton, replaceMode, close });
             AcceptButton = next;
             CancelButton = close;
         }
@@ -82,6 +86,7 @@ namespace MineTro.GUI.Dialogs
         public void PromptFind(bool replace)
         {
             replaceLabel.Visible = this.replace.Visible = replaceButton.Visible = replaceAllButton.Visible = replace;
+            replaceMode.Visible = !replace;
             if (!Visible)
                 Show(Form.ActiveForm);
             Activate();

@@ -22,8 +22,11 @@ namespace MineTro.GUI.ScreenWriter
                 Runs("char", doc.TextStyle), Runs("line", doc.LineStyle)).ToString(SaveOptions.DisableFormatting);
         }
 
+        /// <summary>The screenplay the XML holds; an empty string gives an empty one.</summary>
         public static Document FromXmlString(string xml)
         {
+            if (string.IsNullOrEmpty(xml))
+                return new Document();
             XElement x = XElement.Parse(xml);
             Document doc = new Document((string)x.Element("text") ?? "");
             int at = 0;

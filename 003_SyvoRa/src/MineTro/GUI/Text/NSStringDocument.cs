@@ -8,13 +8,15 @@ namespace MineTro.GUI.Text
 {
     /// <summary>
     /// Converts the model's attributed strings to the editor's documents and back. Fonts
-    /// (family, size, bold, italic), text colours and links carry over.
+    /// (family, size, bold, italic), underlines, strike-throughs, text colours and links carry over.
     /// </summary>
     public static class NSStringDocument
     {
         public static readonly NSString NSFontAttributeName = new NSString("NSFont");
         public static readonly NSString NSForegroundColorAttributeName = new NSString("NSColor");
         public static readonly NSString NSLinkAttributeName = new NSString("NSLink");
+        public static readonly NSString NSUnderlineStyleAttributeName = new NSString("NSUnderline");
+        public static readonly NSString NSStrikethroughStyleAttributeName = new NSString("NSStrikethrough");
 
         public static Document GetDocument(NSAttributedString s)
         {
@@ -38,6 +40,10 @@ namespace MineTro.GUI.Text
                 if (c != null) style[StyleFlag.ForeColor] = (Color)c;
                 NSString link = a == null ? null : a.ObjectForKey(NSLinkAttributeName) as NSString;
                 if (link != null) style[StyleFlag.Link] = (string)link;
+                NSNumber u = a == null ? null : a.ObjectForKey(NSUnderlineStyleAttributeName) as NSNumber;
+                if (u != null) style[StyleFlag.Underline] = (byte)u.IntValue();
+                NSNumber k = a == null ? null : a.ObjectForKey(NSStrikethroughStyleAttributeName) as NSNumber;
+                if (k != null) style[StyleFlag.Strikeout] = (byte)k.IntValue();
                 if (style.Count > 0) doc.SetTextStyles((int)r.location, (int)r.length, style);
                 if (r.length == 0) break;
             }
@@ -61,6 +67,8 @@ namespace MineTro.GUI.Text
                         a.SetObjectForKey(FontManager.GetFont(f), NSFontAttributeName);
                 if (!t.ForeColor.IsEmpty) a.SetObjectForKey((NSColor)t.ForeColor, NSForegroundColorAttributeName);
                 if (t.Link != null) a.SetObjectForKey(new NSString(t.Link.ToString()), NSLinkAttributeName);
+                if (t.Underline > 0) a.SetObjectForKey(NSNumber.cls_NumberWithInt(t.Underline), NSUnderlineStyleAttributeName);
+                if (t.Strikeout > 0) a.SetObjectForKey(NSNumber.cls_NumberWithInt(t.Strikeout), NSStrikethroughStyleAttributeName);
                 s.AppendAttributedString(new NSAttributedString().InitWithStringAttributes(text.Substring(run.Location, System.Math.Min(run.Length, text.Length - run.Location)), a));
             }
             return s;

@@ -1,0 +1,436 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using GNUstep.Foundation;
+using MineTro.Datas;
+using MineTro.GUI;
+using MineTro.GUI.Plugins;
+using NRichEdit;
+using SyvoRa;
+using SyvoRa.Panels;
+using Xunit;
+using ZendeRel.Controls;
+using ZendeRel.DotNetBar;
+
+namespace Tests.App
+{
+    using NovaView = global::MineTro.GUI.NovaView;
+
+    /// <summary>The ribbon tabs' jobs, run through the tabs of a shown window and the popups they open.</summary>
+    public class RibbonJobsTests
+    {
+        const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+        static T F<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, Any | BindingFlags.DeclaredOnly);
+                if (f != null) return (T)f.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        static void Call(object o, string handler, object sender = null, EventArgs e = null)
+        {
+            o.GetType().GetMethod(handler, Any).Invoke(o, new object[] { sender ?? o, e ?? EventArgs.Empty });
+        }
+
+        static void Click(BaseItem item) { typeof(BaseItem).GetMethod("RaiseClick", Any).Invoke(item, null); }
+
+        static RectangleF Frame(NMGraphic g) { return (RectangleF)typeof(NMGraphic).GetProperty("Frame", Any).GetValue(g, null); }
+
+        static DocumentForm NewForm()
+        {
+            DocumentForm form = new DocumentForm();
+            form.NewDocument();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        /// <summary>Opens a popup of a ribbon as a click on its button does and returns the panel in it.</summary>
+        static T Open<T>(object ribbon, string button) where T : Control
+        {
+            NMPopupButtonItem item = F<NMPopupButtonItem>(ribbon, button);
+            item.Expanded = true;
+            Application.DoEvents();
+            return (T)item.PopupContainerControl.Controls[0];
+        }
+
+        static void Close(object ribbon, string button)
+        {
+            F<NMPopupButtonItem>(ribbon, button).Expanded = false;
+            Application.DoEvents();
+        }
+
+        static void Use<T>(object ribbon, string button, Action<T> use) where T : Control
+        {
+            use(Open<T>(ribbon, button));
+            Close(ribbon, button);
+        }
+
+        /// <summary>Selects the branch alone and adds a child of the document's default shape to it.</summary>
+        static NMMapBranch AddChild(DocumentForm form, NMMapBranch to)
+        {
+            form.GetCurrentMap().RemoveAllSelectedGraphics();
+            to.EnclosedTextArea().TryToSelect();
+            Call(F<AddRibbon>(form, "addRibbon1"), "buttonAddBranch_Click");
+            return (NMMapBranch)to.Children().ObjectAtIndex(to.Children().Count() - 1);
+        }
+
+        [Fact]
+        public void AddTabAddsMapsBranchesLinksAndAttachments()
+        {
+            using (DocumentForm form = NewForm())
+            {
+                AddRibbon add = F<AddRibbon>(form, "addRibbon1");
+                NMMapsDoc doc = form.GetMapsDocument();
+                uint maps = doc.Maps().Count();
+                Call(add, "buttonAddMap_Click");
+                Assert.Equal(maps + 1, doc.Maps().Count());
+
+                NMMap map = form.GetCurrentMap();
+                map.Root().EnclosedTextArea().TryToSelect();
+                AddBranchPanel shapes = Open<AddBranchPanel>(add, "buttonAddBranch");
+                BranchStyleControl style = F<BranchStyleControl>(shapes, "branchStyleControl");
+                Call(style, "buttonXBase_Click", F<ButtonXBase>(style, "buttonXBaseRectangleStyle"));
+                Assert.False(F<NMPopupButtonItem>(add, "buttonAddBranch").Expanded);
+                NMMapBranch child = (NMMapBranch)map.Root().Children().ObjectAtIndex(0);
+                Assert.IsType<NMRectangle>(child.MainGraphic());
+                Assert.Equal((int)GRAPHIC_CLASS.GRAPHIC_RECTANGLE, doc.GraphicClassIdentifier());
+
+                Call(add, "buttonAddSibling_Click");
+                Assert.Equal(2u, map.Root().Children().Count());
+                Assert.False(F<ButtonItem>(add, "buttonSuggestChild").Enabled);
+                PluginManager.IsWordSuggestPluginEnabled = true;
+                try
+                {
+                    Call(add, "buttonSuggestChild_Click");
+                    Assert.True(form.CurrentView.IsEditing);
+                    form.CurrentView.StopEditing();
+                }
+                finally { PluginManager.IsWordSuggestPluginEnabled = false; }
+
+                Call(add, "buttonLinkLineMode_Click");
+                Assert.Equal(NovaView.ViewMode.LinkView, form.ViewMode);
+                form.ViewMode = NovaView.ViewMode.NormalView;
+
+                map.RemoveAllSelectedGraphics();
+                child.EnclosedTextArea().TryToSelect();
+                AddAttachedGraphicPanel attach = Open<AddAttachedGraphicPanel>(add, "buttonAttachGraphic");
+                Call(attach, "buttonAttachOval_Click");
+                Assert.Equal(1u, child.LinkedGraphics().Count());
+                Assert.Equal((int)GRAPHIC_CLASS.GRAPHIC_OVAL, doc.AttachedGraphicClassIdentifier());
+            }
+        }
+
+        [Fact]
+        public void DocumentTabPopupsChangeTheDocumentAndItsMapsAndAreSaved()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "ribbon-" + Guid.NewGuid().ToString("N") + ".xml");
+            using (DocumentForm form = NewForm())
+            {
+                DocumentRibbon ribbon = F<DocumentRibbon>(form, "documentRibbon1");
+                NMMapsDoc doc = form.GetMapsDocument();
+                NMMap map = form.GetCurrentMap();
+                NMMapBranch a = AddChild(form, map.Root()), b = AddChild(form, map.Root());
+
+                DocumentLayoutPanel layout = Open<DocumentLayoutPanel>(ribbon, "buttonItemLayoutSettings");
+                F<TrackText>(layout, "trackTextSpaceBetweenChildren").Value = 80;
+                int redraws = 0;
+                Action<NSNotification> redraw = n => redraws++;
+                ObjectiveCBridge.Observers["GraphicNeedsRedrawNotification"] += redraw;
+                Call(layout, "buttonAutoArrangeDocument_Click");
+                ObjectiveCBridge.Observers["GraphicNeedsRedrawNotification"] -= redraw;
+                Assert.Equal(80, doc.InterChildSpacing());
+                Assert.Equal(80f, Frame(b.MainGraphic()).Top - Frame(a.MainGraphic()).Bottom, 1);
+                Assert.True(redraws > 0);
+                Close(ribbon, "buttonItemLayoutSettings");
+
+                DocumentColorSettingsPanel colours = Open<DocumentColorSettingsPanel>(ribbon, "buttonItemColorSettings");
+                F<RadioButton>(colours, "radioButtonSpecifiedColors").Checked = true;
+                F<ColorWell>(colours, "colorWellFillColor").WellColor = Color.Orange;
+                Assert.Equal(Color.Orange.ToArgb(), ((Color)a.MainGraphic().InheritedFillColor()).ToArgb());
+
+                Close(ribbon, "buttonItemColorSettings");
+                DocumentMetadataPanel meta = Open<DocumentMetadataPanel>(ribbon, "buttonItemDocumentMetadata");
+                F<TextBox>(meta, "textBoxCreator").Text = "Ann";
+                Close(ribbon, "buttonItemDocumentMetadata");
+                Use<DocumentOutlineNumberingPanel>(ribbon, "buttonItemOutlineNuberingSettings", p => F<NumericUpDown>(p, "numericUpDownOutlineNumbersToLevel").Value = 3);
+                Use<DocumentBoundarySettingsPanel>(ribbon, "buttonItemBoundarySettings", p => F<TrackText>(F<BoundarySettingsControl>(p, "boundarySettingsControl"), "trackTextBoundaryMargin").Value = 12);
+                Use<DocumentScreenwriterSettingsPanel>(ribbon, "buttonItemScreenwriterSettings", p => F<TextBox>(p, "textboxDialogBreaksBottomPage").Text = "(MORE...)");
+                Use<DocumentTextSettingsPanel>(ribbon, "buttonItemTextSettings", p => F<CheckBox>(p, "checkBoxConstrainTextMaximumWidth").Checked = true);
+                Use<DocumentCanvasSettingsPanel>(ribbon, "buttonItemBackgroundSettings", p => F<ColorWell>(F<CanvasSettingsControl>(p, "canvasSettingsControl"), "colorWellCanvasColor").WellColor = Color.Yellow);
+                Assert.Equal(Color.Yellow.ToArgb(), ((Color)map.DerivedBackgroundColor()).ToArgb());
+
+                // The task popup docks its parts; it still opens as large as they are.
+                DocumentTaskSettingsPanel tasks = Open<DocumentTaskSettingsPanel>(ribbon, "buttonItemTaskSettings");
+                Assert.True(F<NMPopupButtonItem>(ribbon, "buttonItemTaskSettings").PopupContainerControl.Height > 300);
+                Call(tasks, "buttonAdd_Click");
+                Close(ribbon, "buttonItemTaskSettings");
+
+                Assert.Equal(NMFileIOSaveCode.SAVE_SUCCESSFUL, doc.SaveToFile(file));
+            }
+            try
+            {
+                NMFileIOLoadCode code;
+                NMMapsDoc back = NMMapsDoc.LoadFromFile(file, out code);
+                Assert.Equal(80, back.InterChildSpacing());
+                Assert.Equal((int)DGCM.dgGCMUsingSpecifiedColors, back.GraphicColoringMode());
+                Assert.Equal(Color.Orange.ToArgb(), ((Color)back.DefaultGraphicColor()).ToArgb());
+                Assert.Equal("Ann", (string)back.Creator());
+                Assert.Equal(3, back.OutlineNumbersToLevel());
+                Assert.Equal(12f, back.BoundaryDefaultMargin());
+                Assert.Equal("(MORE...)", (string)back.SwDialogueBOPageText());
+                Assert.True(back.TextMaxWidthSet());
+                Assert.Equal(Color.Yellow.ToArgb(), ((Color)back.BackgroundColor()).ToArgb());
+                Assert.Equal(1u, back.Resources().Count());
+            }
+            finally { File.Delete(file); }
+        }
+
+        /// <summary>The map popups show what the map inherits, a change makes it the map's own (ForceLocal 1), and
+        /// "use the document setting" hands it back (ForceLocal -1).</summary>
+        [Fact]
+        public void MapTabSettingsInheritOverrideAndInheritAgain()
+        {
+            using (DocumentForm form = NewForm())
+            {
+                MapRibbon ribbon = F<MapRibbon>(form, "mapRibbon1");
+                NMMapsDoc doc = form.GetMapsDocument();
+                NMMap map = form.GetCurrentMap();
+
+                MapLayoutPanel layout = Open<MapLayoutPanel>(ribbon, "buttonItemLayout");
+                CheckBox useDocMode = F<CheckBox>(layout, "checkBoxUseDocumentSetting4LayoutMode");
+                Assert.True(useDocMode.Checked);
+                Assert.Equal((LAYOUT)doc.LayoutAssistanceMode(), F<LayoutModeControl>(layout, "layoutControl").LayoutMode);
+                useDocMode.Checked = false;
+                Assert.Equal(doc.LayoutAssistanceMode(), map.LayoutAssistanceMode());
+                Call(layout, "layoutModeControl_LayoutModeChanged", null, new LayoutModeChangedEventArgs(LAYOUT.LAYOUT_FREE));
+                Assert.Equal((int)LAYOUT.LAYOUT_FREE, map.DerivedLayoutAssistanceMode());
+                useDocMode.Checked = true;
+                Assert.Equal(0, map.LayoutAssistanceMode());
+                Assert.Equal(doc.LayoutAssistanceMode(), map.DerivedLayoutAssistanceMode());
+                Close(ribbon, "buttonItemLayout");
+
+                map.PublicSetContinuousSpellCheckForceLocal(false, 1);
+                MapTextSettingsPanel text = Open<MapTextSettingsPanel>(ribbon, "buttonItemTextSettings");
+                Assert.False(F<CheckBox>(text, "checkBoxUseDocumentSettingSpellCheck").Checked);
+                Assert.False(F<CheckBox>(text, "checkBoxSpellCheckAsYouType").Checked);
+                F<CheckBox>(text, "checkBoxUseDocumentSettingSpellCheck").Checked = true;
+                Assert.Equal(2, map.ContinuousSpellCheck());
+                Close(ribbon, "buttonItemTextSettings");
+
+                // Opening the canvas popup of an inheriting map gives it no colour of its own.
+                doc.PublicSetBackgroundColor(Color.Yellow);
+                MapCanvasSettingsPanel canvas = Open<MapCanvasSettingsPanel>(ribbon, "buttonItemCanvas");
+                doc.PublicSetBackgroundColor(Color.Blue);
+                F<CheckBox>(canvas, "checkBoxUseDocumentSetting").Checked = false;
+                Assert.Equal(Color.Blue.ToArgb(), ((Color)map.DerivedBackgroundColor()).ToArgb());
+                F<ColorWell>(F<CanvasSettingsControl>(canvas, "canvasSettingsControl1"), "colorWellCanvasColor").WellColor = Color.Green;
+                Assert.Equal(Color.Green.ToArgb(), ((Color)map.DerivedBackgroundColor()).ToArgb());
+                F<CheckBox>(canvas, "checkBoxUseDocumentSetting").Checked = true;
+                Assert.Equal(Color.Blue.ToArgb(), ((Color)map.DerivedBackgroundColor()).ToArgb());
+                Close(ribbon, "buttonItemCanvas");
+
+                MapViewSettingsPanel view = Open<MapViewSettingsPanel>(ribbon, "buttonItemViewOptions");
+                CheckBox shadows = F<CheckBox>(view, "checkBoxShadow");
+                Assert.True(shadows.Checked);
+                F<CheckBox>(view, "checkBoxUseDocumentSettingShadows").Checked = false;
+                shadows.Checked = false;
+                Assert.False(map.ShowingShadows());
+                Assert.Equal(DisplayOptions.False, (DisplayOptions)map.ShowingShadows());
+            }
+        }
+
+        [Fact]
+        public void BranchTabChangesTheSelectedBranches()
+        {
+            using (DocumentForm form = NewForm())
+            {
+                BranchRibbon ribbon = F<BranchRibbon>(form, "branchRibbon1");
+                NMMap map = form.GetCurrentMap();
+                NMMapBranch b = AddChild(form, map.Root());
+                BarItems(ribbon, out NMPopupButtonItem[] items, out BranchImageRibbonPanel picture);
+                Func<string, NMPopupButtonItem> item = text => items.Single(i => i.Text == text);
+                Func<string, Control> open = text => { item(text).Expanded = true; Application.DoEvents(); return item(text).PopupContainerControl.Controls[0]; };
+
+                BranchChangeBranchTypePanel type = (BranchChangeBranchTypePanel)open("Shape");
+                BranchStyleControl style = F<BranchStyleControl>(type, "branchStyleControl");
+                Call(style, "buttonXBase_Click", F<ButtonXBase>(style, "buttonXBaseRectangleStyle"));
+                Assert.IsType<NMRectangle>(b.MainGraphic());
+
+                BranchColorPanel colours = (BranchColorPanel)open("Colours");
+                F<CheckBox>(colours, "checkBoxInheritFillColor").Checked = false;
+                F<ColorWell>(colours, "colorWellFillColor").WellColor = Color.Lime;
+                Assert.Equal(Color.Lime.ToArgb(), ((Color)b.MainGraphic().InheritedFillColor()).ToArgb());
+                item("Colours").Expanded = false;
+
+                BranchBoundaryPanel boundary = (BranchBoundaryPanel)open("Boundary");
+                F<CheckBox>(boundary, "checkHasBoundary").Checked = true;
+                Assert.True(b.HasBoundary());
+                Assert.NotNull(F<LineStyleCombo>(F<BoundarySettingsControl>(boundary, "boundarySettingsControl"), "lineStyleCombo").SelectedItem);
+                item("Boundary").Expanded = false;
+
+                F<TrackText>(open("Layout"), "trackTextLineWidth").Value = 4;
+                Assert.Equal(4f, b.MainGraphic().StrokeWidth());
+                F<CheckBox>(open("Numbering"), "checkBoxHideChildrenOutlineNumbers").Checked = true;
+                Assert.True(b.HideChildrenOutlineNumbers());
+                F<CheckBox>(open("Task"), "checkBranchCheckbox").Checked = true;
+                Assert.True(b.ShowCheckBox());
+
+                string png = Path.Combine(Path.GetTempPath(), "ribbon-" + Guid.NewGuid().ToString("N") + ".png");
+                using (Bitmap bmp = new Bitmap(30, 20)) bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                try
+                {
+                    IntPtr h = picture.Handle;
+                    b.PublicSetEnclosedImageFromFilename(png);
+                    Assert.NotNull(b.EnclosedImage());
+                    Assert.NotNull(F<PictureBox>(picture, "pictureBoxImage").Image);
+                    F<RadioButton>(picture, "radioButtonBelow").Checked = true;
+                    Assert.Equal((int)TEXT_REL_POS.TEXT_REL_POS_BELOW, b.TextRelativePosition());
+                    b.PublicSetEnclosedImageFromFilename(null);
+                    Assert.Null(F<PictureBox>(picture, "pictureBoxImage").Image);
+                }
+                finally { File.Delete(png); }
+            }
+        }
+
+        static void BarItems(BranchRibbon ribbon, out NMPopupButtonItem[] popups, out BranchImageRibbonPanel picture)
+        {
+            var items = ribbon.Controls.OfType<RibbonBar>().SelectMany(bar => bar.Items.Cast<BaseItem>()).ToList();
+            popups = items.OfType<NMPopupButtonItem>().ToArray();
+            foreach (ControlContainerItem c in items.OfType<ControlContainerItem>())
+                typeof(ControlContainerItem).GetMethod("LoadHosted", Any).Invoke(c, null);
+            picture = items.OfType<ControlContainerItem>().Select(c => c.Control).OfType<BranchImageRibbonPanel>().Single();
+        }
+
+        [Fact]
+        public void GraphicTabShapesFillsStrokesAndOrdersAttachments()
+        {
+            using (DocumentForm form = NewForm())
+            {
+                GraphicRibbon ribbon = F<GraphicRibbon>(form, "graphicRibbon1");
+                NMMap map = form.GetCurrentMap();
+                NMMapBranch b = AddChild(form, map.Root());
+                NMHelper.AddAttachedGraphic(map, GRAPHIC_CLASS.GRAPHIC_RECTANGLE, new SizeF());
+                b.EnclosedTextArea().TryToSelect();
+                NMHelper.AddAttachedGraphic(map, GRAPHIC_CLASS.GRAPHIC_OVAL, new SizeF());
+                Assert.Equal(2u, b.LinkedGraphics().Count());
+                NMGraphic rect = (NMGraphic)b.LinkedGraphics().ObjectAtIndex(0);
+                map.RemoveAllSelectedGraphics();
+                rect.TryToSelect();
+
+                F<CheckBox>(Open<GraphicShapePanel>(ribbon, "buttonShape"), "checkRoundedRectCorner").Checked = true;
+                Assert.Equal(1, rect.CornerMode());
+                GraphicFillPanel fill = Open<GraphicFillPanel>(ribbon, "buttonFill");
+                F<CheckBox>(fill, "checkDrawFill").Checked = false;
+                Assert.False(rect.DrawsFill());
+                // A solid line is a style too: the style box is there to change it.
+                GraphicLinePanel line = Open<GraphicLinePanel>(ribbon, "buttonStroke");
+                LineDropBox lineStyle = F<LineDropBox>(line, "lineStyleBox");
+                Assert.True(lineStyle.Enabled);
+                lineStyle.SelectedLine = NM_LINE.STRAIGHT;
+                Assert.Equal((int)NM_LINE.STRAIGHT, rect.StrokeStyle());
+
+                Click(F<ButtonItem>(ribbon, "buttonBringFront"));
+                Assert.Same(rect, b.LinkedGraphics().ObjectAtIndex(1));
+                Click(F<ButtonItem>(ribbon, "buttonSendToBack"));
+                Assert.Same(rect, b.LinkedGraphics().ObjectAtIndex(0));
+            }
+        }
+
+        [Fact]
+        public void AppearanceTabFollowsTheSelectionAndStylesLinkLines()
+        {
+            using (DocumentForm form = NewForm())
+            {
+                AppearanceRibbon ribbon = F<AppearanceRibbon>(form, "appearanceRibbon1");
+                NMMap map = form.GetCurrentMap();
+                NMMapBranch a = AddChild(form, map.Root()), b = AddChild(form, map.Root());
+                // The tab comes up after the branch was selected, and shows it.
+                Assert.False(ribbon.IsHandleCreated);
+                IntPtr h = ribbon.Handle;
+                Assert.True(F<CheckBoxItem>(ribbon, "checkInheritFill").Enabled);
+                Assert.True(F<LineDropBox>(ribbon, "lineStyle").Enabled);
+                F<LineDropBox>(ribbon, "lineStyle").SelectedLine = NM_LINE.LineSegmented_Uniform;
+                Assert.Equal((int)NM_LINE.LineSegmented_Uniform, b.MainGraphic().StrokeStyle());
+
+                NMLinkLine link = map.PublicCreateLinkLineFromBranchToBranch(a, b);
+                map.RemoveAllSelectedGraphics();
+                link.TryToSelect();
+                LinkLineAppearancePanel panel = Open<LinkLineAppearancePanel>(ribbon, "buttonLinkLine");
+                SelectedLinkLineColorControl colour = panel.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<SelectedLinkLineColorControl>().Single();
+                Assert.Equal(link.ColorMode(), (int)colour.ColorSetting);
+                Assert.True(F<RadioButton>(colour, "radioLinkStartColor").Checked);
+                F<RadioButton>(colour, "radioLinkEndColor").Checked = true;
+                Assert.Equal((int)NMLinkLine.NM_COLOR_MODE.END_BRANCH, link.ColorMode());
+                LinkLineArrows arrows = panel.Controls.OfType<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<LinkLineArrows>().Single();
+                F<CheckBox>(arrows, "checkArrowAtStart").Checked = !F<CheckBox>(arrows, "checkArrowAtStart").Checked;
+                Assert.Equal(F<CheckBox>(arrows, "checkArrowAtStart").Checked, link.StartArrowStyle() != 0);
+            }
+        }
+
+        [Fact]
+        public void ToolsTabTogglesHelperWindowsAndSnapLines()
+        {
+            using (DocumentForm form = NewForm())
+            {
+                ToolsRibbon ribbon = F<ToolsRibbon>(form, "toolsRibbon1");
+                ButtonItem navigator = F<ButtonItem>(ribbon, "buttonNavigator"), snap = F<ButtonItem>(ribbon, "buttonSnapLines");
+                Click(navigator);
+                Assert.True(form.NavigatorWindow.Visible);
+                Assert.True(navigator.Checked);
+                Click(navigator);
+                Assert.False(form.NavigatorWindow.Visible);
+                Assert.False(navigator.Checked);
+                bool was = NMRuntime.SnapLines;
+                Click(snap);
+                Assert.Equal(!was, NMRuntime.SnapLines);
+                Assert.Equal(!was, snap.Checked);
+                Click(snap);
+            }
+        }
+
+        /// <summary>Underline and strike-through set on the text being edited stay with the branch and its file.</summary>
+        [Fact]
+        public void TextTabStylesTheEditedBranchText()
+        {
+            using (DocumentForm form = NewForm())
+            {
+                NMMapBranch b = AddChild(form, form.GetCurrentMap().Root());
+                form.CurrentView.StartEditing();
+                TextRibbonPanel text = F<TextRibbonPanel>(form, "textRibbonPanel1");
+                Assert.NotNull(text.TextView);
+                text.TextView.ReplaceSelection("Hello");
+                text.TextView.Select(0, 5);
+                text.Bold = true;
+                text.CurrentUnderline = 1;
+                text.CurrentStrikeout = 1;
+                form.CurrentView.StopEditing();
+
+                NMMapsDoc back = SaveAndLoad(form.GetMapsDocument());
+                NMMapBranch again = (NMMapBranch)((NMMap)back.Maps().ObjectAtIndex(0)).Root().Children().ObjectAtIndex(0);
+                using (Font f = (Font)typeof(NovaView).Assembly.GetType("MineTro.GUI.MapLayout").GetMethod("FontOf", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { again.EnclosedTextArea() }))
+                    Assert.Equal(FontStyle.Bold | FontStyle.Underline | FontStyle.Strikeout, f.Style);
+            }
+        }
+
+        static NMMapsDoc SaveAndLoad(NMMapsDoc doc)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "ribbon-" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                Assert.Equal(NMFileIOSaveCode.SAVE_SUCCESSFUL, doc.SaveToFile(file));
+                NMFileIOLoadCode code;
+                return NMMapsDoc.LoadFromFile(file, out code);
+            }
+            finally { File.Delete(file); }
+        }
+    }
+}
