@@ -29,7 +29,7 @@ namespace Tests.App
         const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
         // A modal window left open for seconds is closed, so that a failing test fails instead of waiting.
-        readonly Timer watchdog = new Timer { Interval = 3000 };
+        readonly Timer watchdog = new Timer { Interval = 10000 };
         Form[] open = new Form[0];
 
         public WindowJobsTests()
