@@ -2341,7 +2341,7 @@ namespace SyvoRa
                     case ContextMenuReason.Mouse:
                         // A right click on a graphic selects it if it is not already selected, so
                         // the branch menu acts on what was clicked.
-                        NMGraphic graphic = v.GraphicAt(v.ToClient(e.ControlLocation));
+                        NMGraphic graphic = map.GraphicUnderPointIgnoringBranch(v.ToClient(e.ControlLocation), null);
                         if (graphic != null)
                         {
                             if (!map.SelectedGraphics().ContainsObject(graphic))

@@ -299,22 +299,34 @@ namespace Tests.App
         }
 
         [Fact]
-        public void PrintWithoutAPrinterIsGreyedAndReportsTheFailure()
+        public void PrintingToAFileYieldsTheMap()
         {
             Run(true, () =>
             {
                 DocumentForm form = new DocumentForm();
                 form.NewDocument();
+                Change(form.Document, "Printed");
+                NMMapBranch root = ((NMMap)form.Document.ObjectInMapsAtIndex(0)).Root();
+                root.PublicChangeToBranchType(2);
+                System.Drawing.Color fill = root.MainGraphic().InheritedFillColor();
                 ButtonItem menu = Field<ButtonItem>(form, "buttonAppMenu");
                 typeof(DocumentForm).GetMethod("buttonAppMenu_ExpandChange", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { menu, EventArgs.Empty });
-                Assert.False(Field<ButtonItem>(form, "buttonPrint").Enabled);
-                Assert.False(Field<ButtonItem>(form, "buttonPrintPreview").Enabled);
-                // Ctrl+P still reaches Print: the printer dialog, then the failure.
-                using (Dialogs d = new Dialogs(Press("OK"), Press("OK")))
+                Assert.True(Field<ButtonItem>(form, "buttonPrint").Enabled);
+                // Ctrl+P: the printer dialog with "Print to file", then the file's name.
+                string file = Temp("map.ps");
+                Action<Form> toFile = f =>
                 {
+                    Control box = f;
+                    while (!(box is CheckBox)) box = box.Controls.Cast<Control>().First(c => c is CheckBox || c.Controls.OfType<CheckBox>().Any());
+                    ((CheckBox)box).Checked = true;
+                    Press("OK")(f);
+                };
+                using (new Dialogs(toFile, Enter(file)))
                     Assert.True(Key(form, Keys.Control | Keys.P));
-                    Assert.StartsWith(Msg("PrintingFailed") + ": ", d.Seen.Last());
-                }
+                // The page as it comes out of a printer shows the root's shape.
+                Process.Start(new ProcessStartInfo("gs", "-q -sDEVICE=png16m -r48 -o " + file + ".png " + file) { UseShellExecute = false }).WaitForExit();
+                using (var page = new System.Drawing.Bitmap(file + ".png"))
+                    Assert.Contains(Enumerable.Range(0, page.Width * page.Height / 3), i => page.GetPixel(i * 3 % page.Width, i * 3 / page.Width).ToArgb() == fill.ToArgb());
             });
         }
 

@@ -208,11 +208,33 @@ namespace MineTro.Datas
 			Post("GraphicNeedsRedraw");
 		}
 
-		/// <summary>The topmost graphic at the point, leaving out those of branch ignore.</summary>
+		/// <summary>The topmost graphic shown at the point, leaving out those of branch ignore:
+		/// attached graphics, then branches (deepest first), then link lines near the point. A
+		/// branch answers with the graphic that selects it.</summary>
 		public NMGraphic GraphicUnderPointIgnoringBranch(PointF point, NMMapBranch ignore)
 		{
-			var all = Branches().Where(b => b != ignore).SelectMany(b => b.Graphics()).Concat(links.Cast<NMGraphic>());
-			return all.Reverse().FirstOrDefault(g => g.Frame.Contains(point));
+			var shown = MineTro.GUI.MapLayout.Shown(this).Where(b => b != ignore).Reverse().ToList();
+			if (ShowingAttachedGraphics())
+				foreach (NMMapBranch b in shown)
+					foreach (NMGraphic g in Enumerable.Reverse(b.linked))
+						if (g.Frame.Contains(point)) return g;
+			foreach (NMMapBranch b in shown)
+				if (b.main.Frame.Contains(point)) return MineTro.GUI.MapLayout.Handle(b);
+			if (ShowingLinks())
+				foreach (NMLinkLine l in Enumerable.Reverse(links))
+				{
+					PointF[] e = MineTro.GUI.MapPainter.LinkEnds(l);
+					if (shown.Contains(l.branch) && shown.Contains(l.end) && Distance(point, e[0], e[1]) <= l.StrokeWidth() / 2 + 3) return l;
+				}
+			return null;
+		}
+
+		static float Distance(PointF p, PointF a, PointF b)
+		{
+			float dx = b.X - a.X, dy = b.Y - a.Y, l = dx * dx + dy * dy;
+			float t = l == 0 ? 0 : Math.Max(0, Math.Min(1, ((p.X - a.X) * dx + (p.Y - a.Y) * dy) / l));
+			float x = a.X + t * dx - p.X, y = a.Y + t * dy - p.Y;
+			return (float)Math.Sqrt(x * x + y * y);
 		}
 
 		/// <summary>Places the children of the moved branches' parents (or of the moved branches

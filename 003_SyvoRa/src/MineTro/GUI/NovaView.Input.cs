@@ -24,34 +24,12 @@ namespace MineTro.GUI
         NMMapBranch linkStart;
         NMGraphic clicked;
 
-        /// <summary>The topmost graphic shown at a map point: attached graphics, then branches
-        /// (deepest first), then link lines. A branch answers with the graphic that selects it.</summary>
+        /// <summary>The topmost graphic shown at a map point, with the layout brought up to date.</summary>
         internal NMGraphic GraphicAt(PointF p)
         {
             if (map == null) return null;
             EnsureLayout();
-            var shown = MapLayout.Shown(map).ToList();
-            if (map.ShowingAttachedGraphics())
-                foreach (NMMapBranch b in Enumerable.Reverse(shown))
-                    foreach (NMGraphic g in b.LinkedGraphics().Cast<NMGraphic>().Reverse())
-                        if (g.Frame.Contains(p)) return g;
-            foreach (NMMapBranch b in Enumerable.Reverse(shown))
-                if (b.MainGraphic().Frame.Contains(p)) return MapLayout.Handle(b);
-            if (map.ShowingLinks())
-                foreach (NMLinkLine l in map.LinkLines().Cast<NMLinkLine>().Reverse())
-                {
-                    PointF[] e = MapPainter.LinkEnds(l);
-                    if (shown.Contains(l.Branch()) && shown.Contains(l.end) && Distance(p, e[0], e[1]) <= l.StrokeWidth() / 2 + 3) return l;
-                }
-            return null;
-        }
-
-        static float Distance(PointF p, PointF a, PointF b)
-        {
-            float dx = b.X - a.X, dy = b.Y - a.Y, l = dx * dx + dy * dy;
-            float t = l == 0 ? 0 : Math.Max(0, Math.Min(1, ((p.X - a.X) * dx + (p.Y - a.Y) * dy) / l));
-            float x = a.X + t * dx - p.X, y = a.Y + t * dy - p.Y;
-            return (float)Math.Sqrt(x * x + y * y);
+            return map.GraphicUnderPointIgnoringBranch(p, null);
         }
 
         NMMapBranch BranchAt(PointF p)

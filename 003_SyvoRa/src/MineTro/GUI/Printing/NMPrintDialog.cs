@@ -16,6 +16,7 @@ namespace MineTro.GUI.Printing
     {
         /// <summary>Map units (pixels at 100%) per hundredth of an inch.</summary>
         const float UnitsPerHundredth = 0.96f;
+        const float PointsPerHundredth = 0.72f;
 
         readonly NMMapsDoc doc;
         readonly PrintDocument print = new PrintDocument();
@@ -110,13 +111,16 @@ namespace MineTro.GUI.Printing
             e.HasMorePages = next < last;
         }
 
-        /// <summary>Draws page number index (from 0) into the margins, in hundredths of an inch.</summary>
+        /// <summary>Draws page number index (from 0) into the margins, given in hundredths of an inch.</summary>
         internal void Render(Graphics g, Rectangle margins, int index)
         {
             var page = pages[index];
-            float s = Scale(page.Key) / UnitsPerHundredth;
+            float s = Scale(page.Key) / UnitsPerHundredth * PointsPerHundredth;
             var state = g.Save();
-            g.TranslateTransform(margins.X, margins.Y);
+            // In points, text and lines share one unit on every surface (Mono's printer surface
+            // draws text in points whatever the page unit).
+            g.PageUnit = GraphicsUnit.Point;
+            g.TranslateTransform(margins.X * PointsPerHundredth, margins.Y * PointsPerHundredth);
             g.ScaleTransform(s, s);
             g.TranslateTransform(-page.Value.X, -page.Value.Y);
             g.SetClip(page.Value);
