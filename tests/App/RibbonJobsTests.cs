@@ -301,6 +301,69 @@ namespace Tests.App
             }
         }
 
+        /// <summary>A swatch picked in a colour well's popup sets the colour and closes that popup; the panel holding the well stays open.</summary>
+        [Fact]
+        public void PickedColourClosesThePickerPopup()
+        {
+            using (DocumentForm form = NewForm())
+            {
+                NMMapBranch b = AddChild(form, form.GetCurrentMap().Root());
+                BarItems(F<BranchRibbon>(form, "branchRibbon1"), out NMPopupButtonItem[] items, out BranchImageRibbonPanel picture);
+                NMPopupButtonItem colours = items.Single(i => i.Text == "Colours");
+                colours.Expanded = true;
+                Application.DoEvents();
+                Control panel = colours.PopupContainerControl.Controls[0];
+                F<CheckBox>(panel, "checkBoxInheritFillColor").Checked = false;
+                ColorWell well = F<ColorWell>(panel, "colorWellFillColor");
+                well.ShowPicker();
+                ColorPicker picker = F<ColorPicker>(well, "picker");
+                Assert.True(picker.Visible);
+                // The first swatch of the third row is red.
+                typeof(Control).GetMethod("OnMouseClick", Any).Invoke(picker, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 45, 0) });
+                Assert.Equal(Color.Red.ToArgb(), ((Color)b.MainGraphic().InheritedFillColor()).ToArgb());
+                Assert.False(picker.Visible);
+                Assert.True(colours.Expanded);
+            }
+        }
+
+        /// <summary>The branch add popup hides its at-cursor button and shifts the others into its slot, none on another.</summary>
+        [Fact]
+        public void BranchAddPopupButtonsDoNotOverlap()
+        {
+            using (DocumentForm form = NewForm())
+            using (Control p = (Control)Activator.CreateInstance(typeof(BasePanel).Assembly.GetType("SyvoRa.Panels.BranchAddBranchPanel"), form))
+            {
+                var shown = p.Controls.Cast<Control>().Where(c => c.Visible).ToList();
+                Assert.Equal(6, shown.Count);
+                Assert.DoesNotContain(shown, a => shown.Any(c => c != a && c.Bounds.IntersectsWith(a.Bounds)));
+            }
+        }
+
+        /// <summary>A resource renamed in the document's task popup is shown under its new name in the list beside it.</summary>
+        [Fact]
+        public void RenamedResourceIsRedrawnAndKeepsItsAssignments()
+        {
+            using (DocumentForm form = NewForm())
+            {
+                DocumentTaskSettingsPanel tasks = Open<DocumentTaskSettingsPanel>(F<DocumentRibbon>(form, "documentRibbon1"), "buttonItemTaskSettings");
+                Call(tasks, "buttonAdd_Click");
+                ListBox list = F<ListBox>(F<ResourcesListControl>(tasks, "listControl"), "list");
+                list.SelectedIndex = 0;
+                // The resource is assigned to the root, as the branch task panel's list does it.
+                form.GetCurrentMap().Root().EnclosedTextArea().TryToSelect();
+                var assign = new ResourceAssignListControl();
+                assign.SetMap(form.GetCurrentMap());
+                F<CheckedListBox>(assign, "list").SetItemChecked(0, true);
+                bool redrawn = false;
+                list.Invalidated += delegate { redrawn = true; };
+                F<TextBox>(F<ResourceEditControl>(tasks, "resourceEditControl1"), "name").Text = "Ann";
+                Assert.Equal("Ann", (string)((NMResource)form.GetMapsDocument().Resources().ObjectAtIndex(0)).Name());
+                Assert.True(redrawn);
+                assign.SetMap(form.GetCurrentMap());
+                Assert.True(F<CheckedListBox>(assign, "list").GetItemChecked(0));
+            }
+        }
+
         static void BarItems(BranchRibbon ribbon, out NMPopupButtonItem[] popups, out BranchImageRibbonPanel picture)
         {
             var items = ribbon.Controls.OfType<RibbonBar>().SelectMany(bar => bar.Items.Cast<BaseItem>()).ToList();

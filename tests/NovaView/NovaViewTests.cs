@@ -279,5 +279,46 @@ namespace Tests.NovaView
             Assert.Equal(xml, global::MineTro.GUI.ScreenWriter.SWUtility.ToXmlString(global::MineTro.GUI.ScreenWriter.SWUtility.FromXmlString(xml)));
             Assert.Contains("Center", xml);
         }
+
+        [Fact]
+        public void EditedAlignmentReachesMapFileAndNextEdit()
+        {
+            NMMap m = NewMap();
+            NMMapBranch a = Add(m.Root(), "alpha");
+            using (View v = new View(m))
+            {
+                v.Click(v.At(a));
+                v.StartEditing();
+                v.EditingTextView.TextAlignment = global::ZendeRel.Text.TextAlignment.Right;
+                v.StopEditing();
+                var format = typeof(global::MineTro.GUI.NovaView).Assembly.GetType("MineTro.GUI.MapLayout").GetMethod("FormatOf", BindingFlags.Static | BindingFlags.NonPublic);
+                using (var f = (StringFormat)format.Invoke(null, new object[] { a.EnclosedTextArea() })) Assert.Equal(StringAlignment.Far, f.Alignment);
+                string file = System.IO.Path.GetTempFileName();
+                Assert.Equal(NMFileIOSaveCode.SAVE_SUCCESSFUL, doc.SaveToFile(file));
+                NMFileIOLoadCode code;
+                v.Document = (NMMap)NMMapsDoc.LoadFromFile(file, out code).ObjectInMapsAtIndex(0);
+                System.IO.File.Delete(file);
+                ((NMMapBranch)v.Document.Root().ObjectInChildrenAtIndex(0)).EnclosedTextArea().TryToSelect();
+                v.StartEditing();
+                Assert.Equal(global::ZendeRel.Text.TextAlignment.Right, v.EditingTextView.TextAlignment);
+                v.StopEditing();
+            }
+        }
+
+        [Fact]
+        public void EditorGrowsWithTheFontChosenInIt()
+        {
+            NMMap m = NewMap();
+            NMMapBranch a = Add(m.Root(), "alpha");
+            using (View v = new View(m))
+            {
+                v.Click(v.At(a));
+                v.StartEditing();
+                Size before = v.EditingTextView.Size;
+                v.EditingTextView.EmSize = 40;
+                Assert.True(v.EditingTextView.Width > 2 * before.Width && v.EditingTextView.Height > 2 * before.Height);
+                v.StopEditing();
+            }
+        }
 }
 }

@@ -40,5 +40,10 @@ namespace GNUstep.AppKit
 		public NSMutableParagraphStyle () : base () 
 		{
 		}
+
+		public void SetAlignment (NSTextAlignment newAlignment)
+		{
+			alignment = newAlignment;
+		}
 	}
 }

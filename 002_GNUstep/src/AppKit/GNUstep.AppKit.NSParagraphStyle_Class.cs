@@ -40,5 +40,23 @@ namespace GNUstep.AppKit
 		public NSParagraphStyle () : base () 
 		{
 		}
+
+		protected NSTextAlignment alignment = NSTextAlignment.NSNaturalTextAlignment;
+
+		public NSTextAlignment Alignment ()
+		{
+			return alignment;
+		}
+
+		public override bool IsEqual (id anObject)
+		{
+			var p = anObject as NSParagraphStyle;
+			return p != null && p.alignment == alignment;
+		}
+
+		public override uint Hash ()
+		{
+			return (uint)alignment;
+		}
 	}
 }

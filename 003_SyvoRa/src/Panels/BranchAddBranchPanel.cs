@@ -21,29 +21,30 @@ namespace SyvoRa.Panels
         private void InitializeComponent()
         {
             this.SuspendLayout();
+            // The base layout is already scaled to the font, so the buttons move by its own slot width.
+            int slot = this.buttonXBaseAddChild.Left - this.buttonXBaseAddChildAtCursor.Left;
             // buttonXBaseChangeBranchType
             this.buttonXBaseChangeBranchType.ColorScheme.DockSiteBackColorGradientAngle = 0;
             // buttonXBaseAddChild
             this.buttonXBaseAddChild.ColorScheme.DockSiteBackColorGradientAngle = 0;
-            this.buttonXBaseAddChild.Location = new System.Drawing.Point(50, 4);
+            this.buttonXBaseAddChild.Left -= slot;
             
             // buttonXBaseAddSibling
             this.buttonXBaseAddSibling.ColorScheme.DockSiteBackColorGradientAngle = 0;
-            this.buttonXBaseAddSibling.Location = new System.Drawing.Point(93, 4);
+            this.buttonXBaseAddSibling.Left -= slot;
             
             // buttonXBaseSuggestChild
             this.buttonXBaseSuggestChild.ColorScheme.DockSiteBackColorGradientAngle = 0;
-            this.buttonXBaseSuggestChild.Location = new System.Drawing.Point(136, 4);
+            this.buttonXBaseSuggestChild.Left -= slot;
             
             // buttonXBaseSuggestSibling
             this.buttonXBaseSuggestSibling.ColorScheme.DockSiteBackColorGradientAngle = 0;
-            this.buttonXBaseSuggestSibling.Location = new System.Drawing.Point(179, 4);
+            this.buttonXBaseSuggestSibling.Left -= slot;
             
             // buttonXBaseAddChildAtCursor
             this.buttonXBaseAddChildAtCursor.ColorScheme.DockSiteBackColorGradientAngle = 0;
             this.buttonXBaseAddChildAtCursor.Visible = false;
             // BranchAddBranchPanel
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.Name = "BranchAddBranchPanel";
             this.Size = new System.Drawing.Size(227, 68);
             this.ResumeLayout(false);

@@ -29,6 +29,7 @@ namespace SyvoRa.Panels
             listControl.Dock = DockStyle.Fill;
             listControl.BringToFront();
             listControl.SelectedItemChanged += new EventHandler<GenericEventArgs<NMResourceWrapper>>(listControl_SelectedItemChanged);
+            resourceEditControl1.NameChanged += delegate { listControl.RefreshSelectedItem(); };
             resourceEditControl1.SetResource(null);
             documentTaskCheckboxControl1.SetContext(context);
         }

@@ -166,8 +166,11 @@ namespace ZendeRel.Controls
         {
             base.OnMouseClick(e);
             Color c = ColorAt(IndexAt(e.Location));
-            if (!c.IsEmpty)
-                Pick(Color.FromArgb(Alpha, c));
+            if (c.IsEmpty)
+                return;
+            Pick(Color.FromArgb(Alpha, c));
+            // A picked swatch closes the popup the picker is shown in; an opacity change keeps it open.
+            PopupManager.Shared.Popdown(this);
         }
 
         void slider_SelectedOpacityChanged(object sender, SelectedOpacityChangedEventArgs e)

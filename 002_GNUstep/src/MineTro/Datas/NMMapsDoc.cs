@@ -104,7 +104,7 @@ namespace MineTro.Datas
 
 		// Resources and cached data.
 		public NSArray Resources() { return Array(resources); }
-		public void InsertObjectInResourcesAtIndex(NMResource resource, uint index) { ListInsert(resources, (int)index, resource, null); }
+		public void InsertObjectInResourcesAtIndex(NMResource resource, uint index) { resource.doc = this; ListInsert(resources, (int)index, resource, null); }
 		public void RemoveObjectFromResourcesAtIndex(uint index) { ListRemove(resources, (int)index, null); }
 		public id ObjectForKeyInCachedData(NSString key) { NSData d; return key != null && cache.TryGetValue(key, out d) ? d : null; }
 		public void SetObjectInCachedDataForKey(NSData data, NSString key) { cache[key] = data; }

@@ -162,6 +162,7 @@ namespace MineTro.Datas
 		}
 
 		internal NSString name = "";
+		internal NMMapsDoc doc;
 
 		public NSString Name() { return name; }
 	}

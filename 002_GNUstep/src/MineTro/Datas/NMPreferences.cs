@@ -29,7 +29,7 @@ namespace MineTro.Datas
 		static readonly Dictionary<string, object> defaults = new Dictionary<string, object> {
 			{ "GraphicClassIdentifier", 1 }, { "AttachedGraphicClassIdentifier", 2 },
 			{ "LayoutAssistanceMode", (int)LayoutAssistanceMode.Assisted },
-			{ "FirstLevelSpacing", 40 }, { "InterChildSpacing", 10 }, { "RepelDistance", 20 },
+			{ "FirstLevelSpacing", 100 }, { "InterChildSpacing", 30 }, { "RepelDistance", 10 },
 			{ "OrderingMode", 1 }, { "OutlineNumbersToLevel", 0 }, { "ChildOutlineNumberingTopDown", true },
 			{ "OutlineFormatSettings", new NSArray() }, { "DisplayingOutlineNumbers", false },
 			{ "TextMaxWidth", 200f }, { "TextMaxWidthSet", false }, { "ContinuousSpellCheck", true },

@@ -31,7 +31,7 @@ namespace MineTro.Datas.XmlPasteboard
 		{
 			var d = Fill(new NMMapsDoc(), x);
 			foreach (XElement r in x.Elements("resource"))
-				d.resources.Add(new NMResource().InitWithResourceNameUndoManager((string)r.Attribute("name"), d.UndoManager()));
+				d.resources.Add(new NMResource { doc = d }.InitWithResourceNameUndoManager((string)r.Attribute("name"), d.UndoManager()));
 			foreach (XElement c in x.Elements("data"))
 				d.cache[(string)c.Attribute("k")] = (NSData)ReadValue(c);
 			foreach (XElement m in x.Elements("map"))
@@ -117,6 +117,7 @@ namespace MineTro.Datas.XmlPasteboard
 			case NSNumber n: t = "n"; v = F(n.DoubleValue()); break;
 			case NSColor c: t = "c"; v = ((Color)c).ToArgb().ToString("x8"); break;
 			case NSFont f: t = "F"; v = f.FontName() + "|" + F(f.PointSize()); break;
+			case NSParagraphStyle ps: t = "P"; v = ((int)ps.Alignment()).ToString(Inv); break;
 			case NSPoint p: t = "p"; v = F(p.x) + " " + F(p.y); break;
 			case NSSize z: t = "z"; v = F(z.width) + " " + F(z.height); break;
 			case RectangleF r: t = "r"; v = string.Join(" ", new[] { r.X, r.Y, r.Width, r.Height }.Select(n => F(n))); break;
@@ -150,6 +151,7 @@ namespace MineTro.Datas.XmlPasteboard
 			case "n": return NSNumber.cls_NumberWithDouble(double.Parse(v, Inv));
 			case "c": return (NSColor)Color.FromArgb(int.Parse(v, NumberStyles.HexNumber));
 			case "F": return NSFont.cls_FontWithNameSize(v.Substring(0, v.LastIndexOf('|')), float.Parse(v.Substring(v.LastIndexOf('|') + 1), Inv));
+			case "P": var ps = new NSMutableParagraphStyle(); ps.SetAlignment((NSTextAlignment)int.Parse(v, Inv)); return ps;
 			case "p": float[] p = Floats(e); return new NSPoint(p[0], p[1]);
 			case "z": float[] z = Floats(e); return new NSSize(z[0], z[1]);
 			case "r": float[] r = Floats(e); return new RectangleF(r[0], r[1], r[2], r[3]);

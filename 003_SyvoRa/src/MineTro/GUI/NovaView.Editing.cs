@@ -61,14 +61,15 @@ namespace MineTro.GUI
             if (IsEditingChanged != null) IsEditingChanged(this, EventArgs.Empty);
         }
 
-        /// <summary>Lays the editor over the text, wide enough for the text as it grows.</summary>
+        /// <summary>Lays the editor over the text, big enough for the text as it grows, in the
+        /// font it has in the editor.</summary>
         void PlaceEditor()
         {
             if (editor == null) return;
             RectangleF r = editingText.Frame;
             string s = editor.Text;
             SizeF need;
-            using (Font f = MapLayout.FontOf(editingText)) need = MapLayout.MeasureText(s + "W", f, editingText.Branch() != null && editingText.Branch().TextMaxWidthSet() ? editingText.Branch().TextMaxWidth() : 0);
+            using (Font f = MapLayout.FirstFont(NSStringDocument.GetAttributedString(editor.Document))) need = MapLayout.MeasureText(s + "W", f, editingText.Branch() != null && editingText.Branch().TextMaxWidthSet() ? editingText.Branch().TextMaxWidth() : 0);
             PointF c = ToControl(MapLayout.Center(r));
             float w = Math.Max(need.Width, r.Width) * shownZoom + 12, h = Math.Max(need.Height, r.Height) * shownZoom + 10;
             editor.Bounds = Rectangle.Round(new RectangleF(c.X - w / 2, c.Y - h / 2, w, h));

@@ -84,9 +84,12 @@ namespace MineTro.GUI
             return s.AttributesAtIndexEffectiveRange(0, ref r);
         }
 
-        internal static Font FontOf(NMTextArea t)
+        internal static Font FontOf(NMTextArea t) { return FirstFont(t.Text()); }
+
+        /// <summary>The font of the text's first run.</summary>
+        internal static Font FirstFont(NSAttributedString s)
         {
-            NSDictionary a = Attributes(t.Text());
+            NSDictionary a = Attributes(s);
             NSFont f = a == null ? null : a.ObjectForKey(new NSString("NSFont")) as NSFont;
             // Without a font of its own, text shows in the text editor's default style.
             Font font = f != null ? FontManager.GetFont(f) : new Font(SystemFonts.DefaultFont.FontFamily, ZendeRel.Text.TextStyle.DefaultEmSize, GraphicsUnit.Point);
@@ -94,6 +97,21 @@ namespace MineTro.GUI
                 | (a != null && a.ObjectForKey(new NSString("NSStrikethrough")) != null ? FontStyle.Strikeout : 0);
             if (lines == 0) return font;
             using (font) return new Font(font, font.Style | lines);
+        }
+
+        /// <summary>The format of a text: centred unless its first paragraph is aligned left
+        /// (or justified) or right.</summary>
+        internal static StringFormat FormatOf(NMTextArea t)
+        {
+            StringFormat f = Format;
+            NSDictionary a = Attributes(t.Text());
+            NSParagraphStyle p = a == null ? null : a.ObjectForKey(NSStringDocument.NSParagraphStyleAttributeName) as NSParagraphStyle;
+            switch (p == null ? NSTextAlignment.NSCenterTextAlignment : p.Alignment())
+            {
+                case NSTextAlignment.NSLeftTextAlignment: case NSTextAlignment.NSJustifiedTextAlignment: f.Alignment = StringAlignment.Near; break;
+                case NSTextAlignment.NSRightTextAlignment: f.Alignment = StringAlignment.Far; break;
+            }
+            return f;
         }
 
         internal static Color ColorOf(NMTextArea t)

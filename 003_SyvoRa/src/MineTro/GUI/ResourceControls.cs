@@ -36,6 +36,13 @@ namespace MineTro.GUI
                     list.Items.Add(new NMResourceWrapper(r));
         }
 
+        /// <summary>Shows the selected resource under its current name.</summary>
+        public void RefreshSelectedItem()
+        {
+            if (list.SelectedIndex >= 0)
+                list.Items[list.SelectedIndex] = list.SelectedItem;
+        }
+
         public NMResource SelectedItem
         {
             get { NMResourceWrapper w = list.SelectedItem as NMResourceWrapper; return w == null ? null : w.Resource; }
@@ -51,12 +58,23 @@ namespace MineTro.GUI
         readonly TextBox name = new TextBox();
         NMResourceWrapper resource;
 
+        /// <summary>Raised when the user renames the resource.</summary>
+        public event EventHandler NameChanged;
+
         public ResourceEditControl()
         {
             label.Text = "Name:";
             label.SetBounds(3, 6, 60, 20);
             name.SetBounds(66, 3, 280, 22);
-            name.TextChanged += delegate { if (resource != null && name.Text.Length > 0) resource.Resource.name = name.Text; };
+            name.TextChanged += delegate
+            {
+                if (resource == null || name.Text.Length == 0)
+                    return;
+                ResourceAssignListControl.Rename(resource.Resource.doc, resource.Resource.name, name.Text);
+                resource.Resource.name = name.Text;
+                if (NameChanged != null)
+                    NameChanged(this, EventArgs.Empty);
+            };
             Controls.Add(label);
             Controls.Add(name);
             Enabled = false;
@@ -95,6 +113,23 @@ namespace MineTro.GUI
         static List<string> Assigned(NMMapBranch branch)
         {
             return NMObject.Items<NSString>(branch.Get<NSArray>(Key, null)).Select(s => (string)s).ToList();
+        }
+
+        /// <summary>Carries the assignments of a renamed resource over to its new name.</summary>
+        internal static void Rename(NMMapsDoc doc, string from, string to)
+        {
+            if (doc == null)
+                return;
+            foreach (NMMap m in doc.Maps())
+                foreach (NMMapBranch b in m.Root().Subtree())
+                {
+                    List<string> names = Assigned(b);
+                    int i = names.IndexOf(from);
+                    if (i < 0)
+                        continue;
+                    names[i] = to;
+                    b.Set(Key, NMObject.Array(names.Select(n => (NSString)n)), "GraphicNeedsRedraw");
+                }
         }
 
         public void SetMap(NMMap map)

@@ -8,7 +8,8 @@ namespace MineTro.GUI.Text
 {
     /// <summary>
     /// Converts the model's attributed strings to the editor's documents and back. Fonts
-    /// (family, size, bold, italic), underlines, strike-throughs, text colours and links carry over.
+    /// (family, size, bold, italic), underlines, strike-throughs, text colours, links and paragraph
+    /// alignments carry over.
     /// </summary>
     public static class NSStringDocument
     {
@@ -17,6 +18,7 @@ namespace MineTro.GUI.Text
         public static readonly NSString NSLinkAttributeName = new NSString("NSLink");
         public static readonly NSString NSUnderlineStyleAttributeName = new NSString("NSUnderline");
         public static readonly NSString NSStrikethroughStyleAttributeName = new NSString("NSStrikethrough");
+        public static readonly NSString NSParagraphStyleAttributeName = new NSString("NSParagraphStyle");
 
         public static Document GetDocument(NSAttributedString s)
         {
@@ -45,6 +47,8 @@ namespace MineTro.GUI.Text
                 NSNumber k = a == null ? null : a.ObjectForKey(NSStrikethroughStyleAttributeName) as NSNumber;
                 if (k != null) style[StyleFlag.Strikeout] = (byte)k.IntValue();
                 if (style.Count > 0) doc.SetTextStyles((int)r.location, (int)r.length, style);
+                NSParagraphStyle p = a == null ? null : a.ObjectForKey(NSParagraphStyleAttributeName) as NSParagraphStyle;
+                if (p != null) doc.SetLineStyle((int)r.location, (int)r.length - 1, LineStyleFlag.ParagraphStyle, Alignment(p.Alignment()));
                 if (r.length == 0) break;
             }
             doc.ClearUndos();
@@ -71,7 +75,20 @@ namespace MineTro.GUI.Text
                 if (t.Strikeout > 0) a.SetObjectForKey(NSNumber.cls_NumberWithInt(t.Strikeout), NSStrikethroughStyleAttributeName);
                 s.AppendAttributedString(new NSAttributedString().InitWithStringAttributes(text.Substring(run.Location, System.Math.Min(run.Length, text.Length - run.Location)), a));
             }
+            for (int l = 0; l < doc.LineCount; l++)
+            {
+                TextAlignment align = new LineStyle(doc.LineStyle.GetAttributes(l).Attributes).ParagraphStyle;
+                int o = doc.Text.GetLineOffset(l), e = System.Math.Min(doc.Text.GetLineOffset(l + 1), (int)s.Length());
+                if (align == TextAlignment.Natural || e <= o) continue;
+                NSMutableParagraphStyle p = new NSMutableParagraphStyle();
+                p.SetAlignment((NSTextAlignment)(((int)align + 4) % 5));
+                s.AddAttributeValueRange(NSParagraphStyleAttributeName, p, new NSRange((uint)o, (uint)(e - o)));
+            }
             return s;
         }
+
+        /// <summary>NSTextAlignment counts Left, Right, Center, Justified, Natural from 0;
+        /// TextAlignment puts Natural first.</summary>
+        public static TextAlignment Alignment(NSTextAlignment a) { return (TextAlignment)(((int)a + 1) % 5); }
     }
 }
