@@ -154,6 +154,20 @@ namespace Tests.NovaView
                 v.Click(v.At(a));
                 v.StopEditing();
                 Assert.Equal(3, (int)m.Root().CountOfChildren());
+                // Under assisted layout a branch added at a point stays there as its text grows.
+                doc.PublicSetLayoutAssistanceMode((int)LayoutAssistanceMode.Assisted);
+                PointF at = new PointF((int)F(m.Root()).X, (int)F(m.Root()).Bottom + 200);
+                v.Mode = global::MineTro.GUI.NovaView.ViewMode.AddBranchAtPointView;
+                v.Click(v.At(at));
+                NMMapBranch far = (NMMapBranch)m.SelectedBranches().ObjectAtIndex(0);
+                v.EditingTextView.ReplaceSelection("far away");
+                v.StopEditing();
+                v.Select(far.Parent().EnclosedTextArea());
+                m.PublicCreateDefaultChildren();
+                v.StopEditing();
+                v.Click(v.At(at));
+                Assert.True(F(far).Contains(at.X, at.Y + 2));
+                doc.PublicSetLayoutAssistanceMode((int)LayoutAssistanceMode.Controlled);
                 // A link line from a to b, by pressing on a and releasing over b.
                 v.Mode = global::MineTro.GUI.NovaView.ViewMode.LinkView;
                 v.Drag(v.At(a), v.At(b));

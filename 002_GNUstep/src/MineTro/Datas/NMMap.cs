@@ -125,6 +125,8 @@ namespace MineTro.Datas
 					RectangleF f = pl.Item1.main.Frame;
 					PointF at = location ?? new PointF(f.Right + DerivedFirstLevelSpacing(), f.Bottom + DerivedInterChildSpacing() + 40 * pl.Item1.children.Count);
 					b.main.Frame = b.text.Frame = new RectangleF(at, b.main.Frame.Size);
+					// Added at a point: the assisted layout leaves it there.
+					if (location != null) b.Set("Placed", true, null, false);
 					AddBranch(b, pl.Item1, pl.Item2);
 					made.Add(b);
 				}
@@ -258,6 +260,7 @@ namespace MineTro.Datas
 			float x = f.Right + (b.parent == null ? DerivedFirstLevelSpacing() : DerivedRepelDistance());
 			float y = f.Top + f.Height / 2 - Block(b) / 2;
 			foreach (NMMapBranch c in b.children) {
+				if (c.Get("Placed", false)) { Place(c); continue; }
 				float h = Height(c);
 				MoveTo(c, new PointF(x, y + (h - c.main.Frame.Height) / 2));
 				Place(c);

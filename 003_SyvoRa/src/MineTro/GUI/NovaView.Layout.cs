@@ -314,6 +314,10 @@ namespace MineTro.GUI
         static void Place(NMMapBranch p, IList<NMMapBranch> kids, int dir, float gap)
         {
             NMMap m = p.Map();
+            // A branch added at a point stays there but under controlled layout; its children are laid out from it.
+            Func<NMMapBranch, bool> placed = c => c.Get("Placed", false) && m.DerivedLayoutAssistanceMode() != (int)LayoutAssistanceMode.Controlled;
+            foreach (NMMapBranch c in kids.Where(placed)) Place(c, ShownChildren(c).ToList(), LeftOfParent(c) ? -1 : 1, m.DerivedRepelDistance());
+            kids = kids.Where(c => !placed(c)).ToList();
             RectangleF f = p.MainGraphic().Frame;
             float y = f.Y + f.Height / 2 - Block(p, kids) / 2;
             foreach (NMMapBranch c in kids)
