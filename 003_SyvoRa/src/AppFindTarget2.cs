@@ -270,8 +270,14 @@ namespace SyvoRa
 
 						return;
 					case FindTargetFlag.FindAllMaps:
-						df = NextContext(df, forward);
-						br = ((NMMap)df.GetMapsDocument().ObjectInMapsAtIndex(0)).Root();
+						// The document's next map first, then the next document's first map.
+						map = NextMap(forward, br);
+						if (map == null)
+						{
+							df = NextContext(df, forward);
+							map = (NMMap)df.GetMapsDocument().ObjectInMapsAtIndex(0);
+						}
+						br = map.Root();
 
 						return;
 					case FindTargetFlag.FindAllBranches:
@@ -312,8 +318,12 @@ namespace SyvoRa
 						prevMap = (NMMap)br.Map().Document().Maps().ObjectAtIndex(br.Map().Document().CountOfMaps() - 1);
 					break;
 				case FindTargetFlag.FindAllMaps:
-					df = NextContext(df, forward);
-					prevMap = (NMMap)df.GetMapsDocument().ObjectInMapsAtIndex(df.GetMapsDocument().CountOfMaps() - 1);
+					prevMap = NextMap(forward, br);
+					if (prevMap == null)
+					{
+						df = NextContext(df, forward);
+						prevMap = (NMMap)df.GetMapsDocument().ObjectInMapsAtIndex(df.GetMapsDocument().CountOfMaps() - 1);
+					}
 					break;
 				case FindTargetFlag.FindAllBranches:
 					br = br.Map().Root();

@@ -1011,10 +1011,7 @@ namespace SyvoRa
                     System.IO.File.Copy(filename, backup, true);
                     SetStatus(string.Format(MsgStr.SaveFileSuccessDetail, backup));
                 }
-                bool saved = Save(Document, filename);
-                if (AutoSaveManager.IsAutosaving)
-                    SetStatus(string.Format(MsgStr.Autosave_success, filename));
-                return saved;
+                return Save(Document, filename);
             }
             catch (IOException ex)
             {

@@ -81,6 +81,7 @@ namespace SyvoRa
 						target.NewDocument();
 				};
 				single.StartGUIListen();
+				MineTro.Datas.NMObject.GroupsByEvent = true;
 				Application.Run(context);
 			}
 		}

@@ -140,7 +140,8 @@ namespace DevComponents.DotNetBar.Rendering
         private static Color Tint(int rgb, Color tint)
         {
             Color c = Color.FromArgb(255, Color.FromArgb(rgb));
-            if (tint.IsEmpty) return c;
+            // A see-through tint (a colour not yet picked) leaves the scheme as it is.
+            if (tint.IsEmpty || tint.A == 0) return c;
             return Color.FromArgb((c.R * 3 + tint.R * 2) / 5, (c.G * 3 + tint.G * 2) / 5, (c.B * 3 + tint.B * 2) / 5);
         }
     }

@@ -166,6 +166,11 @@ namespace Tests.App
                     Assert.Empty(none.Seen);
                 }
                 Assert.Contains("Plan B", File.ReadAllText(path));
+                // The autosave timer writes beside the file and says where.
+                Change(form.Document, "Plan C");
+                typeof(AutoSaveManager).GetMethod("HSaveTimerTick", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { null, EventArgs.Empty });
+                Assert.Contains("Plan C", File.ReadAllText(Path.ChangeExtension(path, ".nmautosave")));
+                Assert.EndsWith("Plan.nmautosave", Field<LabelItem>(form, "labelStatus").Text);
 
                 // The recent list shows the file; its item opens it in the empty window.
                 DocumentForm empty = new DocumentForm();
@@ -328,6 +333,24 @@ namespace Tests.App
                 using (var page = new System.Drawing.Bitmap(file + ".png"))
                     Assert.Contains(Enumerable.Range(0, page.Width * page.Height / 3), i => page.GetPixel(i * 3 % page.Width, i * 3 / page.Width).ToArgb() == fill.ToArgb());
             });
+        }
+
+        [Fact]
+        public void PrintPreviewShowsAMapNarrowerThanThePageOnOnePage()
+        {
+            // About 5.8 inches wide: within the printable width of Letter and A4.
+            string path = Temp("wide.opml");
+            File.WriteAllText(path, "<opml><body><outline text='Root topic'><outline text='Child A'/><outline text='Child B'><outline text='Grand B1'/></outline></outline></body></opml>");
+            NMMapsDoc doc = new global::MineTro.GUI.ImportExports.OpmlReader().LoadFile(path);
+            using (var dialog = new global::MineTro.GUI.Printing.NMPrintDialog(doc))
+            {
+                // The pages as the preview dialog gets them.
+                var print = (System.Drawing.Printing.PrintDocument)dialog.GetType().GetProperty("Document", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                var preview = new System.Drawing.Printing.PreviewPrintController();
+                print.PrintController = preview;
+                print.Print();
+                Assert.Single(preview.GetPreviewPageInfo());
+            }
         }
 
         [Fact]

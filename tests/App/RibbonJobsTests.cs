@@ -248,6 +248,124 @@ namespace Tests.App
             }
         }
 
+        /// <summary>The map popups keep "use the document setting" once ticked, show what the map has (formats
+        /// read back from a file, the picture it draws, the order as the document popup shows it) and lock
+        /// what the document decides.</summary>
+        [Fact]
+        public void MapPopupsShowTheMapsValuesAndKeepTheDocumentSetting()
+        {
+            using (DocumentForm form = NewForm())
+            {
+                MapRibbon ribbon = F<MapRibbon>(form, "mapRibbon1");
+                NMMapsDoc doc = form.GetMapsDocument();
+                NMMap map = form.GetCurrentMap();
+                doc.PublicSetFirstLevelSpacing(150);
+                Use<MapLayoutPanel>(ribbon, "buttonItemLayout", p =>
+                {
+                    CheckBox useDoc = F<CheckBox>(p, "checkBoxUseDocumentSetting4Spacing");
+                    useDoc.Checked = false;
+                    F<TrackText>(p, "trackTextFirstLevelSpacing").Value = doc.FirstLevelSpacing() + 20;
+                    useDoc.Checked = true;
+                    Assert.True(map.FirstLevelSpacing() <= 0);
+                });
+
+                doc.PublicSetTextMaxWidthTurnedOn(150, true);
+                Use<MapTextSettingsPanel>(ribbon, "buttonItemTextSettings", p => Assert.False(F<TrackText>(p, "trackTextMaximumTextWidth").Enabled));
+
+                doc.PublicSetOrderingMode((int)ORDER_GRAPHICS.ORDER_DOWNBOTHSIDES_LEFTFIRST);
+                Assert.True(F<ButtonXBase>(F<OutlineNumberingModeControl>(Open<DocumentOutlineNumberingPanel>(F<DocumentRibbon>(form, "documentRibbon1"), "buttonItemOutlineNuberingSettings"), "outlineNumberingModeControl"), "buttonXBaseDownBothSidesRightFirst").Checked);
+                map.PublicSetOutlineFormatSettingsForceLocal((NSArray)NSArray.cls_ArrayWithObject(new NSString("Lower case roman")), 1);
+                MapOutlineNumberingSetting numbering = Open<MapOutlineNumberingSetting>(ribbon, "buttonItemOutlineNumbering");
+                Assert.True(F<ButtonXBase>(numbering, "buttonXBaseDownBothSidesRightFirst").Checked);
+                Assert.Equal(OutlineFormat.FormatLowerCaseRoman, F<OutlineFormatPanel>(numbering, "outlineFormatPanel1").OutlineFormat.Single());
+                Close(ribbon, "buttonItemOutlineNumbering");
+
+                Use<MapViewSettingsPanel>(ribbon, "buttonItemViewOptions", p =>
+                {
+                    F<CheckBox>(p, "checkBoxOutlineNumber").Checked = !F<CheckBox>(p, "checkBoxOutlineNumber").Checked;
+                    Assert.False(F<CheckBox>(p, "checkBoxUseDocumentSettingOutlineNumbers").Checked);
+                });
+
+                string png = Path.Combine(Path.GetTempPath(), "ribbon-" + Guid.NewGuid().ToString("N") + ".png");
+                using (Bitmap bmp = new Bitmap(200, 120)) bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                try
+                {
+                    CanvasSettingsControl canvas = F<CanvasSettingsControl>(Open<DocumentCanvasSettingsPanel>(F<DocumentRibbon>(form, "documentRibbon1"), "buttonItemBackgroundSettings"), "canvasSettingsControl");
+                    canvas.CanvasBackgroundImage = ImageUtil.GetImage(png);
+                    F<TrackText>(canvas, "trackTextImageWidth").Value = 300;
+                    Assert.Equal(new SizeF(300, 180), new SizeF(doc.BackgroundImageSize().width, doc.BackgroundImageSize().height));
+                    Assert.NotNull(F<PictureBox>(F<CanvasSettingsControl>(Open<MapCanvasSettingsPanel>(ribbon, "buttonItemCanvas"), "canvasSettingsControl1"), "pictureBoxCanvasImage").Image);
+                }
+                finally { File.Delete(png); }
+            }
+        }
+
+        /// <summary>The colour popup shows a branch's shadow fuzziness and offset, the Y offset counted downwards.</summary>
+        [Fact]
+        public void BranchShadowIsShownBackWithItsOffsetDownwards()
+        {
+            using (DocumentForm form = NewForm())
+            {
+                NMMapBranch b = AddChild(form, form.GetCurrentMap().Root());
+                b.MainGraphic().SetInheritsShadow(false);
+                b.MainGraphic().PublicSetShadowBlurRadius(4);
+                b.MainGraphic().PublicSetShadowOffset(new NSSize(5, -6));
+                BarItems(F<BranchRibbon>(form, "branchRibbon1"), out NMPopupButtonItem[] items, out BranchImageRibbonPanel picture);
+                NMPopupButtonItem colours = items.Single(i => i.Text == "Colours");
+                colours.Expanded = true;
+                Application.DoEvents();
+                Control panel = colours.PopupContainerControl.Controls[0];
+                Assert.Equal(4m, F<TrackText>(panel, "trackTextFuzziness").Value);
+                Assert.Equal(6m, F<NumTextBox>(panel, "numTextBoxShadowOffsetY").Value);
+                F<NumTextBox>(panel, "numTextBoxShadowOffsetY").Value = 2;
+                Assert.Equal(-2f, b.MainGraphic().InheritedShadow().ShadowOffset().height);
+            }
+        }
+
+        /// <summary>A press in a window that is no form (the list of a combo box in a popup) leaves the popup
+        /// open; a press on the main window closes it.</summary>
+        [Fact]
+        public void PopupStaysOpenForItsComboBoxList()
+        {
+            using (DocumentForm form = NewForm())
+            using (Control list = new Control())
+            {
+                NMPopupButtonItem layout = F<NMPopupButtonItem>(F<DocumentRibbon>(form, "documentRibbon1"), "buttonItemLayoutSettings");
+                layout.Expanded = true;
+                Application.DoEvents();
+                Message press = Message.Create(list.Handle, 0x201, IntPtr.Zero, IntPtr.Zero);
+                PopupManager.Shared.PreFilterMessage(ref press);
+                Assert.True(layout.Expanded);
+                press = Message.Create(form.Handle, 0x201, IntPtr.Zero, IntPtr.Zero);
+                PopupManager.Shared.PreFilterMessage(ref press);
+                Assert.False(layout.Expanded);
+            }
+        }
+
+        /// <summary>While the program runs, what one event changes is undone in one step.</summary>
+        [Fact]
+        public void ClearedBackgroundComesBackWithOneUndo()
+        {
+            FieldInfo byEvent = typeof(NMObject).GetField("GroupsByEvent", BindingFlags.Static | BindingFlags.NonPublic);
+            using (DocumentForm form = NewForm())
+            {
+                NMMapsDoc doc = form.GetMapsDocument();
+                byEvent.SetValue(null, true);
+                try
+                {
+                    doc.PublicSetBackgroundImageOpacity(0.5f);
+                    doc.PublicSetBackgroundImageOffset(new NSPoint(10, 10));
+                    Application.DoEvents();
+                    CanvasSettingsControl canvas = F<CanvasSettingsControl>(Open<DocumentCanvasSettingsPanel>(F<DocumentRibbon>(form, "documentRibbon1"), "buttonItemBackgroundSettings"), "canvasSettingsControl");
+                    Call(canvas, "buttonClear_Click");
+                    Application.DoEvents();
+                    doc.UndoManager().Undo();
+                    Assert.Equal(0.5f, doc.BackgroundImageOpacity());
+                }
+                finally { byEvent.SetValue(null, false); }
+            }
+        }
+
         [Fact]
         public void BranchTabChangesTheSelectedBranches()
         {
@@ -494,6 +612,24 @@ namespace Tests.App
                 return NMMapsDoc.LoadFromFile(file, out code);
             }
             finally { File.Delete(file); }
+        }
+
+        /// <summary>The connection style chosen on the Appearance tab is the one the map draws.</summary>
+        [Fact]
+        public void AppearanceTabConnectionStyleIsDrawn()
+        {
+            using (DocumentForm form = NewForm())
+            {
+                NMMap map = form.GetCurrentMap();
+                NMMapBranch b = AddChild(form, map.Root());
+                b.PublicChangeToBranchType((int)GRAPHIC_CLASS.GRAPHIC_RECTANGLE);
+                // The ink of the drawn map: a dotted connection leaves less than a solid one.
+                Func<int> inked = () => { using (Bitmap bmp = Map2Image.ToBitmap(map)) return Enumerable.Range(0, bmp.Width * bmp.Height).Sum(i => { Color c = bmp.GetPixel(i % bmp.Width, i / bmp.Width); return 765 - c.R - c.G - c.B; }); };
+                int solid = inked();
+                F<LineDropBox>(F<AppearanceRibbon>(form, "appearanceRibbon1"), "connectionLineStyle").SelectedLine = NM_LINE.LineSegmented_Uniform;
+                Assert.Equal((int)NM_LINE.LineSegmented_Uniform, b.ConnectionGraphic().StrokeStyle());
+                Assert.True(inked() < solid);
+            }
         }
     }
 }

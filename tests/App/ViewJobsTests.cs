@@ -143,6 +143,21 @@ namespace Tests.App
         }
 
         [Fact]
+        public void FindInAllOpenDocumentsGoesThroughEachMapOfTheDocument()
+        {
+            using (DocumentForm form = Open())
+            {
+                NMMapBranch first = form.GetCurrentMap().Root(), br = first;
+                NMHelper.CreateMap(form.Document);
+                IUIContext df = form;
+                AppFindTarget2.NextBranch(global::MineTro.GUI.Text.FindTargetFlag.FindAllMaps, true, ref df, ref br);
+                Assert.Same(((NMMap)form.Document.ObjectInMapsAtIndex(1)).Root(), br);
+                AppFindTarget2.NextBranch(global::MineTro.GUI.Text.FindTargetFlag.FindAllMaps, false, ref df, ref br);
+                Assert.Same(first, br);
+            }
+        }
+
+        [Fact]
         public void ContextMenusActOnWhatWasClicked()
         {
             using (DocumentForm form = Open())

@@ -235,11 +235,15 @@ namespace Tests.App
                 // capitals, and going back to the notes leaves them as they were.
                 Call(w, "buttonItemType_Click", null, EventArgs.Empty);
                 Assert.Equal(TextType.ScreenWriter, w.TextType);
+                var sw = All(Field<Control>(w, "swRibbonPanel1")).OfType<Button>().ToList();
                 w.TextView.ReplaceSelection("bob");
-                All(Field<Control>(w, "swRibbonPanel1")).OfType<Button>().Single(x => x.Text == "Character").PerformClick();
+                sw.Single(x => x.Text == "Character").PerformClick();
+                // A scene heading typed in small letters is recognised as one.
+                w.TextView.ReplaceSelection("\next. garden");
+                sw.Single(x => x.Text == "Scene").PerformClick();
                 Call(w, "buttonItemType_Click", null, EventArgs.Empty);
                 Assert.Equal("My note", w.TextView.Text);
-                Assert.Contains("BOB", (string)root.ScreenWriterText());
+                Assert.Contains("BOB\nEXT. GARDEN<", (string)root.ScreenWriterText());
 
                 form.Document.SetMDFilename(new NSString(file));
                 Assert.True(form.Save());

@@ -513,6 +513,7 @@ public class BranchColorPanel : BasePanel {
 			bool drawsShadow2 = true;
 			Color shadowColor = Color.Empty;
 			bool shadowColorEqual = true;
+			GNUstep.AppKit.NSShadow shadow = null;
 			// Each selected graphic clears the "1" flag of a pair when it lacks the property and
 			// the "2" flag when it has it. Both still true means nothing was counted, and the
 			// checkbox shows Checked. Only 1 true means all counted graphics have it, only 2 true
@@ -563,6 +564,7 @@ public class BranchColorPanel : BasePanel {
 					else
 						drawsStroke1 = false;
 				}
+				if (shadow == null) shadow = graphic.InheritedShadow();
 				if (graphic.InheritsShadow())
 					inheritsShadow2 = false;
 				else
@@ -596,6 +598,13 @@ public class BranchColorPanel : BasePanel {
 			checkBoxInheritShadow.CheckState = inheritsShadow1 ? CheckState.Checked : inheritsShadow2 ? CheckState.Unchecked : CheckState.Indeterminate;
 			checkBoxDrawShadow.CheckState = drawsShadow1 ? CheckState.Checked : drawsShadow2 ? CheckState.Unchecked : CheckState.Indeterminate;
 			colorWellShadowColor.WellColor = shadowColorEqual && shadowColor != Color.Empty ? shadowColor : (Color)NMPreferences.cls_Shadow().ShadowColor();
+			// Fuzziness and offset are shown as the first counted graphic has them; the Y box
+			// counts downwards, the model's offset upwards.
+			if (shadow != null) {
+				trackTextFuzziness.Value = (decimal)shadow.ShadowBlurRadius();
+				numTextBoxShadowOffsetX.Value = (decimal)shadow.ShadowOffset().width;
+				numTextBoxShadowOffsetY.Value = -(decimal)shadow.ShadowOffset().height;
+			}
 		}
 		finally {
 			// This is reset in finally, so an exception during the rebuild does not leave the
@@ -699,8 +708,9 @@ public class BranchColorPanel : BasePanel {
 	}
 
 	private void SetShadowOffset(NMGraphic graphic) {
-		// An empty offset box (AcceptNull) is sent as 0.
-		graphic.PublicSetShadowOffset(new Foundation.NSSize((float)numTextBoxShadowOffsetX.Value.GetValueOrDefault(), (float)numTextBoxShadowOffsetY.Value.GetValueOrDefault()));
+		// An empty offset box (AcceptNull) is sent as 0. The Y box counts downwards, the model's
+		// offset upwards.
+		graphic.PublicSetShadowOffset(new Foundation.NSSize((float)numTextBoxShadowOffsetX.Value.GetValueOrDefault(), -(float)numTextBoxShadowOffsetY.Value.GetValueOrDefault()));
 	}
 
 	private void checkBoxInheritShadow_CheckedChanged(object sender, EventArgs e) {

@@ -51,6 +51,9 @@ namespace SyvoRa.Panels
             : base(context)
         {
             this.InitializeComponent();
+            // Mono's calendar drop-down draws no days in the 8.25 pt default font; in 8 pt it does.
+            // The pickers' own font is what their calendar takes, whatever the panel's font.
+            this.dateStart.Font = this.dateEnd.Font = new System.Drawing.Font(this.dateStart.Font.FontFamily, 8f);
             this.UpdateUI();
         }
 

@@ -16,6 +16,7 @@ namespace SyvoRa.Panels
         /// assignments raise are not written back to the document.
         /// </summary>
         private bool _isUpdating = false;
+        private string _shownImageFile;
 
         public DocumentCanvasSettingsPanel(IUIContext context)
             : base(context)
@@ -165,19 +166,22 @@ namespace SyvoRa.Panels
                     // Set core canvas color
                     canvasSettingsControl.CanvasColor = GetMapsDoc().BackgroundColor();
 
-                    // Set background graphic
-                    Image backgroundImage = null;
-
+                    // Set background graphic; read again only when it is another file, since a
+                    // new picture resets the size boxes to its own size.
                     NSString filename = GetMapsDoc().BackgroundImageFilename();
-                    if (filename != null)
+                    if ((string)filename != _shownImageFile)
                     {
-                        // The stored background filename is the key into the document's cached
-                        // data.
-                        NSData imageData = (NSData)GetMapsDoc().ObjectForKeyInCachedData(filename);
-                        backgroundImage = imageData.GetImage();
+                        _shownImageFile = filename;
+                        Image backgroundImage = null;
+                        if (filename != null)
+                        {
+                            // The stored background filename is the key into the document's cached
+                            // data.
+                            NSData imageData = (NSData)GetMapsDoc().ObjectForKeyInCachedData(filename);
+                            backgroundImage = imageData.GetImage();
+                        }
+                        canvasSettingsControl.CanvasBackgroundImage = backgroundImage;
                     }
-
-                    canvasSettingsControl.CanvasBackgroundImage = backgroundImage;
                     canvasSettingsControl.ImageWidth = GetMapsDoc().BackgroundImageSize().width;
                     canvasSettingsControl.ImageHeight = GetMapsDoc().BackgroundImageSize().height;
                     // The stored int is cast to TileModes here, and the tile-mode handler casts

@@ -35,6 +35,7 @@ namespace SyvoRa.Panels
 		#region Private Methods
 
 		private bool _isUpdating = false;
+		private string _shownImageFile;
 
 		/// <summary>
 		/// Edits reach the map only outside UpdateUI and only while the map uses its own background
@@ -202,15 +203,21 @@ namespace SyvoRa.Panels
 					// effective background.
 					canvasSettingsControl1.CanvasColor = (Color)GetMap().DerivedBackgroundColor();
 
-					Image image = null;
-					NSString imageFilename = GetMap().BackgroundImageFilename();
-					if (imageFilename != null)
+					// The picture shown is the one the map draws: its own or the document's. Read
+					// again only when it is another file, since a new picture resets the size boxes
+					// to its own size.
+					NSString imageFilename = GetMap().UseMyOwnBackgroundSettings() ? GetMap().BackgroundImageFilename() : GetMapsDoc().BackgroundImageFilename();
+					if ((string)imageFilename != _shownImageFile)
 					{
-						NSData mapBackgroundImageData = (NSData)GetMapsDoc().ObjectForKeyInCachedData(imageFilename);
-						image = ImageUtil.GetImage(mapBackgroundImageData);
+						_shownImageFile = imageFilename;
+						Image image = null;
+						if (imageFilename != null)
+						{
+							NSData mapBackgroundImageData = (NSData)GetMapsDoc().ObjectForKeyInCachedData(imageFilename);
+							image = ImageUtil.GetImage(mapBackgroundImageData);
+						}
+						canvasSettingsControl1.CanvasBackgroundImage = image;
 					}
-
-					canvasSettingsControl1.CanvasBackgroundImage = image;
 
 					canvasSettingsControl1.ImageWidth = GetMap().DerivedBackgroundImageSize().width;
 					canvasSettingsControl1.ImageHeight = GetMap().DerivedBackgroundImageSize().height;

@@ -234,13 +234,15 @@ namespace SyvoRa.Panels
         }
 
         /// <summary>
-        /// Unlike UpdateUI this does not set _isUpdating, so when it is called alone, setting the
-        /// sliders can raise their ValueChanged handlers and write the same values back to the map.
+        /// Sets _isUpdating itself too, so that setting the sliders does not write their values
+        /// back to the map as its own when it is called alone (after a notification).
         /// </summary>
         private void UpdateSpacingUI()
         {
             UnHookSpacingChangedEvent();
             this.SuspendLayout();
+            bool wasUpdating = _isUpdating;
+            _isUpdating = true;
             try
             {
 
@@ -258,6 +260,7 @@ namespace SyvoRa.Panels
             }
             finally
             {
+                _isUpdating = wasUpdating;
                 this.ResumeLayout();
                 HookUpSpacingChangedEvents();
             }

@@ -118,11 +118,13 @@ namespace SyvoRa.Panels
 					case ORDER_GRAPHICS.NUMBER_OR_STACK_ORDER_GRAPHICS_FROM_HORIZONTAL:
 						buttonXBaseClockWiseFromHorizontal.Checked = true;
 						break;
+					// The two down-both-sides buttons show each other's picture, so each stands for
+					// the order of its picture, as in the document's numbering popup.
 					case ORDER_GRAPHICS.NUMBER_OR_STACK_ORDER_GRAPHICS_RIGHT_THEN_LEFT:
-						buttonXBaseDownBothSidesRightFirst.Checked = true;
+						buttonXBaseDownBothSidesLeftFirst.Checked = true;
 						break;
 					case ORDER_GRAPHICS.NUMBER_OR_STACK_ORDER_GRAPHICS_LEFT_THEN_RIGHT:
-						buttonXBaseDownBothSidesLeftFirst.Checked = true;
+						buttonXBaseDownBothSidesRightFirst.Checked = true;
 						break;
 					case ORDER_GRAPHICS.NUMBER_OR_STACK_ORDER_GRAPHICS_FROM_VERTICAL:
 						// No buttons for vertical currently...
@@ -274,11 +276,11 @@ namespace SyvoRa.Panels
 				}
 				else if ( iSenderButton == buttonXBaseDownBothSidesLeftFirst )
 				{
-					iMode = ORDER_GRAPHICS.NUMBER_OR_STACK_ORDER_GRAPHICS_LEFT_THEN_RIGHT;
+					iMode = ORDER_GRAPHICS.NUMBER_OR_STACK_ORDER_GRAPHICS_RIGHT_THEN_LEFT;
 				}
 				else if ( iSenderButton == buttonXBaseDownBothSidesRightFirst )
 				{
-					iMode = ORDER_GRAPHICS.NUMBER_OR_STACK_ORDER_GRAPHICS_RIGHT_THEN_LEFT;
+					iMode = ORDER_GRAPHICS.NUMBER_OR_STACK_ORDER_GRAPHICS_LEFT_THEN_RIGHT;
 				}
 
 				GetMap().PublicSetOrderingModeForceLocal( ( int ) iMode, 1 );

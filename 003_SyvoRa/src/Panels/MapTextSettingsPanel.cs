@@ -222,8 +222,9 @@ namespace SyvoRa.Panels
 		private void checkBoxConstrainTextMaximumWidth_CheckedChanged(object sender, EventArgs e)
 		{
 			// The slider follows the checkbox even while _updating, so the enabled state stays
-			// right when UpdateUI sets values.
-			trackTextMaximumTextWidth.Enabled = checkBoxConstrainTextMaximumWidth.Checked;
+			// right when UpdateUI sets values; like the checkbox, it is off while the document
+			// setting is used.
+			trackTextMaximumTextWidth.Enabled = checkBoxConstrainTextMaximumWidth.Enabled && checkBoxConstrainTextMaximumWidth.Checked;
 
 			if (!_updating)
 			{

@@ -516,8 +516,8 @@ namespace SyvoRa.Panels
 		}
 
 		/// <summary>
-		/// Only seven option notifications are observed; boundaries, outline numbers and shadows do
-		/// not refresh the panel when changed elsewhere.
+		/// Boundaries, outline numbers and shadows post no notification of their own, only a redraw
+		/// of the map, which is observed for them.
 		/// </summary>
 		private void HookUpDisplayOptionChangedEvents()
 		{
@@ -528,6 +528,7 @@ namespace SyvoRa.Panels
 			ObjectiveCBridge.Observers["HideSWTextIndicatorsChangedNotification"] += OnDisplayOptionChanged;
 			ObjectiveCBridge.Observers["HideTextIndicatorsChangedNotification"] += OnDisplayOptionChanged;
 			ObjectiveCBridge.Observers["ShowLinkLinesChangedNotification"] += OnDisplayOptionChanged;
+			ObjectiveCBridge.Observers["GraphicNeedsRedrawNotification"] += OnDisplayOptionChanged;
 		}
 
 		/// <summary>
@@ -543,6 +544,7 @@ namespace SyvoRa.Panels
 			ObjectiveCBridge.Observers["HideSWTextIndicatorsChangedNotification"] -= OnDisplayOptionChanged;
 			ObjectiveCBridge.Observers["HideTextIndicatorsChangedNotification"] -= OnDisplayOptionChanged;
 			ObjectiveCBridge.Observers["ShowLinkLinesChangedNotification"] -= OnDisplayOptionChanged;
+			ObjectiveCBridge.Observers["GraphicNeedsRedrawNotification"] -= OnDisplayOptionChanged;
 		}
 		
 		/// <summary>

@@ -191,12 +191,12 @@ namespace SyvoRa.Panels
         #region GetOutlineFormatFromNSString
         private OutlineFormat GetOutlineFormatFromNSString(NSString format)
         {
-            // These are reference comparisons, so only the shared NSOutlineFormat instances map to
-            // their formats. Any other string becomes Numeric.
-            if (format == NSOutlineFormat.NS_FormatLowerCaseAlpha) return SyvoRa.Panels.OutlineFormat.FormatLowerCaseAlpha;
-            if (format == NSOutlineFormat.NS_FormatLowerCaseRoman) return SyvoRa.Panels.OutlineFormat.FormatLowerCaseRoman;
-            if (format == NSOutlineFormat.NS_FormatUpperCaseAlpha) return SyvoRa.Panels.OutlineFormat.FormatUpperCaseAlpha;
-            if (format == NSOutlineFormat.NS_FormatUpperCaseRoman) return SyvoRa.Panels.OutlineFormat.FormatUpperCaseRoman;
+            // Compared by value, so strings read back from a file map to their formats too. Any
+            // other string becomes Numeric.
+            if (format.IsEqualToString(NSOutlineFormat.NS_FormatLowerCaseAlpha)) return SyvoRa.Panels.OutlineFormat.FormatLowerCaseAlpha;
+            if (format.IsEqualToString(NSOutlineFormat.NS_FormatLowerCaseRoman)) return SyvoRa.Panels.OutlineFormat.FormatLowerCaseRoman;
+            if (format.IsEqualToString(NSOutlineFormat.NS_FormatUpperCaseAlpha)) return SyvoRa.Panels.OutlineFormat.FormatUpperCaseAlpha;
+            if (format.IsEqualToString(NSOutlineFormat.NS_FormatUpperCaseRoman)) return SyvoRa.Panels.OutlineFormat.FormatUpperCaseRoman;
 
             return SyvoRa.Panels.OutlineFormat.FormatNumeric;
         }

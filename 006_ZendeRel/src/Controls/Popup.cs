@@ -63,15 +63,18 @@ namespace ZendeRel.Controls
 
         /// <summary>
         /// A mouse press outside every open popup closes them, unless it is on the control a
-        /// popup was opened from, which then decides itself.
+        /// popup was opened from, which then decides itself, or in a window that is no form (the
+        /// list of a combo box or a menu opened from a control in the popup).
         /// </summary>
         public bool PreFilterMessage(ref Message m)
         {
             const int WM_LBUTTONDOWN = 0x201, WM_RBUTTONDOWN = 0x204, WM_MBUTTONDOWN = 0x207, WM_NCLBUTTONDOWN = 0xA1;
             if (open.Count > 0 && (m.Msg == WM_LBUTTONDOWN || m.Msg == WM_RBUTTONDOWN || m.Msg == WM_MBUTTONDOWN || m.Msg == WM_NCLBUTTONDOWN))
             {
-                Control target = Control.FromChildHandle(m.HWnd);
-                if (IndexOf(target) < 0 && !open.Exists(i => i.Owner == target))
+                Control target = Control.FromChildHandle(m.HWnd), top = target;
+                while (top != null && top.Parent != null)
+                    top = top.Parent;
+                if (IndexOf(target) < 0 && !open.Exists(i => i.Owner == target) && (top == null || top is Form))
                     Close(0);
             }
             return false;

@@ -45,11 +45,25 @@ namespace MineTro.Datas
 			Set(key, forceLocal < 0 ? null : value, note, committing);
 		}
 
+		/// <summary>Set while the program's run loop runs: then what one event changes is undone as
+		/// one step, as NSUndoManager groups by event; the group opened for it closes once the
+		/// event is handled.</summary>
+		internal static bool GroupsByEvent;
+
+		static void GroupByEvent(NSUndoManager um)
+		{
+			var sc = System.Threading.SynchronizationContext.Current;
+			if (!GroupsByEvent || um.GroupingLevel() > 0 || sc == null) return;
+			um.BeginUndoGrouping();
+			sc.Post(x => { if (um.GroupingLevel() > 0) um.EndUndoGrouping(); }, null);
+		}
+
 		internal void Undoable(Action undo)
 		{
 			NMMapsDoc d = Doc;
 			if (d != null) {
 				NSUndoManager um = d.UndoManager();
+				GroupByEvent(um);
 				um.BeginUndoGrouping();
 				um.RegisterUndo(undo);
 				um.EndUndoGrouping();
@@ -62,6 +76,7 @@ namespace MineTro.Datas
 			NMMapsDoc d = Doc;
 			if (d == null) { body(); return; }
 			NSUndoManager um = d.UndoManager();
+			GroupByEvent(um);
 			um.BeginUndoGrouping();
 			try { body(); um.SetActionName(name); } finally { um.EndUndoGrouping(); }
 		}

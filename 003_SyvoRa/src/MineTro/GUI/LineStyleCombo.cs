@@ -6,8 +6,8 @@ using System.Windows.Forms;
 namespace MineTro.GUI
 {
     /// <summary>
-    /// A drop-down list of line styles, each drawn as a sample: ONE_LINE solid, STRAIGHT dotted,
-    /// LineSegmented_Uniform dashed.
+    /// A drop-down list of line styles, each drawn as a sample: ONE_LINE solid, STRAIGHT dashed,
+    /// LineSegmented_Uniform dotted (as the map draws them).
     /// </summary>
     public class LineStyleCombo : ComboBox
     {

@@ -29,7 +29,7 @@ namespace MineTro.GUI
                     PrintEnabledChanged(this, new GenericEventArgs<bool>(print.Checked));
             };
             buttons.Controls.Add(print);
-            Add("Scene", line => line.StartsWith("INT") || line.StartsWith("EXT") ? line : "INT. " + line.ToUpperInvariant());
+            Add("Scene", line => { line = line.ToUpperInvariant(); return line.StartsWith("INT") || line.StartsWith("EXT") ? line : "INT. " + line; });
             Add("Character", line => line.ToUpperInvariant());
             Add("Transition", line => line.Length == 0 ? "CUT TO:" : line.ToUpperInvariant().TrimEnd(':') + ":");
             Controls.Add(buttons);

@@ -43,9 +43,6 @@ namespace MineTro.GUI
             set
             {
                 selectedScale = value;
-                foreach (BaseItem item in SubItems)
-                    if (item != fit)
-                        ((ButtonItem)item).Checked = (int)item.Tag == value;
                 if (SelectedScaleChanged != null)
                     SelectedScaleChanged(this, EventArgs.Empty);
             }

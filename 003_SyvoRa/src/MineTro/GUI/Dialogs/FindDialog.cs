@@ -36,7 +36,7 @@ namespace MineTro.GUI.Dialogs
             findLabel.Text = "Find:";
             findLabel.SetBounds(8, 11, 70, 20);
             find.SetBounds(80, 8, 240, 22);
-            replaceLabel.Text = "Replace with:";
+            replaceLabel.Text = "Replace:";
             replaceLabel.SetBounds(8, 39, 70, 20);
             replace.SetBounds(80, 36, 240, 22);
             matchCase.Text = "Match case";

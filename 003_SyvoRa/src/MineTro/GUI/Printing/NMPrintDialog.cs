@@ -51,7 +51,9 @@ namespace MineTro.GUI.Printing
         {
             try
             {
-                return new SizeF((p.Bounds.Width - p.Margins.Left - p.Margins.Right) * UnitsPerHundredth, (p.Bounds.Height - p.Margins.Top - p.Margins.Bottom) * UnitsPerHundredth);
+                // From the paper, not Bounds: Mono's Bounds already leaves the margins out.
+                float w = p.Landscape ? p.PaperSize.Height : p.PaperSize.Width, h = p.Landscape ? p.PaperSize.Width : p.PaperSize.Height;
+                return new SizeF((w - p.Margins.Left - p.Margins.Right) * UnitsPerHundredth, (h - p.Margins.Top - p.Margins.Bottom) * UnitsPerHundredth);
             }
             catch (InvalidPrinterException) { return new SizeF(650 * UnitsPerHundredth, 900 * UnitsPerHundredth); }
         }
