@@ -62,15 +62,16 @@ namespace SyvoRa
 				splash.FormClosed += delegate { splashClosed.Set(); };
 				splash.ShowSplash();
 				DocumentForm form = new DocumentForm();
-				if (file.Length > 0)
-					form.OpenDocument(file);
-				else
-					form.NewDocument();
 				// The splash's thread reads window events too; it ends before the window shows, so
 				// it cannot take an event the window's thread waits for.
 				splash.HideSplash();
 				splashClosed.WaitOne();
+				// The window listens to its document once shown (OnLoad): the document comes after.
 				form.Show();
+				if (file.Length > 0)
+					form.OpenDocument(file);
+				else
+					form.NewDocument();
 
 				single.RemoteCommand += delegate(string command)
 				{
