@@ -295,7 +295,7 @@ namespace Tests.NovaView
         }
 
         [Fact]
-        public void EditedAlignmentReachesMapFileAndNextEdit()
+        public void InPlaceEditorGrowsWithItsFontAndItsAlignmentReachesMapFileAndNextEdit()
         {
             NMMap m = NewMap();
             NMMapBranch a = Add(m.Root(), "alpha");
@@ -303,6 +303,9 @@ namespace Tests.NovaView
             {
                 v.Click(v.At(a));
                 v.StartEditing();
+                Size before = v.EditingTextView.Size;
+                v.EditingTextView.EmSize = 40;
+                Assert.True(v.EditingTextView.Width > 2 * before.Width && v.EditingTextView.Height > 2 * before.Height);
                 v.EditingTextView.TextAlignment = global::ZendeRel.Text.TextAlignment.Right;
                 v.StopEditing();
                 var format = typeof(global::MineTro.GUI.NovaView).Assembly.GetType("MineTro.GUI.MapLayout").GetMethod("FormatOf", BindingFlags.Static | BindingFlags.NonPublic);
@@ -315,22 +318,6 @@ namespace Tests.NovaView
                 ((NMMapBranch)v.Document.Root().ObjectInChildrenAtIndex(0)).EnclosedTextArea().TryToSelect();
                 v.StartEditing();
                 Assert.Equal(global::ZendeRel.Text.TextAlignment.Right, v.EditingTextView.TextAlignment);
-                v.StopEditing();
-            }
-        }
-
-        [Fact]
-        public void EditorGrowsWithTheFontChosenInIt()
-        {
-            NMMap m = NewMap();
-            NMMapBranch a = Add(m.Root(), "alpha");
-            using (View v = new View(m))
-            {
-                v.Click(v.At(a));
-                v.StartEditing();
-                Size before = v.EditingTextView.Size;
-                v.EditingTextView.EmSize = 40;
-                Assert.True(v.EditingTextView.Width > 2 * before.Width && v.EditingTextView.Height > 2 * before.Height);
                 v.StopEditing();
             }
         }
