@@ -295,7 +295,7 @@ namespace Tests.NovaView
         }
 
         [Fact]
-        public void InPlaceEditorGrowsWithItsFontAndItsAlignmentReachesMapFileAndNextEdit()
+        public void InPlaceEditorGrowsWithItsFontAndPictureAndBothReachMapFileAndNextEdit()
         {
             NMMap m = NewMap();
             NMMapBranch a = Add(m.Root(), "alpha");
@@ -307,6 +307,11 @@ namespace Tests.NovaView
                 v.EditingTextView.EmSize = 40;
                 Assert.True(v.EditingTextView.Width > 2 * before.Width && v.EditingTextView.Height > 2 * before.Height);
                 v.EditingTextView.TextAlignment = global::ZendeRel.Text.TextAlignment.Right;
+                v.EditingTextView.Select(5, 0);
+                var picture = new Bitmap(30, 90);
+                using (Graphics g = Graphics.FromImage(picture)) g.Clear(Color.Orange);
+                v.EditingTextView.ReplaceSelection(new global::ZendeRel.Text.ImageGraphic(picture));
+                Assert.True(v.EditingTextView.Height > 90);
                 v.StopEditing();
                 var format = typeof(global::MineTro.GUI.NovaView).Assembly.GetType("MineTro.GUI.MapLayout").GetMethod("FormatOf", BindingFlags.Static | BindingFlags.NonPublic);
                 using (var f = (StringFormat)format.Invoke(null, new object[] { a.EnclosedTextArea() })) Assert.Equal(StringAlignment.Far, f.Alignment);
@@ -318,7 +323,10 @@ namespace Tests.NovaView
                 ((NMMapBranch)v.Document.Root().ObjectInChildrenAtIndex(0)).EnclosedTextArea().TryToSelect();
                 v.StartEditing();
                 Assert.Equal(global::ZendeRel.Text.TextAlignment.Right, v.EditingTextView.TextAlignment);
+                Assert.Equal(1, v.EditingTextView.Document.Graphics.Count);
                 v.StopEditing();
+                Bitmap shown = global::MineTro.GUI.Map2Image.ToBitmap(v.Document);
+                Assert.Contains(Enumerable.Range(0, shown.Width * shown.Height), i => shown.GetPixel(i % shown.Width, i / shown.Width).ToArgb() == Color.Orange.ToArgb());
             }
         }
 }

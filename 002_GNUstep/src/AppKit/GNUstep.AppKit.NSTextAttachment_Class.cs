@@ -40,5 +40,18 @@ namespace GNUstep.AppKit
 		public NSTextAttachment () : base () 
 		{
 		}
+
+		NSFileWrapper fileWrapper;
+
+		public NSTextAttachment InitWithFileWrapper (NSFileWrapper wrapper)
+		{
+			fileWrapper = wrapper;
+			return this;
+		}
+
+		public NSFileWrapper FileWrapper ()
+		{
+			return fileWrapper;
+		}
 	}
 }

@@ -41,5 +41,18 @@ namespace GNUstep.AppKit
 		}
 
 	    private static Class _pclass = null;
+
+		NSData contents;
+
+		public NSFileWrapper InitRegularFileWithContents (NSData data)
+		{
+			contents = data;
+			return this;
+		}
+
+		public NSData RegularFileContents ()
+		{
+			return contents;
+		}
     }
 }

@@ -123,6 +123,7 @@ namespace MineTro.Datas.XmlPasteboard
 			case RectangleF r: t = "r"; v = string.Join(" ", new[] { r.X, r.Y, r.Width, r.Height }.Select(n => F(n))); break;
 			case NSDate d: t = "d"; v = F(d.TimeIntervalSince1970()); break;
 			case NSData x: t = "x"; v = Convert.ToBase64String(x.GetBytes()); break;
+			case NSTextAttachment ta: t = "A"; v = Convert.ToBase64String(ta.FileWrapper().RegularFileContents().GetBytes()); break;
 			case NSAttributedString a:
 				t = "t";
 				var r0 = new NSRange();
@@ -157,6 +158,7 @@ namespace MineTro.Datas.XmlPasteboard
 			case "r": float[] r = Floats(e); return new RectangleF(r[0], r[1], r[2], r[3]);
 			case "d": return new NSCalendarDate().InitWithTimeIntervalSince1970(double.Parse(v, Inv));
 			case "x": return new NSData(Convert.FromBase64String(v));
+			case "A": return new NSTextAttachment().InitWithFileWrapper(new NSFileWrapper().InitRegularFileWithContents(new NSData(Convert.FromBase64String(v))));
 			case "t":
 				var text = new NSMutableAttributedString();
 				foreach (XElement run in e.Elements("run")) {

@@ -61,8 +61,8 @@ namespace MineTro.GUI
             if (IsEditingChanged != null) IsEditingChanged(this, EventArgs.Empty);
         }
 
-        /// <summary>Lays the editor over the text, big enough for the text as it grows, in the
-        /// font it has in the editor.</summary>
+        /// <summary>Lays the editor over the text, big enough for the text and its pictures as it
+        /// grows, in the font it has in the editor.</summary>
         void PlaceEditor()
         {
             if (editor == null) return;
@@ -70,6 +70,8 @@ namespace MineTro.GUI
             string s = editor.Text;
             SizeF need;
             using (Font f = MapLayout.FirstFont(NSStringDocument.GetAttributedString(editor.Document))) need = MapLayout.MeasureText(s + "W", f, editingText.Branch() != null && editingText.Branch().TextMaxWidthSet() ? editingText.Branch().TextMaxWidth() : 0);
+            var pictures = Enumerable.Range(0, editor.Document.Graphics.Count).Select(i => ((ZendeRel.Text.DocumentGraphic)editor.Document.Graphics[i].Value).Size).ToList();
+            need += new SizeF(pictures.Sum(z => z.Width), pictures.Count == 0 ? 0 : pictures.Max(z => z.Height));
             PointF c = ToControl(MapLayout.Center(r));
             float w = Math.Max(need.Width, r.Width) * shownZoom + 12, h = Math.Max(need.Height, r.Height) * shownZoom + 10;
             editor.Bounds = Rectangle.Round(new RectangleF(c.X - w / 2, c.Y - h / 2, w, h));

@@ -124,7 +124,7 @@ namespace MineTro.GUI
         /// <summary>What a text area shows: its text, after the outline number on a branch.</summary>
         internal static string Shown(NMTextArea t)
         {
-            string s = t.Text().String() ?? "";
+            string s = ((string)t.Text().String() ?? "").Replace("\uFFFC", "");
             NMMapBranch b = t.Branch();
             if (b != null && b.EnclosedTextArea() == t)
             {
@@ -133,6 +133,25 @@ namespace MineTro.GUI
             }
             return s;
         }
+
+        static readonly ConditionalWeakTable<NSTextAttachment, Image> pictures = new ConditionalWeakTable<NSTextAttachment, Image>();
+
+        /// <summary>The pictures in a text, in order. The map shows them in a row above the words.</summary>
+        internal static List<Image> Pictures(NMTextArea t)
+        {
+            var list = new List<Image>();
+            NSAttributedString s = t.Text();
+            NSRange r = new NSRange();
+            for (uint i = 0; s != null && i < s.Length(); i = r.location + r.length)
+            {
+                NSTextAttachment a = s.AttributesAtIndexEffectiveRange(i, ref r)?.ObjectForKey(NSStringDocument.NSAttachmentAttributeName) as NSTextAttachment;
+                if (a != null) list.Add(pictures.GetValue(a, NSStringDocument.Picture));
+                if (r.length == 0) break;
+            }
+            return list;
+        }
+
+        internal static SizeF PictureRow(List<Image> p) { return new SizeF(p.Sum(i => i.Width), p.Count == 0 ? 0 : p.Max(i => i.Height)); }
 
         internal static SizeF MeasureText(string s, Font font, float maxWidth)
         {
@@ -232,6 +251,8 @@ namespace MineTro.GUI
             float maxW = b.TextMaxWidthSet() ? b.TextMaxWidth() : 0;
             SizeF text;
             using (Font f = FontOf(t)) text = MeasureText(Shown(t), f, maxW);
+            SizeF row = PictureRow(Pictures(t));
+            text = new SizeF(Math.Max(text.Width, row.Width), text.Height + row.Height);
             SizeF image = img == null ? SizeF.Empty : img.Frame.Size;
             int pos = b.TextRelativePosition();
             bool stacked = img != null && pos != (int)TEXT_REL_POS.TEXT_REL_POS_CENTER;

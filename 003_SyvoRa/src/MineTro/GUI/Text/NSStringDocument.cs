@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Drawing;
+using System.IO;
 using GNUstep.AppKit;
 using GNUstep.Foundation;
 using ZendeRel.Text;
@@ -9,7 +10,7 @@ namespace MineTro.GUI.Text
     /// <summary>
     /// Converts the model's attributed strings to the editor's documents and back. Fonts
     /// (family, size, bold, italic), underlines, strike-throughs, text colours, links and paragraph
-    /// alignments carry over.
+    /// alignments carry over, and pictures as text attachments.
     /// </summary>
     public static class NSStringDocument
     {
@@ -19,6 +20,7 @@ namespace MineTro.GUI.Text
         public static readonly NSString NSUnderlineStyleAttributeName = new NSString("NSUnderline");
         public static readonly NSString NSStrikethroughStyleAttributeName = new NSString("NSStrikethrough");
         public static readonly NSString NSParagraphStyleAttributeName = new NSString("NSParagraphStyle");
+        public static readonly NSString NSAttachmentAttributeName = new NSString("NSAttachment");
 
         public static Document GetDocument(NSAttributedString s)
         {
@@ -49,6 +51,9 @@ namespace MineTro.GUI.Text
                 if (style.Count > 0) doc.SetTextStyles((int)r.location, (int)r.length, style);
                 NSParagraphStyle p = a == null ? null : a.ObjectForKey(NSParagraphStyleAttributeName) as NSParagraphStyle;
                 if (p != null) doc.SetLineStyle((int)r.location, (int)r.length - 1, LineStyleFlag.ParagraphStyle, Alignment(p.Alignment()));
+                NSTextAttachment picture = a == null ? null : a.ObjectForKey(NSAttachmentAttributeName) as NSTextAttachment;
+                if (picture != null)
+                    using (Image img = Picture(picture)) doc.SetGraphic((int)r.location, new ImageGraphic(img));
                 if (r.length == 0) break;
             }
             doc.ClearUndos();
@@ -75,6 +80,13 @@ namespace MineTro.GUI.Text
                 if (t.Strikeout > 0) a.SetObjectForKey(NSNumber.cls_NumberWithInt(t.Strikeout), NSStrikethroughStyleAttributeName);
                 s.AppendAttributedString(new NSAttributedString().InitWithStringAttributes(text.Substring(run.Location, System.Math.Min(run.Length, text.Length - run.Location)), a));
             }
+            for (int i = 0; i < doc.Graphics.Count; i++)
+            {
+                ImageGraphic picture = doc.Graphics[i].Value as ImageGraphic;
+                if (picture == null || doc.Graphics[i].Location >= s.Length()) continue;
+                NSTextAttachment a = new NSTextAttachment().InitWithFileWrapper(new NSFileWrapper().InitRegularFileWithContents(new NSData(picture.ImageData)));
+                s.AddAttributeValueRange(NSAttachmentAttributeName, a, new NSRange((uint)doc.Graphics[i].Location, 1));
+            }
             for (int l = 0; l < doc.LineCount; l++)
             {
                 TextAlignment align = new LineStyle(doc.LineStyle.GetAttributes(l).Attributes).ParagraphStyle;
@@ -85,6 +97,14 @@ namespace MineTro.GUI.Text
                 s.AddAttributeValueRange(NSParagraphStyleAttributeName, p, new NSRange((uint)o, (uint)(e - o)));
             }
             return s;
+        }
+
+        /// <summary>The picture a text attachment holds.</summary>
+        public static Image Picture(NSTextAttachment a)
+        {
+            using (MemoryStream ms = new MemoryStream(a.FileWrapper().RegularFileContents().GetBytes()))
+            using (Image img = Image.FromStream(ms))
+                return new Bitmap(img);
         }
 
         /// <summary>NSTextAlignment counts Left, Right, Center, Justified, Natural from 0;
