@@ -73,6 +73,7 @@ namespace SyvoRa.Panels
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoSize = true;
+			this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.Controls.Add(this.boundarySettingsControl);
 			this.Controls.Add(this.checkHasBoundary);
 			this.Name = "BranchBoundaryPanel";

@@ -34,6 +34,7 @@ namespace SyvoRa.Panels
 			// hyperlinkSettingsControl1
 			//
 			this.hyperlinkSettingsControl1.AutoSize = true;
+			this.hyperlinkSettingsControl1.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.hyperlinkSettingsControl1.Location = new System.Drawing.Point(3, 2);
 			this.hyperlinkSettingsControl1.Margin = new System.Windows.Forms.Padding(5);
 			this.hyperlinkSettingsControl1.Name = "hyperlinkSettingsControl1";
@@ -44,6 +45,7 @@ namespace SyvoRa.Panels
 			//
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoSize = true;
+			this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.Controls.Add(this.hyperlinkSettingsControl1);
 			this.Name = "BranchHyperlinkPanel";
 			this.Size = new System.Drawing.Size(500, 351);
