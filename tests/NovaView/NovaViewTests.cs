@@ -197,6 +197,23 @@ namespace Tests.NovaView
         }
 
         [Fact]
+        public void AttachedGraphicsKeepTheirPlaceBesideAResizedBranch()
+        {
+            NMMap m = NewMap();
+            NMMapBranch a = Add(m.Root(), "alpha");
+            using (View v = new View(m))
+            {
+                a.EnclosedTextArea().TryToSelect();
+                NMHelper.AddAttachedGraphic(m, GRAPHIC_CLASS.G_TEXTGRAPHIC, SizeF.Empty);
+                NMGraphic t = (NMGraphic)a.LinkedGraphics().ObjectAtIndex(0);
+                float gap = View.Frame(t).X - F(a).Right;
+                a.EnclosedTextArea().SetText(new NSAttributedString().InitWithString("alpha grown much longer"));
+                v.CenterRoot();
+                Assert.Equal(gap, View.Frame(t).X - F(a).Right, 1);
+            }
+        }
+
+        [Fact]
         public void CopyPasteCarriesSubtreeAndLinks()
         {
             NMMap m = NewMap();

@@ -238,7 +238,7 @@ namespace MineTro.GUI
         // --- Sizing -----------------------------------------------------------------------
 
         /// <summary>Fits each shown branch's shape to its content. A branch keeps its vertical
-        /// centre and the edge that faces its parent.</summary>
+        /// centre and the edge that faces its parent; its attached graphics follow its sides.</summary>
         internal static void Measure(NMMap m)
         {
             foreach (NMMapBranch b in Shown(m)) Measure(b);
@@ -265,6 +265,11 @@ namespace MineTro.GUI
             float x = LeftOfParent(b) ? old.Right - size.Width : old.X;
             RectangleF frame = new RectangleF(x, old.Y + old.Height / 2 - size.Height / 2, size.Width, size.Height);
             main.Frame = frame;
+            // Attached graphics keep their distance from the sides of the branch they stand by.
+            PointF o = Center(old);
+            foreach (NMGraphic g in b.LinkedGraphics())
+                g.Frame = new RectangleF(g.Frame.X + (Center(g.Frame).X > o.X ? frame.Right - old.Right : frame.X - old.X),
+                    g.Frame.Y + (Center(g.Frame).Y > o.Y ? frame.Bottom - old.Bottom : frame.Y - old.Y), g.Frame.Width, g.Frame.Height);
             RectangleF inner = new RectangleF(frame.X + pad.Width + left, frame.Y + frame.Height / 2 - content.Height / 2,
                 content.Width - left - right, content.Height);
             if (img == null)
