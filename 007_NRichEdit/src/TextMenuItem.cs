@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using ZendeRel.Text;
@@ -30,9 +31,9 @@ namespace NRichEdit
             bold.BeginGroup = true;
             italic = Item("Italic", delegate { textView.Italic = !textView.Italic; });
             fonts = Item("Font", null);
-            foreach (FontFamily f in FontFamily.Families)
+            // Each family once and in order; Mono lists a family once per font file.
+            foreach (string name in FontFamily.Families.Select(f => f.Name).Distinct().OrderBy(n => n))
             {
-                string name = f.Name;
                 fonts.SubItems.Add(Item(name, delegate { textView.FontFamily = name; }));
             }
             sizes = Item("Size", null);

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using ZendeRel.Controls;
@@ -32,8 +33,8 @@ namespace NRichEdit
         {
             comboFont.Name = "comboFont";
             comboFont.ComboBoxEx.Width = 140;
-            foreach (System.Drawing.FontFamily f in System.Drawing.FontFamily.Families)
-                comboFont.ComboBoxEx.Items.Add(f.Name);
+            foreach (string name in System.Drawing.FontFamily.Families.Select(f => f.Name).Distinct().OrderBy(n => n))
+                comboFont.ComboBoxEx.Items.Add(name);
             comboFont.ComboBoxEx.SelectedIndexChanged += delegate
             {
                 if (!ignoreChange && comboFont.SelectedItem != null) FontFamily = comboFont.SelectedItem.ToString();

@@ -260,6 +260,29 @@ namespace Tests.App
         }
 
         [Fact]
+        public void NotesRibbonShowsTheStyleOfTheBranchShownAndEachFontOnce()
+        {
+            using (DocumentForm form = NewForm())
+            {
+                NMMapBranch root = form.GetCurrentMap().Root(), child = Add(root, "Child");
+                form.TextWindow.Visible = true;
+                NMTextWindow w = form.TextWindow.GetValidForm();
+                w.TextView.ReplaceSelection("Centred");
+                w.TextView.TextAlignment = global::ZendeRel.Text.TextAlignment.Center;
+                // Both branches' notes open with the caret at 0: the ribbon still follows.
+                foreach (NMMapBranch b in new[] { root, child })
+                {
+                    b.Map().RemoveAllSelectedGraphics();
+                    b.MainGraphic().TryToSelect();
+                }
+                object ribbon = Field<object>(w, "textRibbonPanel1");
+                Assert.True(Field<ButtonItem>(ribbon, "bCenter").Checked);
+                var fonts = Field<ComboBoxItem>(ribbon, "comboFont").ComboBoxEx.Items.Cast<string>().ToList();
+                Assert.Equal(fonts.Distinct().Count(), fonts.Count);
+            }
+        }
+
+        [Fact]
         public void ToolPaletteShowsItsButtonsAndSetsTheMode()
         {
             using (DocumentForm form = NewForm())

@@ -66,6 +66,9 @@ namespace ZendeRel.Text
                     needLayout = true;
                 UpdateView();
                 OnTextChanged(EventArgs.Empty);
+                // A new document reports its selection even at the same offsets, so that what
+                // shows the style at the selection shows the new document's.
+                lastStart = -1;
                 CheckSelection();
             }
         }

@@ -259,6 +259,12 @@ namespace MineTro.GUI
             return new Rectangle(r.X, r.Y - 2, Math.Max(160, r.Width + 40), r.Height + 6);
         }
 
+        /// <summary>Once laid out, a text with pictures gets the height it needs.</summary>
+        public override void EditingStarted()
+        {
+            Control.Height = Math.Max(Control.Height, Control.ViewSize.Height + Control.Height - Control.ClientSize.Height);
+        }
+
         public override void EditingStopped()
         {
             NMTextArea t = Branch.EnclosedTextArea();
