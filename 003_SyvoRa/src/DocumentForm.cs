@@ -706,7 +706,8 @@ namespace SyvoRa
 
         public static void OpenWebSite(string url)
         {
-            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(url) { UseShellExecute = true });
+            // Without a browser the address is shown instead of an error.
+            MineTro.Utils.Shell.OpenWebBrowser(url);
         }
 
         public void Quit()

@@ -304,6 +304,24 @@ namespace Tests.App
         }
 
         [Fact]
+        public void PdfExportWithoutTheMapBackgroundLeavesItOut()
+        {
+            Run(true, () =>
+            {
+                string file = Temp("plain.pdf");
+                DocumentForm form = new DocumentForm();
+                form.NewDocument();
+                Change(form.Document, "Plain");
+                form.Document.PublicSetBackgroundColor(System.Drawing.Color.Yellow);
+                using (new Dialogs(f => { f.Controls.OfType<CheckBox>().First().Checked = false; Enter(file)(f); }))
+                    Call(form, "buttonItemExportToPDF_Click");
+                Process.Start(new ProcessStartInfo("gs", "-q -sDEVICE=png16m -r72 -o " + file + ".png " + file) { UseShellExecute = false }).WaitForExit();
+                using (var page = new System.Drawing.Bitmap(file + ".png"))
+                    Assert.Equal(System.Drawing.Color.White.ToArgb(), page.GetPixel(1, 1).ToArgb());
+            });
+        }
+
+        [Fact]
         public void PrintingToAFileYieldsTheMap()
         {
             Run(true, () =>

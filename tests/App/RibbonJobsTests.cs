@@ -95,17 +95,21 @@ namespace Tests.App
                 Assert.Equal(maps + 1, doc.Maps().Count());
 
                 NMMap map = form.GetCurrentMap();
+                // Child stays enabled with nothing selected: it adds to the root.
+                Call(add, "buttonAddBranch_Click");
+                Assert.Equal(1u, map.Root().Children().Count());
+                map.RemoveAllSelectedGraphics();
                 map.Root().EnclosedTextArea().TryToSelect();
                 AddBranchPanel shapes = Open<AddBranchPanel>(add, "buttonAddBranch");
                 BranchStyleControl style = F<BranchStyleControl>(shapes, "branchStyleControl");
                 Call(style, "buttonXBase_Click", F<ButtonXBase>(style, "buttonXBaseRectangleStyle"));
                 Assert.False(F<NMPopupButtonItem>(add, "buttonAddBranch").Expanded);
-                NMMapBranch child = (NMMapBranch)map.Root().Children().ObjectAtIndex(0);
+                NMMapBranch child = (NMMapBranch)map.Root().Children().ObjectAtIndex(1);
                 Assert.IsType<NMRectangle>(child.MainGraphic());
                 Assert.Equal((int)GRAPHIC_CLASS.GRAPHIC_RECTANGLE, doc.GraphicClassIdentifier());
 
                 Call(add, "buttonAddSibling_Click");
-                Assert.Equal(2u, map.Root().Children().Count());
+                Assert.Equal(3u, map.Root().Children().Count());
                 Assert.False(F<ButtonItem>(add, "buttonSuggestChild").Enabled);
                 PluginManager.IsWordSuggestPluginEnabled = true;
                 try
@@ -138,7 +142,8 @@ namespace Tests.App
                 DocumentRibbon ribbon = F<DocumentRibbon>(form, "documentRibbon1");
                 NMMapsDoc doc = form.GetMapsDocument();
                 NMMap map = form.GetCurrentMap();
-                NMMapBranch a = AddChild(form, map.Root()), b = AddChild(form, map.Root());
+                // The third goes to the root's left, so a and b stand on one side.
+                NMMapBranch a = AddChild(form, map.Root()), b = AddChild(form, map.Root()), c = AddChild(form, map.Root());
 
                 DocumentLayoutPanel layout = Open<DocumentLayoutPanel>(ribbon, "buttonItemLayoutSettings");
                 F<TrackText>(layout, "trackTextSpaceBetweenChildren").Value = 80;
@@ -146,10 +151,16 @@ namespace Tests.App
                 Action<NSNotification> redraw = n => redraws++;
                 ObjectiveCBridge.Observers["GraphicNeedsRedrawNotification"] += redraw;
                 Call(layout, "buttonAutoArrangeDocument_Click");
-                ObjectiveCBridge.Observers["GraphicNeedsRedrawNotification"] -= redraw;
                 Assert.Equal(80, doc.InterChildSpacing());
                 Assert.Equal(80f, Frame(b.MainGraphic()).Top - Frame(a.MainGraphic()).Bottom, 1);
+                Assert.True(Frame(c.MainGraphic()).Right < Frame(map.Root().MainGraphic()).Left);
                 Assert.True(redraws > 0);
+                // Its undo and redo are drawn too.
+                redraws = 0;
+                doc.UndoManager().Undo();
+                doc.UndoManager().Redo();
+                ObjectiveCBridge.Observers["GraphicNeedsRedrawNotification"] -= redraw;
+                Assert.True(redraws > 1);
                 Close(ribbon, "buttonItemLayoutSettings");
 
                 DocumentColorSettingsPanel colours = Open<DocumentColorSettingsPanel>(ribbon, "buttonItemColorSettings");
@@ -397,6 +408,14 @@ namespace Tests.App
 
                 F<TrackText>(open("Layout"), "trackTextLineWidth").Value = 4;
                 Assert.Equal(4f, b.MainGraphic().StrokeWidth());
+                // Font... starts from the font the text shows in, so OK leaves its size.
+                ((NMTextArea)b.EnclosedTextArea()).SetText(new NSAttributedString().InitWithString("b"));
+                Timer ok = new Timer { Interval = 100 };
+                ok.Tick += delegate { Form d = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible); if (d != null) { ok.Stop(); ((Button)d.AcceptButton).PerformClick(); } };
+                ok.Start();
+                Call(open("Text"), "buttonSetFont_Click");
+                ok.Dispose();
+                Assert.Equal(global::ZendeRel.Text.TextStyle.DefaultEmSize, ((global::GNUstep.AppKit.NSFont)((NMTextArea)b.EnclosedTextArea()).Text().FontAttributesInRange(new NSRange()).ObjectForKey(new NSString("NSFont"))).PointSize(), 1);
                 F<CheckBox>(open("Numbering"), "checkBoxHideChildrenOutlineNumbers").Checked = true;
                 Assert.True(b.HideChildrenOutlineNumbers());
                 F<CheckBox>(open("Task"), "checkBranchCheckbox").Checked = true;
@@ -474,9 +493,16 @@ namespace Tests.App
                 F<CheckedListBox>(assign, "list").SetItemChecked(0, true);
                 bool redrawn = false;
                 list.Invalidated += delegate { redrawn = true; };
+                Application.DoEvents();
                 F<TextBox>(F<ResourceEditControl>(tasks, "resourceEditControl1"), "name").Text = "Ann";
                 Assert.Equal("Ann", (string)((NMResource)form.GetMapsDocument().Resources().ObjectAtIndex(0)).Name());
                 Assert.True(redrawn);
+                assign.SetMap(form.GetCurrentMap());
+                Assert.True(F<CheckedListBox>(assign, "list").GetItemChecked(0));
+                // Undoing the rename gives the old name back with its assignment.
+                Application.DoEvents();
+                form.GetMapsDocument().UndoManager().Undo();
+                Assert.Equal("Resource 1", (string)((NMResource)form.GetMapsDocument().Resources().ObjectAtIndex(0)).Name());
                 assign.SetMap(form.GetCurrentMap());
                 Assert.True(F<CheckedListBox>(assign, "list").GetItemChecked(0));
             }

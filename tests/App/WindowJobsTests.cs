@@ -140,6 +140,9 @@ namespace Tests.App
                 Assert.Equal(new[] { a, c, b }, root.Children().Cast<NMMapBranch>());
                 Call(w, "ProcessDialogKey", Keys.Control | Keys.Down);
                 Assert.Equal(new[] { a, b, c }, root.Children().Cast<NMMapBranch>());
+                // Indenting opens the new parent, so the moved node stays in sight.
+                Call(w, "ProcessDialogKey", Keys.Control | Keys.Right);
+                Assert.True(b == c.Parent() && nb.Expanded);
 
                 // Dropping a dragged node on another makes it that one's last child.
                 Rectangle r = view.ToControl(view.GetNodeBounds(na));
@@ -241,9 +244,14 @@ namespace Tests.App
                 // A scene heading typed in small letters is recognised as one.
                 w.TextView.ReplaceSelection("\next. garden");
                 sw.Single(x => x.Text == "Scene").PerformClick();
+                // Each line is indented for its kind: a cue, the dialogue under it, a transition.
+                w.TextView.ReplaceSelection("\nSAM\nHi.\nfade out");
+                sw.Single(x => x.Text == "Transition").PerformClick();
+                var lines = w.TextView.Document.LineStyle;
+                Assert.Equal(new float[] { 180, 90, 300 }, new[] { 2, 3, 4 }.Select(i => new global::ZendeRel.Text.LineStyle(lines.GetAttributes(i).Attributes).LineIndent));
                 Call(w, "buttonItemType_Click", null, EventArgs.Empty);
                 Assert.Equal("My note", w.TextView.Text);
-                Assert.Contains("BOB\nEXT. GARDEN<", (string)root.ScreenWriterText());
+                Assert.Contains("BOB\nEXT. GARDEN\nSAM\nHi.\nFADE OUT:<", (string)root.ScreenWriterText());
 
                 form.Document.SetMDFilename(new NSString(file));
                 Assert.True(form.Save());
@@ -315,8 +323,11 @@ namespace Tests.App
                     NMPreferences.cls_SetDisplayingOutlineNumbers(numbers);
                     Button ok = Field<Button>(d, "butOK");
                     bool shown = false;
+                    Call(form.CurrentView, "EnsureLayout");
                     WithModals(() => Call(form, "buttonPreferences_Click", form, EventArgs.Empty), f => { shown = check.Checked == numbers; ok.PerformClick(); });
                     Assert.True(shown);
+                    // The maps are laid out again with the preferences they take.
+                    Assert.True(Field<bool>(form.CurrentView, "dirty"));
                     Assert.True(form.Enabled);
                     Assert.False(d.IsDisposed);
                 }

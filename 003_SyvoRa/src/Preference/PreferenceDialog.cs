@@ -285,6 +285,11 @@ namespace SyvoRa.Preference
             this.topPreference.Setup();
 
             ShowDialog();
+            // The maps take the preferences they do not set themselves, so every document is
+            // laid out and drawn again with the new values.
+            foreach (DocumentForm form in Program.GetForms())
+                if (form.Document != null)
+                    form.Document.Post("GraphicNeedsRedraw");
         }
         #endregion
 

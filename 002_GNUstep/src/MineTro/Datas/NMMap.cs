@@ -98,9 +98,10 @@ namespace MineTro.Datas
 		public void PublicCreateDefaultChildren() { PublicCreateChildrenOfTypeCustomBranchName(doc.GraphicClassIdentifier(), null); }
 		public void PublicCreateDefaultSiblings() { PublicCreateSiblingsOfTypeCustomBranchName(doc.GraphicClassIdentifier(), null); }
 
+		/// <summary>Adds a child to each selected branch; with nothing selected, to the root.</summary>
 		public void PublicCreateChildrenOfTypeCustomBranchName(int type, NSString name)
 		{
-			Create(Selected().Select(b => Tuple.Create(b, b.children.Count)), type, name, null);
+			Create((selection.Count == 0 ? new List<NMMapBranch> { root } : Selected()).Select(b => Tuple.Create(b, b.children.Count)), type, name, null);
 		}
 
 		/// <summary>Adds a sibling after each selected branch; the root gets a child instead.</summary>
@@ -240,8 +241,8 @@ namespace MineTro.Datas
 		}
 
 		/// <summary>Places the children of the moved branches' parents (or of the moved branches
-		/// themselves) as a tidy tree: each parent stays, its children stand to its right, stacked
-		/// by the map's spacings and centred on it.</summary>
+		/// themselves) as a tidy tree: each parent stays, its children stand on their side of it,
+		/// stacked by the map's spacings and centred on it.</summary>
 		public void PerformTightAutoLayoutWithMovedBranchesSubtreeOnly(NSArray moved, bool subtreeOnly)
 		{
 			var tops = Items<NMMapBranch>(moved).Select(b => subtreeOnly || b.parent == null ? b : b.parent).Distinct().ToList();
@@ -249,22 +250,27 @@ namespace MineTro.Datas
 			Post("GraphicNeedsRedraw");
 		}
 
-		float Block(NMMapBranch b) { return b.children.Sum(c => Height(c)) + DerivedInterChildSpacing() * (b.children.Count - 1); }
+		float Block(List<NMMapBranch> kids) { return kids.Sum(c => Height(c)) + DerivedInterChildSpacing() * (kids.Count - 1); }
 
-		float Height(NMMapBranch b) { return Math.Max(b.main.Frame.Height, b.ChildrenHidden() || b.children.Count == 0 ? 0 : Block(b)); }
+		float Height(NMMapBranch b) { return Math.Max(b.main.Frame.Height, b.ChildrenHidden() || b.children.Count == 0 ? 0 : Block(b.children)); }
 
 		void Place(NMMapBranch b)
 		{
 			if (b.ChildrenHidden() || b.children.Count == 0) return;
 			RectangleF f = b.main.Frame;
-			float x = f.Right + (b.parent == null ? DerivedFirstLevelSpacing() : DerivedRepelDistance());
-			float y = f.Top + f.Height / 2 - Block(b) / 2;
-			foreach (NMMapBranch c in b.children) {
-				if (c.Get("Placed", false)) { Place(c); continue; }
-				float h = Height(c);
-				MoveTo(c, new PointF(x, y + (h - c.main.Frame.Height) / 2));
-				Place(c);
-				y += h + DerivedInterChildSpacing();
+			float gap = b.parent == null ? DerivedFirstLevelSpacing() : DerivedRepelDistance();
+			// Children left of the parent's centre stay on its left, each side stacked in the order it shows.
+			foreach (var side in b.children.GroupBy(c => c.main.Frame.X + c.main.Frame.Width / 2 < f.X + f.Width / 2)) {
+				List<NMMapBranch> kids = side.OrderBy(c => c.main.Frame.Y).ToList();
+				float y = f.Top + f.Height / 2 - Block(kids) / 2;
+				foreach (NMMapBranch c in kids) {
+					if (c.Get("Placed", false)) { Place(c); continue; }
+					float h = Height(c);
+					RectangleF cf = c.main.Frame;
+					MoveTo(c, new PointF(side.Key ? f.Left - gap - cf.Width : f.Right + gap, y + (h - cf.Height) / 2));
+					Place(c);
+					y += h + DerivedInterChildSpacing();
+				}
 			}
 		}
 
@@ -274,7 +280,7 @@ namespace MineTro.Datas
 			if (old == p) return;
 			float dx = p.X - old.X, dy = p.Y - old.Y;
 			foreach (NMGraphic g in b.Graphics()) g.Frame = new RectangleF(g.Frame.X + dx, g.Frame.Y + dy, g.Frame.Width, g.Frame.Height);
-			Undoable(() => MoveTo(b, old));
+			Undoable(() => { MoveTo(b, old); Post("GraphicNeedsRedraw"); });
 		}
 
 		// Link lines.

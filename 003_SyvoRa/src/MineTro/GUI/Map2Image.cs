@@ -8,7 +8,8 @@ namespace MineTro.GUI
     /// boundaries reach, with a small margin.</summary>
     public static class Map2Image
     {
-        public static Bitmap ToBitmap(NMMap map)
+        /// <summary>Without background, only the map's graphics are drawn, on a transparent ground.</summary>
+        public static Bitmap ToBitmap(NMMap map, bool background = true)
         {
             MapLayout.Update(map);
             RectangleF b = MapLayout.Bounds(map);
@@ -17,7 +18,7 @@ namespace MineTro.GUI
             using (Graphics g = Graphics.FromImage(bmp))
             {
                 g.TranslateTransform(-b.X, -b.Y);
-                MapPainter.Draw(g, map, b, null);
+                MapPainter.Draw(g, map, b, null, background);
             }
             return bmp;
         }

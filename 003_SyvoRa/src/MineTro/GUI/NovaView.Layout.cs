@@ -91,8 +91,7 @@ namespace MineTro.GUI
         {
             NSDictionary a = Attributes(s);
             NSFont f = a == null ? null : a.ObjectForKey(new NSString("NSFont")) as NSFont;
-            // Without a font of its own, text shows in the text editor's default style.
-            Font font = f != null ? FontManager.GetFont(f) : new Font(SystemFonts.DefaultFont.FontFamily, ZendeRel.Text.TextStyle.DefaultEmSize, GraphicsUnit.Point);
+            Font font = FontManager.GetFont(f);
             FontStyle lines = (a != null && a.ObjectForKey(new NSString("NSUnderline")) != null ? FontStyle.Underline : 0)
                 | (a != null && a.ObjectForKey(new NSString("NSStrikethrough")) != null ? FontStyle.Strikeout : 0);
             if (lines == 0) return font;

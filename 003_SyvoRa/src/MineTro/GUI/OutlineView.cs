@@ -161,7 +161,6 @@ namespace MineTro.GUI
             TreeNode[] dragged = e.Data.GetData(typeof(TreeNode[])) as TreeNode[];
             if (l == null || dragged == null) return;
             foreach (OutlineNode n in dragged.OfType<OutlineNode>()) n.Parent = (OutlineNode)l.Node;
-            l.Node.Expanded = true;
         }
     }
 
@@ -210,11 +209,12 @@ namespace MineTro.GUI
             if (loaded) OutlineView.Reconcile(base.ChildNodes, Branch.Children().Cast<NMMapBranch>().ToList(), existing);
         }
 
-        /// <summary>The parent node; setting it makes the branch the last child of that node's branch.</summary>
+        /// <summary>The parent node; setting it makes the branch the last child of that node's
+        /// branch, and opens that node so the moved one stays in sight.</summary>
         public new OutlineNode Parent
         {
             get { return base.Parent as OutlineNode; }
-            set { if (value != null) OutlineView.Move(Branch, value.Branch, (int)value.Branch.CountOfChildren()); }
+            set { if (value != null) { OutlineView.Move(Branch, value.Branch, (int)value.Branch.CountOfChildren()); value.Expanded = true; } }
         }
 
         /// <summary>The place among the siblings; setting it moves the branch in front of the

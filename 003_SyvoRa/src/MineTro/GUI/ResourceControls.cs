@@ -70,8 +70,7 @@ namespace MineTro.GUI
             {
                 if (resource == null || name.Text.Length == 0)
                     return;
-                ResourceAssignListControl.Rename(resource.Resource.doc, resource.Resource.name, name.Text);
-                resource.Resource.name = name.Text;
+                ResourceAssignListControl.Rename(resource.Resource, name.Text);
                 if (NameChanged != null)
                     NameChanged(this, EventArgs.Empty);
             };
@@ -113,6 +112,15 @@ namespace MineTro.GUI
         static List<string> Assigned(NMMapBranch branch)
         {
             return NMObject.Items<NSString>(branch.Get<NSArray>(Key, null)).Select(s => (string)s).ToList();
+        }
+
+        /// <summary>Renames a resource and carries its assignments over, as one undoable step.</summary>
+        internal static void Rename(NMResource r, string to)
+        {
+            NMMapsDoc doc = r.doc;
+            string from = r.name;
+            if (doc == null) { r.name = to; return; }
+            doc.Group("Rename Resource", () => { Rename(doc, from, to); r.name = to; doc.Undoable(() => Rename(r, from)); });
         }
 
         /// <summary>Carries the assignments of a renamed resource over to its new name.</summary>

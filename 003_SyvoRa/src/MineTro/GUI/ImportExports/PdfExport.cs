@@ -50,7 +50,7 @@ namespace MineTro.GUI.ImportExports
                 pdf.Info.Creator = Application.ProductName;
                 pdf.Info.CreationDate = metadata.CreationDate;
                 foreach (NMMap map in maps)
-                    using (Bitmap picture = Map2Image.ToBitmap(map))
+                    using (Bitmap picture = Map2Image.ToBitmap(map, exportBackground))
                     using (MemoryStream png = new MemoryStream())
                     {
                         picture.Save(png, ImageFormat.Png);

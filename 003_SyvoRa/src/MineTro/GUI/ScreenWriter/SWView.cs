@@ -47,7 +47,8 @@ namespace MineTro.GUI.ScreenWriter
                 return ScreenplayElement.Action;
             if (scene.IsMatch(line))
                 return ScreenplayElement.SceneHeading;
-            if (upper && line.EndsWith("TO:"))
+            // A transition ends in a colon (CUT TO:, FADE OUT:), as the Transition button writes it.
+            if (upper && line.EndsWith(":"))
                 return ScreenplayElement.Transition;
             bool speech = previous == ScreenplayElement.Character || previous == ScreenplayElement.Parenthetical || previous == ScreenplayElement.Dialogue;
             if (speech && line.StartsWith("("))
@@ -85,8 +86,9 @@ namespace MineTro.GUI.ScreenWriter
                     previous = line.Trim().Length == 0 ? ScreenplayElement.Action : ElementOf(line, previous);
                     float indent = screenWritingMode ? Indent(previous) : 0;
                     int offset = doc.Text.GetLineOffset(i);
-                    if (new LineStyle(doc.LineStyle.GetAttributes(offset).Attributes).LineIndent != indent)
-                        doc.SetLineStyle(offset, Math.Max(1, line.Length), LineStyleFlag.LineIndent, indent);
+                    // Line styles are kept per line: line i alone is read and set.
+                    if (new LineStyle(doc.LineStyle.GetAttributes(i).Attributes).LineIndent != indent)
+                        doc.SetLineStyle(offset, 0, LineStyleFlag.LineIndent, indent);
                 }
             }
             finally

@@ -10,10 +10,11 @@ namespace MineTro.GUI.Text
     /// </summary>
     public static class FontManager
     {
+        /// <summary>The screen font; text without a font of its own shows in the text editor's default style.</summary>
         public static Font GetFont(NSFont font)
         {
             if (font == null)
-                return null;
+                return new Font(SystemFonts.DefaultFont.FontFamily, ZendeRel.Text.TextStyle.DefaultEmSize, GraphicsUnit.Point);
             string name = (string)font.FontName();
             FontStyle style = FontStyle.Regular;
             int dash = name.LastIndexOf('-');
