@@ -116,7 +116,8 @@ namespace Tests.SharedMemory
 
             public void Dispose()
             {
-                if (!process.HasExited) Kill();
+                // A child may end on its own between the check and the kill.
+                try { if (!process.HasExited) Kill(); } catch (InvalidOperationException) { }
                 process.Dispose();
             }
         }
