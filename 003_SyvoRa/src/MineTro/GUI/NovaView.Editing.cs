@@ -78,7 +78,7 @@ namespace MineTro.GUI
                 words = MapLayout.MeasureText(s, f, maxW) - new SizeF(2, 0);
                 below = f.SizeInPoints * 96 / 72 * f.FontFamily.GetCellDescent(f.Style) / f.FontFamily.GetEmHeight(f.Style);
             }
-            var pictures = Enumerable.Range(0, editor.Document.Graphics.Count).Select(i => ((ZendeRel.Text.DocumentGraphic)editor.Document.Graphics[i].Value).Size).ToList();
+            var pictures = Enumerable.Range(0, editor.Document.Graphics.Count).Select(i => ((DocumentGraphic)editor.Document.Graphics[i].Value).Size).ToList();
             SizeF row = new SizeF(pictures.Sum(z => z.Width), pictures.Count == 0 ? 0 : pictures.Max(z => z.Height));
             // The map draws the words in (r.X - 1, below its row of pictures, r.Right + 1); the editor
             // shows its pictures on the words' base line and its text 3 pixels inside its edges.
