@@ -47,8 +47,9 @@ namespace NRichEdit
             comboSize.ComboBoxEx.KeyDown += delegate(object sender, KeyEventArgs e) { if (e.KeyCode == Keys.Return) ApplySize(); };
             bBold = Button("bBold", "B", delegate { Bold = !Bold; });
             bItalic = Button("bItalic", "I", delegate { Italic = !Italic; });
-            bUnderline = Lines("bUnderline", "U", delegate { CurrentUnderline = currentUnderline; }, delegate(byte b) { CurrentUnderline = b; });
-            bStrikeout = Lines("bStrikeout", "S", delegate { CurrentStrikeout = currentStrikeout; }, delegate(byte b) { CurrentStrikeout = b; });
+            // A face applies the lines last chosen, single while none is.
+            bUnderline = Lines("bUnderline", "U", delegate { CurrentUnderline = Math.Max(currentUnderline, (byte)1); }, delegate(byte b) { CurrentUnderline = b; });
+            bStrikeout = Lines("bStrikeout", "S", delegate { CurrentStrikeout = Math.Max(currentStrikeout, (byte)1); }, delegate(byte b) { CurrentStrikeout = b; });
             bColor.Name = "bColor";
             bColor.Text = "Colour";
             bColor.PopupType = ePopupType.Container;

@@ -74,11 +74,6 @@ namespace ObjC
 			return (IntPtr)o;
 		}
 
-		public static IntPtr object_getClass(IntPtr obj)
-		{
-			return obj == IntPtr.Zero ? IntPtr.Zero : ((IntPtr*)obj)[0];
-		}
-
 		/// <summary>Ignored for class blocks, whose isa is a metaclass.</summary>
 		public static void object_setWrapper(IntPtr obj, object wrapper)
 		{

@@ -289,6 +289,14 @@ namespace Tests.App
                 MapOutlineNumberingSetting numbering = Open<MapOutlineNumberingSetting>(ribbon, "buttonItemOutlineNumbering");
                 Assert.True(F<ButtonXBase>(numbering, "buttonXBaseDownBothSidesRightFirst").Checked);
                 Assert.Equal(OutlineFormat.FormatLowerCaseRoman, F<OutlineFormatPanel>(numbering, "outlineFormatPanel1").OutlineFormat.Single());
+                // Ticked, the map drops its formats; unticked while the document has none, it still follows it.
+                CheckBox useDocFormat = F<CheckBox>(numbering, "checkBoxUseDocumentSettingOutlineFormat");
+                useDocFormat.Checked = true;
+                Assert.Equal(0, map.CountOfOutlineFormatSettings());
+                useDocFormat.Checked = false;
+                Assert.True(useDocFormat.Checked);
+                doc.PublicSetOutlineFormatSettings((NSArray)NSArray.cls_ArrayWithObject(new NSString("Upper case alpha")));
+                Assert.Equal(1, (int)map.DerivedOutlineFormatSettings().Count());
                 Close(ribbon, "buttonItemOutlineNumbering");
 
                 Use<MapViewSettingsPanel>(ribbon, "buttonItemViewOptions", p =>

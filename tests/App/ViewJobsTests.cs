@@ -105,6 +105,13 @@ namespace Tests.App
                 Click(v, At(v, a));
                 Call(form, "buttonSelectSiblings_Click", form, EventArgs.Empty);
                 Assert.Equal(new[] { a, b }, m.SelectedBranches().Cast<NMMapBranch>());
+                // Both add to the selection: the root, without siblings, and its shape stay.
+                m.RemoveAllSelectedGraphics();
+                m.Root().MainGraphic().TryToSelect();
+                Call(form, "buttonSelectSiblings_Click", form, EventArgs.Empty);
+                Call(form, "buttonSelectDescendants_Click", form, EventArgs.Empty);
+                Assert.Contains(m.Root().MainGraphic(), m.SelectedGraphics().Cast<NMGraphic>());
+                Assert.Contains(b, m.SelectedBranches().Cast<NMMapBranch>());
                 Click(v, At(v, b));
                 Clipboard.SetText("one\n\ttwo");
                 Call(form, "buttonPasteAsPlainText_Click", form, EventArgs.Empty);
@@ -171,11 +178,8 @@ namespace Tests.App
                 Click(v, At(v, a), MouseButtons.Right);
                 Assert.Equal(new[] { a }, m.SelectedBranches().Cast<NMMapBranch>());
                 var menu = Field<CanvasContextMenu>(form, "_canvasContextMenu");
-                Control full = Field<Control>(menu, "buttonXBaseToggleFullscreenmode");
-                Assert.True(full.Enabled);
-                Call(menu, "buttonXBaseToggleFullscreenmode_Click", full, EventArgs.Empty);
-                Assert.True(form.FullscreenMode);
-                form.FullscreenMode = false;
+                // Full screen stays on its shortcut; the menu's button is disabled.
+                Assert.False(Field<Control>(menu, "buttonXBaseToggleFullscreenmode").Enabled);
             }
         }
 

@@ -277,13 +277,19 @@ namespace Tests.App
                 NMTextWindow w = form.TextWindow.GetValidForm();
                 w.TextView.ReplaceSelection("Centred");
                 w.TextView.TextAlignment = global::ZendeRel.Text.TextAlignment.Center;
+                // The U and S faces line the selection though the designer sets no lines chosen.
+                object ribbon = Field<object>(w, "textRibbonPanel1");
+                w.TextView.Select(0, 3);
+                foreach (string face in new[] { "bUnderline", "bStrikeout" })
+                    typeof(BaseItem).GetMethod("RaiseClick", Any).Invoke(Field<ButtonItem>(ribbon, face), null);
+                Assert.Equal(1, w.TextView.Underline);
+                Assert.Equal(1, w.TextView.Strikeout);
                 // Both branches' notes open with the caret at 0: the ribbon still follows.
                 foreach (NMMapBranch b in new[] { root, child })
                 {
                     b.Map().RemoveAllSelectedGraphics();
                     b.MainGraphic().TryToSelect();
                 }
-                object ribbon = Field<object>(w, "textRibbonPanel1");
                 Assert.True(Field<ButtonItem>(ribbon, "bCenter").Checked);
                 var fonts = Field<ComboBoxItem>(ribbon, "comboFont").ComboBoxEx.Items.Cast<string>().ToList();
                 Assert.Equal(fonts.Distinct().Count(), fonts.Count);

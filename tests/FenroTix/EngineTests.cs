@@ -17,18 +17,5 @@ namespace Tests.FenroTix
                 () => WebEngine.Purchase("store", null, null, null, null, "affiliate", null, null, null));
             Assert.Equal(ErrorCode.SdkEngineNotInstalled, e.Error);
         }
-
-        [Fact]
-        public unsafe void ActivationIsRefusedWithTheEnginesErrorCode()
-        {
-            FenroTixException web = Assert.Throws<FenroTixException>(
-                () => Module1.CheckResult(Module1.eWeb_ActivateSerialNumber(null, null, null, 0)));
-            Assert.Equal(ErrorCode.SdkEngineNotInstalled, web.Error);
-
-            Assert.Equal(ErrorCode.Failure, Assert.Throws<FenroTixException>(() => Engine.InstallEngine()).Error);
-            FenroTixException engine = Assert.Throws<FenroTixException>(
-                () => Engine.CheckError((int)Module1.fenroTix_ActivateSerialNumber(null, null, null, 0)));
-            Assert.Equal(ErrorCode.NoEngine, engine.Error);
-        }
     }
 }

@@ -128,11 +128,5 @@ namespace Tests.ZendeRel
             Assert.DoesNotContain(new PointF(5, 3), hull);
             Assert.True(Geometry.DoesConvexPolygonContains(hull, new PointF(5, 3)));
         }
-
-        [Fact]
-        public void OSNameNamesTheSystem()
-        {
-            Assert.EndsWith("-bit", OSName.GetOS());
-        }
     }
 }

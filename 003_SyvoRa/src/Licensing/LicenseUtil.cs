@@ -343,9 +343,7 @@ namespace SyvoRa.Licensing
                         LicenseMode = LicenseMode.Demo;
                         return currentMode;
                     case NoLicenceAlert.UserChoice.Licensed:
-                        // The stored key passes the same version and blacklist tests as above.
-                        LicenseInfo entered = LicenseInfo;
-                        LicenseMode = entered.SerialKeyInfo != null && entered.SerialKeyInfo.VersionNumber >= LicenceNumber && !IsLicenseBlacklisted(entered) ? LicenseMode.Licensed : LicenseMode.Demo;
+                        LicenseMode = LicenseMode.Demo;
                         return currentMode;
                 }
                 // Quit and any unlisted choice end as Unlicensed.

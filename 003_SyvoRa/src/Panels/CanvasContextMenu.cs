@@ -119,6 +119,7 @@ namespace SyvoRa.Panels {
             this.buttonXBaseToggleFullscreenmode.ColorScheme.DockSiteBackColorGradientAngle = 0;
             this.buttonXBaseToggleFullscreenmode.ColorTable = DevComponents.DotNetBar.eButtonColor.PSCentralGradient;
             this.buttonXBaseToggleFullscreenmode.DrawnCursorStyle = System.Windows.Forms.Cursors.Default;
+            this.buttonXBaseToggleFullscreenmode.Enabled = false;
             this.buttonXBaseToggleFullscreenmode.Image = global::SyvoRa.UIImages.tWindowFullScreenOff;
             this.buttonXBaseToggleFullscreenmode.Location = new System.Drawing.Point(1, 44);
             this.buttonXBaseToggleFullscreenmode.Margin = new System.Windows.Forms.Padding(1);

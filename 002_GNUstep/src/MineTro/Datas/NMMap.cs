@@ -74,8 +74,10 @@ namespace MineTro.Datas
 
 		void SelectOnly(IEnumerable<NMGraphic> gs)
 		{
+			// gs may be built from the selection itself: read it before clearing.
+			List<NMGraphic> l = gs.Distinct().ToList();
 			selection.Clear();
-			selection.AddRange(gs.Distinct());
+			selection.AddRange(l);
 			Post("SelectedGraphicsChanged");
 		}
 
@@ -415,7 +417,8 @@ namespace MineTro.Datas
 		public bool DerivedChildOutlineNumberingTopDown() { return Derived<bool>("ChildOutlineNumberingTopDown"); }
 		public int OrderingMode() { return Get("OrderingMode", -1); }
 		public int DerivedOrderingMode() { return Derived<int>("OrderingMode"); }
-		public void PublicSetOutlineFormatSettingsForceLocal(NSArray format, int forceLocal) { SetLocal("OutlineFormatSettings", format, forceLocal, "OutlineFormatSettingChanged"); }
+		/// <summary>Option 0 defers to the document, and so does a map without formats of its own.</summary>
+		public void PublicSetOutlineFormatSettingsForceLocal(NSArray format, int forceLocal) { SetLocal("OutlineFormatSettings", format, forceLocal > 0 && format != null && format.Count() > 0 ? forceLocal : -1, "OutlineFormatSettingChanged"); }
 		public void PublicSetOutlineNumbersToLevelForceLocalCommitting(int level, int forceLocal, bool committing) { SetLocal("OutlineNumbersToLevel", level, forceLocal, "OutlineNumbersToLevelChanged", committing); }
 		public void PublicSetChildOutlineNumberingTopDownForceLocal(bool b, int forceLocal) { SetLocal("ChildOutlineNumberingTopDown", b, forceLocal, "ChildOutlineNumbersTopDownChanged"); }
 		public void PublicSetOrderingModeForceLocal(int m, int forceLocal) { SetLocal("OrderingMode", m, forceLocal, "OutlineFormatSettingChanged"); }

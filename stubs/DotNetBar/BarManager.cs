@@ -1,3 +1,4 @@
+// Stand-in for DevComponents DotNetBar's BarManager, the base of toolbar handlers, on the stand-in's bars.
 using System;
 using System.Windows.Forms;
 
