@@ -16,6 +16,7 @@ namespace SyvoRa.Windows
 			MasterCollection = ImageLibraryManager.GetSimpleModel(MsgStr.NodeLoadingMessage);
 			ImageLibraryManager.Manager.ThreadReloaded += HReloaded;
 			Disposed += delegate { ImageLibraryManager.Manager.ThreadReloaded -= HReloaded; };
+			HandleCreated += delegate { Reload(); };
 			Reload();
 		}
 

@@ -207,6 +207,9 @@ namespace SyvoRa.Windows {
 
             foreach (string file in images.Keys) {
                 LibImage img = images[file];
+                if (img.GetMinimage() == null) {
+                    continue;
+                }
                 string[] elements = file.Split(new char[] { '\\', '/' }, StringSplitOptions.RemoveEmptyEntries);
                 string dir = GetDirectoryName(file);
                 GetFileNameWithoutExtension(file);

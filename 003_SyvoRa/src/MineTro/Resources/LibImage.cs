@@ -41,15 +41,15 @@ namespace MineTro.Resources
 
         public Image Image
         {
-            get { return image ?? (image = Image.FromStream(new MemoryStream(Data))); }
+            get { return image ?? (image = data == null ? MineTro.GUI.ImageUtil.GetImage(path) : Image.FromStream(new MemoryStream(data))); }
         }
 
         /// <summary>
-        /// A copy fitting the gallery's 16x16 pixel glyph.
+        /// A copy fitting the gallery's 16x16 pixel glyph; null when the file holds no picture.
         /// </summary>
         public Image GetMinimage()
         {
-            if (minimage == null)
+            if (minimage == null && Image != null)
             {
                 float scale = Math.Min(1f, Math.Min(16f / Image.Width, 16f / Image.Height));
                 minimage = new Bitmap(Image, Math.Max(1, (int)(Image.Width * scale)), Math.Max(1, (int)(Image.Height * scale)));
