@@ -346,5 +346,69 @@ namespace Tests.NovaView
                 Assert.Contains(Enumerable.Range(0, shown.Width * shown.Height), i => shown.GetPixel(i % shown.Width, i / shown.Width).ToArgb() == Color.Orange.ToArgb());
             }
         }
+        /// <summary>The map saved, opened again and drawn: the points in its first branch's text whose colour passes.</summary>
+        static System.Collections.Generic.List<Point> ReopenedInk(System.Func<Color, bool> pass)
+        {
+            string file = System.IO.Path.GetTempFileName();
+            Assert.Equal(NMFileIOSaveCode.SAVE_SUCCESSFUL, doc.SaveToFile(file));
+            NMFileIOLoadCode code;
+            NMMap m = (NMMap)NMMapsDoc.LoadFromFile(file, out code).ObjectInMapsAtIndex(0);
+            System.IO.File.Delete(file);
+            Bitmap shown = Map2Image.ToBitmap(m);
+            NMMapBranch b = (NMMapBranch)m.Root().ObjectInChildrenAtIndex(0);
+            // The drawing starts 10 pixels before the branches.
+            RectangleF u = RectangleF.Union(F(m.Root()), F(b)), t = View.Frame(b.EnclosedTextArea());
+            t.Offset(10 - u.X, 10 - u.Y);
+            return Enumerable.Range((int)t.X - 1, (int)t.Width + 3).SelectMany(x => Enumerable.Range((int)t.Y, (int)t.Height + 1).Select(y => new Point(x, y)))
+                .Where(p => pass(shown.GetPixel(p.X, p.Y))).ToList();
+        }
+
+        [Fact]
+        public void MapDrawsEachRunOfABranchTextInItsOwnStyle()
+        {
+            NMMap m = NewMap();
+            NMMapBranch a = Add(m.Root(), "alpha");
+            using (View v = new View(m))
+            {
+                v.Click(v.At(a));
+                v.StartEditing();
+                var e = v.EditingTextView;
+                e.ReplaceSelection("one two three");
+                e.Select(0, 3); e.Underline = 1;
+                e.Select(4, 3); e.Bold = true; e.TextColor = Color.Red;
+                e.Select(8, 5); e.Strikeout = 1;
+                v.StopEditing();
+            }
+            var red = ReopenedInk(c => c.R > 200 && c.G < 80 && c.B < 80);
+            Assert.NotEmpty(red);
+            // Dark strokes 10 pixels long: the underline under "one" only, lower than the strikeout through "three" only.
+            var ink = ReopenedInk(c => c.R < 150 && c.G < 150 && c.B < 150);
+            var lines = ink.Where(p => Enumerable.Range(1, 9).All(i => ink.Contains(new Point(p.X + i, p.Y)))).ToList();
+            Assert.True(lines.All(p => p.X + 9 < red.Min(r => r.X) || p.X > red.Max(r => r.X)));
+            Assert.True(lines.Where(p => p.X < red.Min(r => r.X)).Min(p => p.Y) > lines.Where(p => p.X > red.Max(r => r.X)).Max(p => p.Y));
+        }
+
+        [Fact]
+        public void PictureInABranchTextStandsInItsPlaceAmongTheWords()
+        {
+            NMMap m = NewMap();
+            NMMapBranch a = Add(m.Root(), "alpha");
+            using (View v = new View(m))
+            {
+                v.Click(v.At(a));
+                v.StartEditing();
+                v.EditingTextView.ReplaceSelection("left right");
+                v.EditingTextView.Select(5, 0);
+                var picture = new Bitmap(20, 20);
+                using (Graphics g = Graphics.FromImage(picture)) g.Clear(Color.Orange);
+                v.EditingTextView.ReplaceSelection(new global::ZendeRel.Text.ImageGraphic(picture));
+                v.StopEditing();
+            }
+            var orange = ReopenedInk(c => c.ToArgb() == Color.Orange.ToArgb());
+            var words = ReopenedInk(c => c.R < 150 && c.G < 150 && c.B < 150).Where(p => p.Y >= orange.Min(o => o.Y) && p.Y <= orange.Max(o => o.Y)).ToList();
+            // Words beside the picture, left and right of it, in the rows it covers.
+            Assert.Contains(words, p => p.X < orange.Min(o => o.X));
+            Assert.Contains(words, p => p.X > orange.Max(o => o.X));
+        }
 }
 }

@@ -63,31 +63,28 @@ namespace MineTro.GUI
         }
 
         /// <summary>Lays the editor over the text, big enough for the text and its pictures as it
-        /// grows, in the font it has in the editor (which does not zoom): its words stand where the
-        /// map draws them (their left, middle or right as the text is aligned, below the pictures).</summary>
+        /// grows, in the fonts it has in the editor (which does not zoom): its words stand where the
+        /// map draws them (their left, middle or right as the text is aligned).</summary>
         void PlaceEditor()
         {
             if (editor == null) return;
             RectangleF r = editingText.Frame;
-            string s = editor.Text.Replace("\uFFFC", "");
+            NSAttributedString s = NSStringDocument.GetAttributedString(editor.Document);
+            NSMutableAttributedString more = new NSMutableAttributedString();
+            more.AppendAttributedString(s);
+            more.AppendAttributedString(new NSAttributedString().InitWithStringAttributes("W", MapLayout.Attributes(s)));
             SizeF need, words;
-            float maxW = editingText.Branch() != null && editingText.Branch().TextMaxWidthSet() ? editingText.Branch().TextMaxWidth() : 0, below;
-            using (Font f = MapLayout.FirstFont(NSStringDocument.GetAttributedString(editor.Document)))
-            {
-                need = MapLayout.MeasureText(s + "W", f, maxW);
-                words = MapLayout.MeasureText(s, f, maxW) - new SizeF(2, 0);
-                below = f.SizeInPoints * 96 / 72 * f.FontFamily.GetCellDescent(f.Style) / f.FontFamily.GetEmHeight(f.Style);
-            }
-            var pictures = Enumerable.Range(0, editor.Document.Graphics.Count).Select(i => ((DocumentGraphic)editor.Document.Graphics[i].Value).Size).ToList();
-            SizeF row = new SizeF(pictures.Sum(z => z.Width), pictures.Count == 0 ? 0 : pictures.Max(z => z.Height));
-            // The map draws the words in (r.X - 1, below its row of pictures, r.Right + 1); the editor
-            // shows its pictures on the words' base line and its text 3 pixels inside its edges.
-            PointF p = ToControl(new PointF(r.X - 1, r.Y + MapLayout.PictureRow(MapLayout.Pictures(editingText)).Height)), q = ToControl(new PointF(r.Right + 1, r.Bottom));
-            float a, w = need.Width + row.Width + 6, h = need.Height + row.Height + 6, tw = words.Width + row.Width;
+            float maxW = editingText.Branch() != null && editingText.Branch().TextMaxWidthSet() ? editingText.Branch().TextMaxWidth() : 0;
+            using (MapLayout.TextLayout l = MapLayout.Lay(more, "", 0, maxW)) need = l.Size;
+            using (MapLayout.TextLayout l = MapLayout.Lay(s, "", 0, maxW)) words = l.Size - new SizeF(2, 0);
+            // The map draws the words, pictures among them, in (r.X - 1, r.Right + 1), in the middle
+            // of the frame's height; the editor shows its text 3 pixels inside its edges.
+            PointF p = ToControl(new PointF(r.X - 1, r.Y)), q = ToControl(new PointF(r.Right + 1, r.Bottom));
+            float a, w = need.Width + 6, h = need.Height + 6, tw = words.Width;
             using (StringFormat sf = MapLayout.FormatOf(editingText)) a = (int)sf.Alignment / 2f;
             TextAlignment ea = new LineStyle(editor.Document.LineStyle.GetAttributes(0).Attributes).ParagraphStyle;
             float x = p.X + (q.X - p.X - tw) * a - (w - 6 - tw) * (ea == TextAlignment.Center ? .5f : ea == TextAlignment.Right ? 1 : 0) - 3;
-            float y = (p.Y + q.Y + words.Height) / 2 - Math.Max(words.Height, row.Height + below) - 3;
+            float y = (p.Y + q.Y - words.Height) / 2 - 3;
             editor.Bounds = Rectangle.Round(new RectangleF(x, y, w, h));
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using GNUstep.AppKit;
 using GNUstep.Foundation;
 using MineTro.Datas;
@@ -87,9 +88,11 @@ namespace MineTro.GUI
         internal static Font FontOf(NMTextArea t) { return FirstFont(t.Text()); }
 
         /// <summary>The font of the text's first run.</summary>
-        internal static Font FirstFont(NSAttributedString s)
+        internal static Font FirstFont(NSAttributedString s) { return FontOfRun(Attributes(s)); }
+
+        /// <summary>The font of a run with these attributes, underlined and struck out as they say.</summary>
+        internal static Font FontOfRun(NSDictionary a)
         {
-            NSDictionary a = Attributes(s);
             NSFont f = a == null ? null : a.ObjectForKey(new NSString("NSFont")) as NSFont;
             Font font = FontManager.GetFont(f);
             FontStyle lines = (a != null && a.ObjectForKey(new NSString("NSUnderline")) != null ? FontStyle.Underline : 0)
@@ -113,44 +116,93 @@ namespace MineTro.GUI
             return f;
         }
 
-        internal static Color ColorOf(NMTextArea t)
+        internal static Color ColorOf(NSDictionary a)
         {
-            NSDictionary a = Attributes(t.Text());
             NSColor c = a == null ? null : a.ObjectForKey(new NSString("NSColor")) as NSColor;
             return c == null ? Color.Black : (Color)c;
         }
 
-        /// <summary>What a text area shows: its text, after the outline number on a branch.</summary>
-        internal static string Shown(NMTextArea t)
+        /// <summary>A word of one run with the spaces after it, or a picture, where the layout puts
+        /// it: X from the point its line is aligned on, Y from the top of the text.</summary>
+        internal class Piece { internal string Text; internal Font Font; internal Color Color; internal Image Picture; internal PointF At; }
+
+        /// <summary>A text laid out run by run; disposing it disposes the runs' fonts.</summary>
+        internal sealed class TextLayout : IDisposable
         {
-            string s = ((string)t.Text().String() ?? "").Replace("\uFFFC", "");
-            NMMapBranch b = t.Branch();
-            if (b != null && b.EnclosedTextArea() == t)
-            {
-                string n = OutlineNumber(b);
-                if (n != null) s = n + " " + s;
-            }
-            return s;
+            internal readonly List<Piece> Pieces = new List<Piece>();
+            internal SizeF Size;
+            public void Dispose() { foreach (Font f in Pieces.Select(p => p.Font).Distinct()) f.Dispose(); }
         }
 
+        internal static readonly StringFormat Typographic = new StringFormat(StringFormat.GenericTypographic) { FormatFlags = StringFormat.GenericTypographic.FormatFlags | StringFormatFlags.MeasureTrailingSpaces };
         static readonly ConditionalWeakTable<NSTextAttachment, Image> pictures = new ConditionalWeakTable<NSTextAttachment, Image>();
 
-        /// <summary>The pictures in a text, in order. The map shows them in a row above the words.</summary>
-        internal static List<Image> Pictures(NMTextArea t)
+        /// <summary>What a text area shows, laid out: its text, after the outline number on a branch.</summary>
+        internal static TextLayout Lay(NMTextArea t, float maxWidth)
         {
-            var list = new List<Image>();
-            NSAttributedString s = t.Text();
-            NSRange r = new NSRange();
-            for (uint i = 0; s != null && i < s.Length(); i = r.location + r.length)
-            {
-                NSTextAttachment a = s.AttributesAtIndexEffectiveRange(i, ref r)?.ObjectForKey(NSStringDocument.NSAttachmentAttributeName) as NSTextAttachment;
-                if (a != null) list.Add(pictures.GetValue(a, NSStringDocument.Picture));
-                if (r.length == 0) break;
-            }
-            return list;
+            NMMapBranch b = t.Branch();
+            string n = b != null && b.EnclosedTextArea() == t ? OutlineNumber(b) : null;
+            using (StringFormat f = FormatOf(t)) return Lay(t.Text(), n == null ? "" : n + " ", (int)f.Alignment / 2f, maxWidth);
         }
 
-        internal static SizeF PictureRow(List<Image> p) { return new SizeF(p.Sum(i => i.Width), p.Count == 0 ? 0 : p.Max(i => i.Height)); }
+        /// <summary>Lays out prefix (in the first run's attributes) and s run by run, each in its own
+        /// font, style and colour: words wrap within maxWidth (none when 0), pictures stand in their
+        /// place on the base line, each line is aligned on its left (align 0), middle (.5) or right (1).</summary>
+        internal static TextLayout Lay(NSAttributedString s, string prefix, float align, float maxWidth)
+        {
+            var l = new TextLayout();
+            var runs = new List<KeyValuePair<string, NSDictionary>> { new KeyValuePair<string, NSDictionary>(prefix, Attributes(s)) };
+            string text = s == null ? "" : (string)s.String() ?? "";
+            NSRange r = new NSRange();
+            for (uint i = 0; i < text.Length; i = r.location + r.length)
+            {
+                NSDictionary a = s.AttributesAtIndexEffectiveRange(i, ref r);
+                runs.Add(new KeyValuePair<string, NSDictionary>(text.Substring((int)r.location, (int)r.length), a));
+                if (r.length == 0) break;
+            }
+            // Until its line ends, a piece's At.Y is its height above the base line.
+            float x = 0, y = 0, width = 0, lineW = 0, up = 0, down = 0;
+            int first = 0;
+            bool breaks = false;
+            Action end = () => {
+                for (int k = first; k < l.Pieces.Count; k++) l.Pieces[k].At = new PointF(l.Pieces[k].At.X - lineW * align, y + up - l.Pieces[k].At.Y);
+                width = Math.Max(width, lineW);
+                y += up + down;
+                first = l.Pieces.Count;
+                x = lineW = up = down = 0;
+                breaks = false;
+            };
+            foreach (var run in runs)
+            {
+                Font font = FontOfRun(run.Value);
+                int had = l.Pieces.Count;
+                Color color = ColorOf(run.Value);
+                NSTextAttachment att = run.Value == null ? null : run.Value.ObjectForKey(NSStringDocument.NSAttachmentAttributeName) as NSTextAttachment;
+                FontFamily ff = font.FontFamily;
+                float em = font.SizeInPoints * measure.DpiY / 72 / ff.GetEmHeight(font.Style), ascent = em * ff.GetCellAscent(font.Style), descent = em * ff.GetLineSpacing(font.Style) - ascent;
+                foreach (Match m in Regex.Matches(run.Key, @"\n|\uFFFC|[^\s\uFFFC]*[^\S\n]*"))
+                {
+                    string w = m.Value;
+                    Image p = w == "\uFFFC" && att != null ? pictures.GetValue(att, NSStringDocument.Picture) : null;
+                    if (w == "\uFFFC" && p == null) continue;
+                    float full = p != null ? p.Width : w == "\n" ? 0 : measure.MeasureString(w, font, PointF.Empty, Typographic).Width;
+                    float trim = p != null ? full : w.Trim().Length == 0 ? 0 : measure.MeasureString(w.TrimEnd(), font, PointF.Empty, Typographic).Width;
+                    if (maxWidth > 0 && breaks && x + trim > maxWidth) end();
+                    up = Math.Max(up, Math.Max(ascent, p == null ? 0 : p.Height));
+                    down = Math.Max(down, descent);
+                    if (w == "\n") { end(); continue; }
+                    if (w.Length == 0) continue;
+                    l.Pieces.Add(new Piece { Text = w, Font = font, Color = color, Picture = p, At = new PointF(x, p == null ? ascent : p.Height) });
+                    lineW = Math.Max(lineW, x + trim);
+                    x += full;
+                    breaks = p != null || char.IsWhiteSpace(w[w.Length - 1]);
+                }
+                if (l.Pieces.Count == had) font.Dispose();
+            }
+            end();
+            l.Size = new SizeF((float)Math.Ceiling(width) + 2, (float)Math.Ceiling(y));
+            return l;
+        }
 
         internal static SizeF MeasureText(string s, Font font, float maxWidth)
         {
@@ -249,9 +301,7 @@ namespace MineTro.GUI
             NMGraphic main = b.MainGraphic(), img = b.EnclosedImage();
             float maxW = b.TextMaxWidthSet() ? b.TextMaxWidth() : 0;
             SizeF text;
-            using (Font f = FontOf(t)) text = MeasureText(Shown(t), f, maxW);
-            SizeF row = PictureRow(Pictures(t));
-            text = new SizeF(Math.Max(text.Width, row.Width), text.Height + row.Height);
+            using (TextLayout l = Lay(t, maxW)) text = l.Size;
             SizeF image = img == null ? SizeF.Empty : img.Frame.Size;
             int pos = b.TextRelativePosition();
             bool stacked = img != null && pos != (int)TEXT_REL_POS.TEXT_REL_POS_CENTER;
