@@ -47,7 +47,6 @@ namespace MineTro.Datas
 			XDocument x;
 			try { x = new XDocument(NMXmlArchiver.WriteDocument(this)); } catch (Exception) { return NMFileIOSaveCode.SAVE_COULDNT_CREATE_DICTIONARY; }
 			try { x.Save(path); } catch (IOException) { return NMFileIOSaveCode.SAVE_COULDNT_CREATE_FILE; } catch (UnauthorizedAccessException) { return NMFileIOSaveCode.SAVE_COULDNT_CREATE_FILE; }
-			SetMDFilename(path);
 			return NMFileIOSaveCode.SAVE_SUCCESSFUL;
 		}
 

@@ -119,9 +119,10 @@ namespace MineTro.GUI.Printing
             var page = pages[index];
             float s = Scale(page.Key) / UnitsPerHundredth * PointsPerHundredth;
             var state = g.Save();
-            // In points, text and lines share one unit on every surface (Mono's printer surface
-            // draws text in points whatever the page unit).
-            g.PageUnit = GraphicsUnit.Point;
+            // Mono draws text in the surface's own unit whatever the page unit: points on the printer
+            // surface, pixels on a preview's bitmap. In that unit text and lines share one scale.
+            g.PageUnit = print.PrintController.IsPreview ? GraphicsUnit.Pixel : GraphicsUnit.Point;
+            if (print.PrintController.IsPreview) g.ScaleTransform(g.DpiX / 72, g.DpiY / 72);
             g.TranslateTransform(margins.X * PointsPerHundredth, margins.Y * PointsPerHundredth);
             g.ScaleTransform(s, s);
             g.TranslateTransform(-page.Value.X, -page.Value.Y);
