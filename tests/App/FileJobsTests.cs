@@ -171,6 +171,10 @@ namespace Tests.App
                 typeof(AutoSaveManager).GetMethod("HSaveTimerTick", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { null, EventArgs.Empty });
                 Assert.Contains("Plan C", File.ReadAllText(Path.ChangeExtension(path, ".nmautosave")));
                 Assert.EndsWith("Plan.nmautosave", Field<LabelItem>(form, "labelStatus").Text);
+                // Saving after it writes the file chosen, under its name.
+                Assert.True(Key(form, Keys.Control | Keys.S));
+                Assert.Equal(path, (string)form.Document.Filename());
+                Assert.Contains("Plan C", File.ReadAllText(path));
 
                 // The recent list shows the file; its item opens it in the empty window.
                 DocumentForm empty = new DocumentForm();
@@ -179,26 +183,7 @@ namespace Tests.App
                 BaseItem item = recent.SubItems.Cast<BaseItem>().First(i => i.Text == path);
                 typeof(BaseItem).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, null);
                 recent.Expanded = false;
-                Assert.Equal("Plan B", RootText(empty));
-            });
-        }
-
-        [Fact]
-        public void SaveAfterAnAutosaveWritesTheChosenFile()
-        {
-            Run(true, () =>
-            {
-                string path = Temp("Garden.nmind");
-                DocumentForm form = new DocumentForm();
-                form.NewDocument();
-                Change(form.Document, "Garden");
-                using (new Dialogs(Enter(path)))
-                    Assert.True(Key(form, Keys.Control | Keys.S));
-                Change(form.Document, "Garden B");
-                typeof(AutoSaveManager).GetMethod("HSaveTimerTick", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { null, EventArgs.Empty });
-                Assert.True(Key(form, Keys.Control | Keys.S));
-                Assert.Contains("Garden B", File.ReadAllText(path));
-                Assert.Equal(path, (string)form.Document.Filename());
+                Assert.Equal("Plan C", RootText(empty));
             });
         }
 

@@ -324,7 +324,7 @@ namespace Tests.NovaView
                 v.EditingTextView.EmSize = 40;
                 Assert.True(v.EditingTextView.Width > 2 * before.Width && v.EditingTextView.Height > 2 * before.Height);
                 v.EditingTextView.TextAlignment = global::ZendeRel.Text.TextAlignment.Right;
-                v.EditingTextView.Select(5, 0);
+                v.EditingTextView.Select(2, 0);
                 var picture = new Bitmap(30, 90);
                 using (Graphics g = Graphics.FromImage(picture)) g.Clear(Color.Orange);
                 v.EditingTextView.ReplaceSelection(new global::ZendeRel.Text.ImageGraphic(picture));
@@ -342,9 +342,12 @@ namespace Tests.NovaView
                 Assert.Equal(global::ZendeRel.Text.TextAlignment.Right, v.EditingTextView.TextAlignment);
                 Assert.Equal(1, v.EditingTextView.Document.Graphics.Count);
                 v.StopEditing();
-                Bitmap shown = global::MineTro.GUI.Map2Image.ToBitmap(v.Document);
-                Assert.Contains(Enumerable.Range(0, shown.Width * shown.Height), i => shown.GetPixel(i % shown.Width, i / shown.Width).ToArgb() == Color.Orange.ToArgb());
             }
+            // The picture stands in its place among the words: ink left and right of it, in the rows it covers.
+            var orange = ReopenedInk(c => c.ToArgb() == Color.Orange.ToArgb());
+            var words = ReopenedInk(c => c.R < 150 && c.G < 150 && c.B < 150).Where(p => p.Y >= orange.Min(o => o.Y) && p.Y <= orange.Max(o => o.Y)).ToList();
+            Assert.Contains(words, p => p.X < orange.Min(o => o.X));
+            Assert.Contains(words, p => p.X > orange.Max(o => o.X));
         }
         /// <summary>The map saved, opened again and drawn: the points in its first branch's text whose colour passes.</summary>
         static System.Collections.Generic.List<Point> ReopenedInk(System.Func<Color, bool> pass)
@@ -386,29 +389,6 @@ namespace Tests.NovaView
             var lines = ink.Where(p => Enumerable.Range(1, 9).All(i => ink.Contains(new Point(p.X + i, p.Y)))).ToList();
             Assert.True(lines.All(p => p.X + 9 < red.Min(r => r.X) || p.X > red.Max(r => r.X)));
             Assert.True(lines.Where(p => p.X < red.Min(r => r.X)).Min(p => p.Y) > lines.Where(p => p.X > red.Max(r => r.X)).Max(p => p.Y));
-        }
-
-        [Fact]
-        public void PictureInABranchTextStandsInItsPlaceAmongTheWords()
-        {
-            NMMap m = NewMap();
-            NMMapBranch a = Add(m.Root(), "alpha");
-            using (View v = new View(m))
-            {
-                v.Click(v.At(a));
-                v.StartEditing();
-                v.EditingTextView.ReplaceSelection("left right");
-                v.EditingTextView.Select(5, 0);
-                var picture = new Bitmap(20, 20);
-                using (Graphics g = Graphics.FromImage(picture)) g.Clear(Color.Orange);
-                v.EditingTextView.ReplaceSelection(new global::ZendeRel.Text.ImageGraphic(picture));
-                v.StopEditing();
-            }
-            var orange = ReopenedInk(c => c.ToArgb() == Color.Orange.ToArgb());
-            var words = ReopenedInk(c => c.R < 150 && c.G < 150 && c.B < 150).Where(p => p.Y >= orange.Min(o => o.Y) && p.Y <= orange.Max(o => o.Y)).ToList();
-            // Words beside the picture, left and right of it, in the rows it covers.
-            Assert.Contains(words, p => p.X < orange.Min(o => o.X));
-            Assert.Contains(words, p => p.X > orange.Max(o => o.X));
         }
 }
 }
