@@ -358,12 +358,15 @@ namespace Tests.App
         }
 
         [Fact]
-        public void PrintPreviewShowsAMapNarrowerThanThePageOnOnePage()
+        public void PrintPreviewShowsAMapNarrowerThanThePageOnOnePageWithEachTextInItsBranch()
         {
             // About 5.8 inches wide: within the printable width of Letter and A4.
             string path = Temp("wide.opml");
             File.WriteAllText(path, "<opml><body><outline text='Root topic'><outline text='Child A'/><outline text='Child B'><outline text='Grand B1'/></outline></outline></body></opml>");
             NMMapsDoc doc = new global::MineTro.GUI.ImportExports.OpmlReader().LoadFile(path);
+            NMMapBranch b1 = (NMMapBranch)((NMMapBranch)((NMMap)doc.ObjectInMapsAtIndex(0)).Root().ObjectInChildrenAtIndex(1)).ObjectInChildrenAtIndex(0);
+            b1.PublicChangeToBranchType(2);
+            int fill = ((System.Drawing.Color)b1.MainGraphic().InheritedFillColor()).ToArgb();
             using (var dialog = new global::MineTro.GUI.Printing.NMPrintDialog(doc))
             {
                 // The pages as the preview dialog gets them.
@@ -372,26 +375,8 @@ namespace Tests.App
                 print.PrintController = preview;
                 print.Print();
                 Assert.Single(preview.GetPreviewPageInfo());
-            }
-        }
-
-        [Fact]
-        public void PrintPreviewDrawsEachTextInItsBranch()
-        {
-            string path = Temp("plan.opml");
-            File.WriteAllText(path, "<opml><body><outline text='Garden'><outline text='Phase One'><outline text='Phase Two'/></outline></outline></body></opml>");
-            NMMapsDoc doc = new global::MineTro.GUI.ImportExports.OpmlReader().LoadFile(path);
-            NMMapBranch two = (NMMapBranch)((NMMapBranch)((NMMap)doc.ObjectInMapsAtIndex(0)).Root().ObjectInChildrenAtIndex(0)).ObjectInChildrenAtIndex(0);
-            two.PublicChangeToBranchType(2);
-            int fill = ((System.Drawing.Color)two.MainGraphic().InheritedFillColor()).ToArgb();
-            using (var dialog = new global::MineTro.GUI.Printing.NMPrintDialog(doc))
-            {
-                var print = (System.Drawing.Printing.PrintDocument)dialog.GetType().GetProperty("Document", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                var preview = new System.Drawing.Printing.PreviewPrintController();
-                print.PrintController = preview;
-                print.Print();
-                var page = (System.Drawing.Bitmap)preview.GetPreviewPageInfo()[0].Image;
                 // The branch's box, from its fill; the text's ink lies within it.
+                var page = (System.Drawing.Bitmap)preview.GetPreviewPageInfo()[0].Image;
                 var box = Enumerable.Range(0, page.Width * page.Height / 4).Select(i => new System.Drawing.Point(i % page.Width, i / page.Width)).Where(p => page.GetPixel(p.X, p.Y).ToArgb() == fill).ToList();
                 int left = box.Min(p => p.X) + 3, right = box.Max(p => p.X) - 3, top = box.Min(p => p.Y) + 3, bottom = box.Max(p => p.Y) - 3;
                 Assert.True(Enumerable.Range(left, right - left).Count(x => Enumerable.Range(top, bottom - top).Any(y => page.GetPixel(x, y).GetBrightness() < 0.5f)) > (right - left) / 2);

@@ -332,11 +332,7 @@ namespace Tests.NovaView
                 v.StopEditing();
                 var format = typeof(global::MineTro.GUI.NovaView).Assembly.GetType("MineTro.GUI.MapLayout").GetMethod("FormatOf", BindingFlags.Static | BindingFlags.NonPublic);
                 using (var f = (StringFormat)format.Invoke(null, new object[] { a.EnclosedTextArea() })) Assert.Equal(StringAlignment.Far, f.Alignment);
-                string file = System.IO.Path.GetTempFileName();
-                Assert.Equal(NMFileIOSaveCode.SAVE_SUCCESSFUL, doc.SaveToFile(file));
-                NMFileIOLoadCode code;
-                v.Document = (NMMap)NMMapsDoc.LoadFromFile(file, out code).ObjectInMapsAtIndex(0);
-                System.IO.File.Delete(file);
+                v.Document = Reopened();
                 ((NMMapBranch)v.Document.Root().ObjectInChildrenAtIndex(0)).EnclosedTextArea().TryToSelect();
                 v.StartEditing();
                 Assert.Equal(global::ZendeRel.Text.TextAlignment.Right, v.EditingTextView.TextAlignment);
@@ -349,14 +345,21 @@ namespace Tests.NovaView
             Assert.Contains(words, p => p.X < orange.Min(o => o.X));
             Assert.Contains(words, p => p.X > orange.Max(o => o.X));
         }
-        /// <summary>The map saved, opened again and drawn: the points in its first branch's text whose colour passes.</summary>
-        static System.Collections.Generic.List<Point> ReopenedInk(System.Func<Color, bool> pass)
+        /// <summary>The document saved and opened again: its first map.</summary>
+        static NMMap Reopened()
         {
             string file = System.IO.Path.GetTempFileName();
             Assert.Equal(NMFileIOSaveCode.SAVE_SUCCESSFUL, doc.SaveToFile(file));
             NMFileIOLoadCode code;
             NMMap m = (NMMap)NMMapsDoc.LoadFromFile(file, out code).ObjectInMapsAtIndex(0);
             System.IO.File.Delete(file);
+            return m;
+        }
+
+        /// <summary>The map saved, opened again and drawn: the points in its first branch's text whose colour passes.</summary>
+        static System.Collections.Generic.List<Point> ReopenedInk(System.Func<Color, bool> pass)
+        {
+            NMMap m = Reopened();
             Bitmap shown = Map2Image.ToBitmap(m);
             NMMapBranch b = (NMMapBranch)m.Root().ObjectInChildrenAtIndex(0);
             // The drawing starts 10 pixels before the branches.
