@@ -497,6 +497,7 @@ namespace SyvoRa
 				return false;
 
 			TextView tv = GetView();
+			bool shown = tv != null;
 			if (tv == null)
 			{
 				if (!Has(s, option))
@@ -515,9 +516,10 @@ namespace SyvoRa
 			fo.Loop = false;
 			fo.Start = fo.Forward ? tv.SelectionStart : tv.SelectionEnd;
 
-			// When the selection already holds the match, the start moves one character so the
-			// same match is not found again. This check ignores case whatever the options say.
-			if (tv.Selection().ToString().ToLower() == s.ToLower())
+			// When the selection of a text already shown holds the match, the start moves one
+			// character so the same match is not found again. This check ignores case whatever
+			// the options say.
+			if (shown && tv.Selection().ToString().ToLower() == s.ToLower())
 			{
 				fo.Start += fo.Forward ? 1 : -1;
 			}

@@ -380,6 +380,13 @@ namespace Tests.App
                 var box = Enumerable.Range(0, page.Width * page.Height / 4).Select(i => new System.Drawing.Point(i % page.Width, i / page.Width)).Where(p => page.GetPixel(p.X, p.Y).ToArgb() == fill).ToList();
                 int left = box.Min(p => p.X) + 3, right = box.Max(p => p.X) - 3, top = box.Min(p => p.Y) + 3, bottom = box.Max(p => p.Y) - 3;
                 Assert.True(Enumerable.Range(left, right - left).Count(x => Enumerable.Range(top, bottom - top).Any(y => page.GetPixel(x, y).GetBrightness() < 0.5f)) > (right - left) / 2);
+                // Pages 2 to 3 of this one page: nothing is printed.
+                print.PrinterSettings.PrintRange = System.Drawing.Printing.PrintRange.SomePages;
+                print.PrinterSettings.FromPage = 2;
+                print.PrinterSettings.ToPage = 3;
+                print.PrintController = preview = new System.Drawing.Printing.PreviewPrintController();
+                print.Print();
+                Assert.Empty(preview.GetPreviewPageInfo());
             }
         }
 

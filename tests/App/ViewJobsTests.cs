@@ -138,6 +138,7 @@ namespace Tests.App
                 Assert.True(ta.Has("Child", NMFindOption.MatchCase));
                 Assert.True(ta.Has("child", NMFindOption.None));
                 // Showing a match edits its branch; the next target ends that edit and shows its own.
+                Assert.True(tb.ShowFind("Child two", NMFindOption.None));
                 Assert.True(ta.ShowFind("child", NMFindOption.None));
                 Assert.True(tb.ShowFind("child", NMFindOption.None));
                 Assert.Same(b.EnclosedTextArea(), form.CurrentView.EditingText);

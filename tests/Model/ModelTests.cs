@@ -154,6 +154,10 @@ namespace Tests.Model
 				File.WriteAllText(f2, "<NMMapsDoc version=\"0\"/>");
 				Assert.Null(NMMapsDoc.LoadFromFile(f2, out code));
 				Assert.Equal(NMFileIOLoadCode.LOAD_FILE_WRONG_VERSION, code);
+				// XML that is no map document can't be read, as text can't.
+				File.WriteAllText(f2, "<plants><plant/></plants>");
+				Assert.Null(NMMapsDoc.LoadFromFile(f2, out code));
+				Assert.Equal(NMFileIOLoadCode.LOAD_COULDNT_READ_FILE, code);
 			} finally {
 				File.Delete(f1);
 				File.Delete(f2);

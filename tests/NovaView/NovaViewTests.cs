@@ -210,6 +210,16 @@ namespace Tests.NovaView
                 a.EnclosedTextArea().SetText(new NSAttributedString().InitWithString("alpha grown much longer"));
                 v.CenterRoot();
                 Assert.Equal(gap, View.Frame(t).X - F(a).Right, 1);
+                // A text graphic's box takes the height of its text wrapped within its width, as its editor wraps it.
+                RectangleF line = View.Frame(t);
+                ((NMTextArea)t).SetText(new NSAttributedString().InitWithString("Note: attached text graphic with several words"));
+                v.CenterRoot();
+                Assert.Equal(line.Width, View.Frame(t).Width);
+                Assert.True(View.Frame(t).Height > 3 * line.Height);
+                m.RemoveAllSelectedGraphics();
+                t.TryToSelect();
+                v.StartEditing();
+                Assert.True(v.EditingTextView.Width < line.Width + 10);
             }
         }
 

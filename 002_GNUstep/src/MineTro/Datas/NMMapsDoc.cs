@@ -55,7 +55,8 @@ namespace MineTro.Datas
 		{
 			XElement x;
 			try { x = XElement.Load(path); } catch (Exception) { code = NMFileIOLoadCode.LOAD_COULDNT_READ_FILE; return null; }
-			if (x.Name != "NMMapsDoc" || (string)x.Attribute("version") != NMXmlArchiver.Version) { code = NMFileIOLoadCode.LOAD_FILE_WRONG_VERSION; return null; }
+			if (x.Name != "NMMapsDoc") { code = NMFileIOLoadCode.LOAD_COULDNT_READ_FILE; return null; }
+			if ((string)x.Attribute("version") != NMXmlArchiver.Version) { code = NMFileIOLoadCode.LOAD_FILE_WRONG_VERSION; return null; }
 			NMMapsDoc d = NMXmlArchiver.ReadDocument(x);
 			d.SetMDFilename(path);
 			code = NMFileIOLoadCode.LOAD_SUCCESSFUL;

@@ -314,11 +314,16 @@ namespace MineTro.GUI
             float x = LeftOfParent(b) ? old.Right - size.Width : old.X;
             RectangleF frame = new RectangleF(x, old.Y + old.Height / 2 - size.Height / 2, size.Width, size.Height);
             main.Frame = frame;
-            // Attached graphics keep their distance from the sides of the branch they stand by.
+            // Attached graphics keep their distance from the sides of the branch they stand by; a
+            // text graphic takes the height of its text, laid out within its width as it is drawn.
             PointF o = Center(old);
             foreach (NMGraphic g in b.LinkedGraphics())
+            {
+                float h = g.Frame.Height;
+                if (g is NMTextArea) using (TextLayout l = Lay((NMTextArea)g, g.Frame.Width + 2)) h = l.Size.Height;
                 g.Frame = new RectangleF(g.Frame.X + (Center(g.Frame).X > o.X ? frame.Right - old.Right : frame.X - old.X),
-                    g.Frame.Y + (Center(g.Frame).Y > o.Y ? frame.Bottom - old.Bottom : frame.Y - old.Y), g.Frame.Width, g.Frame.Height);
+                    g.Frame.Y + (Center(g.Frame).Y > o.Y ? frame.Bottom - old.Bottom : frame.Y - old.Y), g.Frame.Width, h);
+            }
             RectangleF inner = new RectangleF(frame.X + pad.Width + left, frame.Y + frame.Height / 2 - content.Height / 2,
                 content.Width - left - right, content.Height);
             if (img == null)

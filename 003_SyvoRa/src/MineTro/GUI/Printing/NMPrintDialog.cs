@@ -27,7 +27,8 @@ namespace MineTro.GUI.Printing
         {
             this.doc = doc;
             print.DocumentName = string.IsNullOrEmpty(doc.Filename()) ? "Untitled" : System.IO.Path.GetFileNameWithoutExtension(doc.Filename());
-            print.BeginPrint += delegate { Paginate(); };
+            // A chosen range that holds no page of the maps prints nothing.
+            print.BeginPrint += (s, e) => { Paginate(); e.Cancel = first >= last; };
             print.PrintPage += PrintPage;
         }
 
