@@ -74,9 +74,7 @@ namespace MineTro.GUI
             more.AppendAttributedString(s);
             more.AppendAttributedString(new NSAttributedString().InitWithStringAttributes("W", MapLayout.Attributes(s)));
             SizeF need, words;
-            // A branch's own text wraps at its maximum width, a text graphic within its frame, as the map draws them.
-            NMMapBranch b = editingText.Branch();
-            float maxW = b == null || b.EnclosedTextArea() != editingText ? r.Width + 2 : b.TextMaxWidthSet() ? b.TextMaxWidth() : 0;
+            float maxW = MapLayout.WrapWidth(editingText);
             using (MapLayout.TextLayout l = MapLayout.Lay(more, "", 0, maxW)) need = l.Size;
             using (MapLayout.TextLayout l = MapLayout.Lay(s, "", 0, maxW)) words = l.Size - new SizeF(2, 0);
             // The map draws the words, pictures among them, in (r.X - 1, r.Right + 1), in the middle

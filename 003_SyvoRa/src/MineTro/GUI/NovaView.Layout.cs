@@ -145,6 +145,14 @@ namespace MineTro.GUI
             using (StringFormat f = FormatOf(t)) return Lay(t.Text(), n == null ? "" : n + " ", (int)f.Alignment / 2f, maxWidth);
         }
 
+        /// <summary>Where a text area's lines wrap: a branch's own text at the branch's maximum width
+        /// (nowhere when it has none), any other text within its frame.</summary>
+        internal static float WrapWidth(NMTextArea t)
+        {
+            NMMapBranch b = t.Branch();
+            return b == null || b.EnclosedTextArea() != t ? t.Frame.Width + 2 : b.TextMaxWidthSet() ? b.TextMaxWidth() : 0;
+        }
+
         /// <summary>Lays out prefix (in the first run's attributes) and s run by run, each in its own
         /// font, style and colour: words wrap within maxWidth (none when 0), pictures stand in their
         /// place on the base line, each line is aligned on its left (align 0), middle (.5) or right (1).</summary>
@@ -315,12 +323,12 @@ namespace MineTro.GUI
             RectangleF frame = new RectangleF(x, old.Y + old.Height / 2 - size.Height / 2, size.Width, size.Height);
             main.Frame = frame;
             // Attached graphics keep their distance from the sides of the branch they stand by; a
-            // text graphic takes the height of its text, laid out within its width as it is drawn.
+            // text graphic takes the height of its text, laid out as it is drawn.
             PointF o = Center(old);
             foreach (NMGraphic g in b.LinkedGraphics())
             {
                 float h = g.Frame.Height;
-                if (g is NMTextArea) using (TextLayout l = Lay((NMTextArea)g, g.Frame.Width + 2)) h = l.Size.Height;
+                if (g is NMTextArea) using (TextLayout l = Lay((NMTextArea)g, WrapWidth((NMTextArea)g))) h = l.Size.Height;
                 g.Frame = new RectangleF(g.Frame.X + (Center(g.Frame).X > o.X ? frame.Right - old.Right : frame.X - old.X),
                     g.Frame.Y + (Center(g.Frame).Y > o.Y ? frame.Bottom - old.Bottom : frame.Y - old.Y), g.Frame.Width, h);
             }
