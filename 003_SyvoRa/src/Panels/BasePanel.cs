@@ -130,7 +130,7 @@ namespace SyvoRa.Panels
 			// The casts to object make these reference comparisons. Notifications with no object,
 			// or for another map or document, are ignored.
 			if((object)obj != null
-			   && ((object)obj == (object)Context.GetCurrentMap() || (object)obj == (object)Context.GetMapsDocument()))
+			   && ((object)obj == (object)GetMap() || (object)obj == (object)GetMapsDoc()))
 				OnSelectionChanged();
 		}
 		
