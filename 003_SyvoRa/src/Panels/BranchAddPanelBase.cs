@@ -291,7 +291,9 @@ namespace SyvoRa.Panels
         private void UpdateUI()
         {
             bool isAnyBranchSelected 
-                        = Context.GetCurrentMap().SelectedBranches().Count() != 0;
+                        = Context.GetCurrentMap() != null
+                          && Context.GetCurrentMap().SelectedBranches() != null
+                          && Context.GetCurrentMap().SelectedBranches().Count() != 0;
             
             buttonXBaseSuggestChild.Enabled
                 =buttonXBaseSuggestSibling.Enabled 
@@ -327,8 +329,12 @@ namespace SyvoRa.Panels
         {
             // Creates the child where a context menu last opened, then scrolls the selection into
             // view.
-            Context.GetCurrentMap().PublicCreateChildrenOfTypeCustomBranchNameAtLocation((int)_branchType, null, Context.LastContextMenuShownClientLocation);
-            Context.CurrentView.ScrollSelectionToVisible();
+            if (Context.GetCurrentMap() != null
+                && Context.CurrentView != null)
+            {
+                Context.GetCurrentMap().PublicCreateChildrenOfTypeCustomBranchNameAtLocation((int)_branchType, null, Context.LastContextMenuShownClientLocation);
+                Context.CurrentView.ScrollSelectionToVisible();
+            }
             OnWorkDone();
         }
 
