@@ -413,6 +413,19 @@ namespace Tests.App
                 Assert.True(b.HasBoundary());
                 Assert.NotNull(F<LineStyleCombo>(F<BoundarySettingsControl>(boundary, "boundarySettingsControl"), "lineStyleCombo").SelectedItem);
                 item("Boundary").Expanded = false;
+                // A setting changed on two boundaries leaves each one's other settings as they were.
+                b.PublicSetBoundaryMarginIsCommitting(20, true);
+                NMMapBranch c = AddChild(form, map.Root());
+                c.PublicSetHasBoundary(true);
+                b.EnclosedTextArea().TryToSelect();
+                F<TrackText>(F<BoundarySettingsControl>(open("Boundary"), "boundarySettingsControl"), "trackTextLineWidth").Value = 3;
+                Assert.Equal(3f, b.BoundaryLineWidth());
+                Assert.Equal(3f, c.BoundaryLineWidth());
+                Assert.Equal(20f, b.BoundaryMargin());
+                Assert.NotEqual(20f, c.BoundaryMargin());
+                item("Boundary").Expanded = false;
+                map.RemoveAllSelectedGraphics();
+                b.EnclosedTextArea().TryToSelect();
 
                 F<TrackText>(open("Layout"), "trackTextLineWidth").Value = 4;
                 Assert.Equal(4f, b.MainGraphic().StrokeWidth());

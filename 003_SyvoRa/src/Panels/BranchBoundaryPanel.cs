@@ -97,6 +97,27 @@ namespace SyvoRa.Panels
 		/// </summary>
 		bool _isUpdating ; 
 
+		// Control values as last shown by UpdateUI, used to tell which settings the user edited.
+		CheckState _shownDrawFill, _shownDrawLine, _shownInherit;
+		System.Drawing.Color _shownFillColor, _shownLineColor;
+		NM_LINE _shownLineStyle;
+		BOUNDARY_CORNER _shownCornerStyle;
+		float _shownCornerRadius, _shownLineWidth, _shownMargin;
+
+		private void RememberShownSettings()
+		{
+			_shownDrawFill = boundarySettingsControl.DrawFillCheckState;
+			_shownDrawLine = boundarySettingsControl.DrawLineCheckState;
+			_shownInherit = boundarySettingsControl.InheritLineColorCheckState;
+			_shownFillColor = boundarySettingsControl.FillColor;
+			_shownLineColor = boundarySettingsControl.LineColor;
+			_shownLineStyle = boundarySettingsControl.LineStyle;
+			_shownCornerStyle = boundarySettingsControl.CornerStyle;
+			_shownCornerRadius = boundarySettingsControl.CornerRadius;
+			_shownLineWidth = boundarySettingsControl.LineWidth;
+			_shownMargin = boundarySettingsControl.BoundaryMargin;
+		}
+
 		private void UpdateUI()
 		{
 			_isUpdating = true;
@@ -199,6 +220,7 @@ namespace SyvoRa.Panels
 					boundarySettingsControl.BoundaryMargin = boundaryMargin; 
 				}
 			}finally{
+				RememberShownSettings();
 				_isUpdating = false; 
 			}
 		}
@@ -242,23 +264,33 @@ namespace SyvoRa.Panels
 				if (map != null)
 				{
 					
-					// Every setting is written to every boundary branch, not just the one that
-					// changed, so editing one value makes all selected boundaries identical.
+					// Only settings that differ from what UpdateUI last showed are written to
+					// every boundary branch, so untouched per-branch values are kept.
 					foreach (NMMapBranch b in (IEnumerable)map.SelectedBranches())
 					{
 						if (b.HasBoundary())
 						{
 
-							b.PublicSetBoundaryDrawsFill(boundarySettingsControl.DrawFill);
-							b.PublicSetBoundaryDrawsLine(boundarySettingsControl.DrawLine);
-							b.PublicSetBoundaryFillColor(boundarySettingsControl.FillColor);
-							b.PublicSetBoundaryInheritsLineColor(boundarySettingsControl.InheritParentsLineColor);
-							b.PublicSetBoundaryLineColor(boundarySettingsControl.LineColor); 
-							b.PublicSetBoundaryLineStyle((int)boundarySettingsControl.LineStyle);
-							b.PublicSetBoundaryCornerStyle((int)boundarySettingsControl.CornerStyle);
-							b.PublicSetBoundaryCurveRadiusIsCommitting(boundarySettingsControl.CornerRadius, true);
-							b.PublicSetBoundaryLineWidthIsCommitting(boundarySettingsControl.LineWidth, true);
-							b.PublicSetBoundaryMarginIsCommitting(boundarySettingsControl.BoundaryMargin, true); 
+							if (boundarySettingsControl.DrawFillCheckState != _shownDrawFill)
+								b.PublicSetBoundaryDrawsFill(boundarySettingsControl.DrawFill);
+							if (boundarySettingsControl.DrawLineCheckState != _shownDrawLine)
+								b.PublicSetBoundaryDrawsLine(boundarySettingsControl.DrawLine);
+							if (boundarySettingsControl.FillColor != _shownFillColor)
+								b.PublicSetBoundaryFillColor(boundarySettingsControl.FillColor);
+							if (boundarySettingsControl.InheritLineColorCheckState != _shownInherit)
+								b.PublicSetBoundaryInheritsLineColor(boundarySettingsControl.InheritParentsLineColor);
+							if (boundarySettingsControl.LineColor != _shownLineColor)
+								b.PublicSetBoundaryLineColor(boundarySettingsControl.LineColor); 
+							if (boundarySettingsControl.LineStyle != _shownLineStyle)
+								b.PublicSetBoundaryLineStyle((int)boundarySettingsControl.LineStyle);
+							if (boundarySettingsControl.CornerStyle != _shownCornerStyle)
+								b.PublicSetBoundaryCornerStyle((int)boundarySettingsControl.CornerStyle);
+							if (boundarySettingsControl.CornerRadius != _shownCornerRadius)
+								b.PublicSetBoundaryCurveRadiusIsCommitting(boundarySettingsControl.CornerRadius, true);
+							if (boundarySettingsControl.LineWidth != _shownLineWidth)
+								b.PublicSetBoundaryLineWidthIsCommitting(boundarySettingsControl.LineWidth, true);
+							if (boundarySettingsControl.BoundaryMargin != _shownMargin)
+								b.PublicSetBoundaryMarginIsCommitting(boundarySettingsControl.BoundaryMargin, true); 
 						}
 
 					}
