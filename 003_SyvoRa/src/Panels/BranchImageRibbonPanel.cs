@@ -148,8 +148,12 @@ namespace SyvoRa.Panels
                                     else if (currentPosition != branch.TextRelativePosition())
                                     {
                                         isRelativePositionUnique = false;
-                                        break;
                                     }
+                                }
+
+                                if (branch == null)
+                                {
+                                    continue;
                                 }
 
                                 NMGraphic graphic = branch.EnclosedImage();
