@@ -161,7 +161,7 @@ namespace SyvoRa.Panels
                     // If any rectangle is rounded, the box is Checked when every selected branch
                     // is a rectangle and Indeterminate otherwise.
                     checkBoxRectangleRoundedCorners.CheckState = latestCornersEqual == true ? CheckState.Unchecked : everythingIsRectangles == true ? CheckState.Checked : CheckState.Indeterminate;
-                    trackTextRadius.Value = (decimal)(latestCornerAmountsEqual == true ? cornerAmount : NMPreferences.cls_RectCornerAmount());
+                    trackTextRadius.Value = (decimal)(latestCornerAmountsEqual == true && cornerAmount != -1 ? cornerAmount : NMPreferences.cls_RectCornerAmount());
                 }
             }
             finally
