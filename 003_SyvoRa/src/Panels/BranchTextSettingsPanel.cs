@@ -160,7 +160,7 @@ namespace SyvoRa.Panels
 				foreach( NMMapBranch br in GetMap().SelectedBranches() )
 				{	
 					NMGraphic gr = br.EnclosedTextArea();
-					NSAttributedString attText = ((NMTextArea)gr).Text();
+					NSAttributedString attText = gr==null?null:((NMTextArea)gr).Text();
 					uint length = (uint)(attText==null?0:attText.Length());
 					if(length > 0)
 					{
@@ -182,7 +182,8 @@ namespace SyvoRa.Panels
 						NSFont nsFont = FontManager.GetFont(font);
 						foreach( NMMapBranch br in GetMap().SelectedBranches() )
 						{
-							br.EnclosedTextArea().PublicSetFont(nsFont);
+							if(br.EnclosedTextArea()!=null)
+								br.EnclosedTextArea().PublicSetFont(nsFont);
 						}
 						OnWorkDone();
 					}
@@ -212,7 +213,8 @@ namespace SyvoRa.Panels
 			{
 				foreach( NMMapBranch br in GetMap().SelectedBranches() )
 				{
-					br.EnclosedTextArea().PublicSetForegroundColor((NSColor)(Color)this.colorWellTextcolor.WellColor);
+					if(br.EnclosedTextArea()!=null)
+						br.EnclosedTextArea().PublicSetForegroundColor((NSColor)(Color)this.colorWellTextcolor.WellColor);
 				}
 				UpdateUI();
 			}
