@@ -155,7 +155,7 @@ namespace SyvoRa.Panels
 						panelArrowStart.Enabled = true;
 					}
 
-					if (trackStartLen) {
+					if (trackStartLen && valueStart != -1.0f) {
 						// The cast to int drops any fraction; the slider expects values from 4 to
 						// 44.
 						this.trackStartArrowLength.Value = (int)valueStart;
@@ -163,7 +163,7 @@ namespace SyvoRa.Panels
 						this.trackStartArrowLength.Value = (int)NMPreferences.cls_LinkStartArrowLength();
 					}
 
-					if (trackStartWidth) {
+					if (trackStartWidth && valueStartWidth != -1.0f) {
 						this.trackStartArrowWidth.Value = (int)valueStartWidth;
 					} else {
 						this.trackStartArrowWidth.Value = (int)NMPreferences.cls_LinkStartArrowWidth();
@@ -181,13 +181,13 @@ namespace SyvoRa.Panels
 						panelArrowEnd.Enabled = true;
 					}
 
-					if (trackEndLen) {
+					if (trackEndLen && valueEnd != -1.0f) {
 						this.trackEndArrowLength.Value = (int)valueEnd;
 					} else {
 						this.trackEndArrowLength.Value = (int)NMPreferences.cls_LinkEndArrowLength();
 					}
 
-					if (trackEndWidth) {
+					if (trackEndWidth && valueEndWidth != -1.0f) {
 						this.trackEndArrowWidth.Value = (int)valueEndWidth;
 					} else {
 						this.trackEndArrowWidth.Value = (int)NMPreferences.cls_LinkEndArrowWidth();
