@@ -379,7 +379,7 @@ namespace SyvoRa.Panels
 			colorWellLineColor.Enabled =
 				colorWellFillColor.Enabled = !checkBoxDefaultColorsUseDocumentSettings.Checked;
 
-			if (!isUpdating)
+			if (IsMapNotNull() && !isUpdating)
 			{
 				// Both branches copy the document's colours; only the mask differs, so the map
 				// keeps its current colours either way.
@@ -409,7 +409,7 @@ namespace SyvoRa.Panels
 
 		private void colorWellFillColor_WellColorChanged(object sender, EventArgs e)
 		{
-			if (!isUpdating)
+			if (IsMapNotNull() && !isUpdating)
 			{
 				// Each colour well commits only its own colour, under the local mask.
 				NSColor color = (NSColor)colorWellFillColor.WellColor;
@@ -421,7 +421,7 @@ namespace SyvoRa.Panels
 
 		private void colorWellLineColor_WellColorChanged(object sender, EventArgs e)
 		{
-			if (!isUpdating)
+			if (IsMapNotNull() && !isUpdating)
 			{
 				NSColor color = (NSColor)colorWellLineColor.WellColor;
 				GetMap().PublicSetDefaultStrokeColorForceLocal(
