@@ -146,7 +146,7 @@ namespace SyvoRa.Panels
 		{
 			NSMutableArray array = new NSMutableArray();
 			array.Init();
-			foreach (OutlineFormat format in this.OutlineFormat)
+			foreach (OutlineFormat format in this.OutlineFormat ?? new OutlineFormat[0])
 			{
                 array.AddObject(GetNSStringForOutlineFormat(format));
 			}
