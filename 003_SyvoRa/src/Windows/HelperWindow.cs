@@ -50,8 +50,8 @@ namespace SyvoRa.Windows
             set
             {
                 appActive = value;
-                // Reapplies the current Visible value so AutoHide takes effect straight away.
-                SetVisibleCore(Visible);
+                // Reapplies the requested visibility so AutoHide takes effect straight away.
+                SetVisibleCore(shouldBeVisible);
             }
         }
         const int WM_ACTIVATEAPP = 0x001C;
@@ -82,7 +82,7 @@ namespace SyvoRa.Windows
                 if (autoHide == value) return;
                 autoHide = value;
                 // Reapplies visibility so switching AutoHide on or off takes effect at once.
-                SetVisibleCore(Visible);
+                SetVisibleCore(shouldBeVisible);
             }
         }
         #endregion SetVisibleCore
