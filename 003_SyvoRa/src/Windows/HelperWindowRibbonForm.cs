@@ -56,7 +56,7 @@ namespace SyvoRa.Windows {
             set {
                 appActive = value;
                 // Reapplies the requested visibility against the new activation state.
-                SetVisibleCore(this.Visible);
+                SetVisibleCore(shouldBeVisible);
             }
         }
 
@@ -84,8 +84,8 @@ namespace SyvoRa.Windows {
                     return;
                 }
                 autoHide = value;
-                // Reapplies the current visibility under the new setting.
-                SetVisibleCore(this.Visible);
+                // Reapplies the requested visibility under the new setting.
+                SetVisibleCore(shouldBeVisible);
             }
         }
 
