@@ -343,7 +343,7 @@ namespace SyvoRa.Windows
                 if (trackKerning != null) trackKerning.Value = (int)this.Kerning;
                 if (trackBaseline != null) trackBaseline.Value = (int)this.BaseLine;
 
-                GetComboBox("comboFontSize").SelectedItem = EmSize;
+                GetComboBox("comboFontSize").Text = EmSize.ToString();
                 // FindString matches the first entry that starts with the family name and gives -1
                 // when there is none, which leaves no font selected.
                 GetComboBox("comboFont").SelectedIndex = GetComboBox("comboFont").ComboBoxEx.FindString(this.FontFamily);
@@ -368,7 +368,7 @@ namespace SyvoRa.Windows
 
                 // Escape discards the typed text and shows the current size again.
                 case Keys.Escape:
-                    comboBox.SelectedItem = EmSize;
+                    comboBox.Text = EmSize.ToString();
                     break;
             }
         }
