@@ -194,9 +194,10 @@ namespace NScribe
 
 		private void Init(T[] values, int granularity)
 		{
-			// A null source is replaced by an empty 10-slot buffer. The length stays 0 and a
-			// supplied array is used directly, not copied.
-			if(values == null) values = new T[10];
+			// A null source is replaced by an empty 10-slot buffer with length 0. A supplied
+			// array is used directly, not copied, and its length becomes the Length.
+			if(values == null) { values = new T[10]; length = 0; }
+			else length = values.Length;
 			this.values = values;
 			if(granularity < 1) throw new ArgumentOutOfRangeException("Granularity should be >= 1.");
 			this.granularity = granularity;
