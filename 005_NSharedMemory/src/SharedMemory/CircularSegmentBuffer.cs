@@ -125,6 +125,7 @@ namespace NSharedMemory.SharedMemory {
 		public override void  Dispose() {
 			lock(waitRead) {
 				if(Disposed) return;
+				waitWrite.Set();
 				waitWrite.Close();
 				// Setting the event before closing wakes one blocked reader, which then sees
 				// Disposed and returns -1.
