@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using System.Security.Permissions;
+using Microsoft.Win32.SafeHandles;
 
 namespace NSharedMemory.SharedMemory {
 	/// <summary>
@@ -15,14 +16,14 @@ namespace NSharedMemory.SharedMemory {
 			// If an event with this name already exists, CreateEvent opens it and ignores the
 			// initial state and reset arguments.
 			handle = Win32Native.CreateEvent(null,autoReset?0:1,initialState?1:0,name);
-			base.Handle = handle;
+			base.SafeWaitHandle = new SafeWaitHandle(handle,false);
 		}
 		public GlobalEvent(string aName) {
 			name = GetName(aName);
 			handle = Win32Native.OpenEvent(0x1F0003/*all access*/,false,name);
 			if(handle==IntPtr.Zero)
 				throw new System.ComponentModel.Win32Exception();
-			base.Handle = handle;
+			base.SafeWaitHandle = new SafeWaitHandle(handle,false);
 		}
 		private string GetName(string aName) {
 			if(aName.IndexOf('\\') > -1) {
