@@ -39,6 +39,7 @@ namespace NSharedMemory.Utils
 				disposed = true;
 				// Set comes before Close so that a blocked reader wakes up and sees disposed.
 				waitRead.Set();	// release waiting readers
+				waitWrite.Set();	// release waiting writers
 				waitRead.Close();	// release OS resources
 				waitWrite.Close();	// release OS resources
 			}
