@@ -84,8 +84,8 @@ namespace ZendeRel.Cells
             {
                 return EditingDecimal;
             }
-            // Accepts null, a decimal, or anything Convert.ToDecimal handles. Only
-            // ArgumentException becomes null here; other conversion exceptions reach the caller.
+            // Accepts null, a decimal, or anything Convert.ToDecimal handles. ArgumentException,
+            // FormatException and InvalidCastException become null here; other conversion exceptions reach the caller.
             set
             {
                 if (value == null)
@@ -105,6 +105,14 @@ namespace ZendeRel.Cells
                     EditingDecimal = Convert.ToDecimal(value);
                 }
                 catch (ArgumentException)
+                {
+                    EditingDecimal = null;
+                }
+                catch (FormatException)
+                {
+                    EditingDecimal = null;
+                }
+                catch (InvalidCastException)
                 {
                     EditingDecimal = null;
                 }
