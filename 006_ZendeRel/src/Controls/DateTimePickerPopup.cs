@@ -29,6 +29,8 @@ namespace ZendeRel.Controls
         {
             if (timeEditor.Value != dateTimePickerMonthView.SelectedDateTime)
                 timeEditor.Value = dateTimePickerMonthView.SelectedDateTime;
+            if (!_updatingMonthView && selectedDateTimeChanged != null)
+                selectedDateTimeChanged(this, EventArgs.Empty);
         }
 
         public DateTime SelectedDateTime
@@ -41,7 +43,15 @@ namespace ZendeRel.Controls
             {
                 if (dateTimePickerMonthView.SelectedDateTime != value)
                 {
-                    dateTimePickerMonthView.SelectedDateTime = value;
+                    _updatingMonthView = true;
+                    try
+                    {
+                        dateTimePickerMonthView.SelectedDateTime = value;
+                    }
+                    finally
+                    {
+                        _updatingMonthView = false;
+                    }
                     // The event is raised only on a real change, which also ends the mutual update
                     // between the two controls.
                     if (selectedDateTimeChanged != null)
@@ -50,6 +60,7 @@ namespace ZendeRel.Controls
             }
         }
 
+        private bool _updatingMonthView;
         private EventHandler selectedDateTimeChanged;
         public event EventHandler SelectedDateTimeChanged
         {
