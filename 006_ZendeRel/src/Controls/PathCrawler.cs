@@ -17,6 +17,7 @@ namespace ZendeRel.Controls
 		private GraphicsPathIterator iterator;
 		private PointF[] currentPoints;
 		private int nextStart;
+		private int subpathIndex;
 		/// <summary>
 		/// A lambda below zero means the crawler has not yet produced its first point on the
 		/// current subpath.
@@ -65,12 +66,11 @@ namespace ZendeRel.Controls
 			clone.iterator = new GraphicsPathIterator(path);
 			// Advances a fresh iterator until it reaches the same subpath position as this
 			// crawler.
-			do
+			for( int i = 0; i <= this.subpathIndex; i++ )
 			{
 				bool isClosed;
-				clone.nextStart = clone.iterator.NextSubpath(clone.section, out isClosed);
+				clone.iterator.NextSubpath(clone.section, out isClosed);
 			}
-			while( clone.nextStart != this.nextStart );
 			return clone;
 		}
 
@@ -267,7 +267,7 @@ namespace ZendeRel.Controls
 			PointF p2;
 			// When crawler2 is on a later subpath or behind this one, the displacement runs only
 			// to the end of this crawler's current subpath.
-			if( this.nextStart != crawler2.nextStart || crawler2.lambda < this.lambda )
+			if( this.subpathIndex != crawler2.subpathIndex || crawler2.lambda < this.lambda )
 			{
 				p2 = this.currentPoints[this.currentPoints.Length-1];
 			}
@@ -319,6 +319,11 @@ namespace ZendeRel.Controls
 				}
 				bool ignore;
 				this.nextStart = this.iterator.NextSubpath(section, out ignore);
+				if( this.nextStart == 0 )
+				{
+					return false;
+				}
+				this.subpathIndex++;
 				// Resetting lambda makes the next step start at point 0 of the new subpath and
 				// ignore deplacement.
 				this.lambda = -1;
