@@ -89,7 +89,7 @@ namespace ZendeRel.DotNetBar
                             OnNMPopupContainerUnload();
                             // The child controls are disposed here because Controls.Clear only
                             // detaches them.
-                            foreach (Control c in PopupContainerControl.Controls)
+                            foreach (Control c in new System.Collections.ArrayList(PopupContainerControl.Controls))
                                 c.Dispose(); // 手動で壊す
                             PopupContainerControl.Controls.Clear();
                         }
