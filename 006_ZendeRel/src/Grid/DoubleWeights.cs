@@ -166,6 +166,12 @@ namespace ZendeRel.Grid
                 if (value == this[index])
                     return;
 
+                if (value == DefaultValue)
+                {
+                    ResetAt(index);
+                    return;
+                }
+
                 values.Add(new CellValue(index, value));
 
                 OnValueChanged(new UIntWeightChangedEventArgs(index));
