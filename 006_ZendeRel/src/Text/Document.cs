@@ -367,11 +367,14 @@ namespace ZendeRel.Text
 			if (undoStack.Count > MaxUndo)
 			{
 				int kill = undoStack.Count - MaxUndo;
-				undoStack.RemoveRange(0, kill);
+				int front = Math.Min(kill, undoIndex);
+				undoStack.RemoveRange(0, front);
 				// The index shifts down with the dropped entries, e.g. 205 entries with index 205
 				// and max 200 drop 5 and leave index 200.
-				undoIndex -= kill;
+				undoIndex -= front;
 				if (undoIndex < 0) undoIndex = 0;
+				// Any remaining excess is taken from the newest redo entries.
+				undoStack.RemoveRange(undoStack.Count - (kill - front), kill - front);
 			}
 		}
 		
