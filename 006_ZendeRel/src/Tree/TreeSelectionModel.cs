@@ -171,6 +171,10 @@ namespace ZendeRel.Tree {
                 return null;
             }
             set {
+                if (value == null) {
+                    Clear();
+                    return;
+                }
                 SetNodes(value);
             }
         }
