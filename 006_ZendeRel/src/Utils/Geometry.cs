@@ -313,7 +313,7 @@ namespace ZendeRel.Utils {
 		public static bool IsConvexPolygon(IEnumerable<PointF> poly) {
 			if (poly == null) { throw new ArgumentNullException(); }
 
-			// The sign of the first turn becomes the reference. A later turn with the opposite
+			// The sign of the first non-zero turn becomes the reference. A later turn with the opposite
 			// sign means the polygon is not convex, while zero turns from collinear edges are
 			// allowed. Repeated points are skipped, and fewer than two distinct edges give false.
 			float lastSign = 0;
@@ -354,6 +354,7 @@ namespace ZendeRel.Utils {
 						lastP = p;
 						if (ScalarProduct(newSizeF, newSizeF) != 0) {
 							float newSign = VectorProduct(lastSizeF, newSizeF);
+							if (lastSign == 0) { lastSign = newSign; }
 							// Only the turns between consecutive edges are compared. The turn from
 							// the last edge back to the first is never checked.
 							if (newSign * lastSign < 0) { return false; }
@@ -443,7 +444,7 @@ namespace ZendeRel.Utils {
 					diff = Deplacement(lastPoint, p1);
 					if (ScalarProduct(diff, diff) != 0) {
 						float sign = VectorProduct(diff, Deplacement(lastPoint, point));
-						if (first) {
+						if (first || originalSign == 0) {
 							first = false;
 							originalSign = sign;
 						} else {
