@@ -108,9 +108,9 @@ namespace ZendeRel.Utils
 			else if (cmp > 0)
 				return index + 1;
 
-			// It's 0, so it's equal, so traverse right as far we can
-			while (node.RightValue != null && 0 == comparer(item, node.RightValue.Value))
-				node = node.RightValue;
+			// It's 0, so it's equal, so traverse left as far we can
+			while (node.LeftValue != null && 0 == comparer(item, node.LeftValue.Value))
+				node = node.LeftValue;
 			return tree.IndexOf(node);
 		}
 
