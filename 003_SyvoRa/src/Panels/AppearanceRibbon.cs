@@ -792,9 +792,9 @@ namespace SyvoRa.Panels
                 // of their branch is restyled, not the graphic.
                 if ( gra.Branch().LinkedGraphics().ContainsObject( gra ) )
                     continue;
-                if ( gra.Branch().MainGraphic().Branch().ConnectionGraphic() == null || gra.Branch().MainGraphic().Branch().ConnectionGraphic() is NMTitleConnection )
+                if ( gra.Branch().ConnectionGraphic() == null || gra.Branch().ConnectionGraphic() is NMTitleConnection )
                     continue;
-                gra.Branch().MainGraphic().Branch().ConnectionGraphic().PublicSetStrokeStyle( ( int )this.connectionLineStyle.SelectedLine );
+                gra.Branch().ConnectionGraphic().PublicSetStrokeStyle( ( int )this.connectionLineStyle.SelectedLine );
             }
             this.OnSelectionChanged();
         }
