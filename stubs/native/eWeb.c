@@ -1,4 +1,4 @@
-/* Stand-in for eWeb.dll, the web store and activation engine that 001_fenroTix (Module1) calls.
+/* Stand-in for eWeb.dll, the web store and activation engine that fenroTix (Module1) calls.
    A licence-server engine that always refuses: every purchase, activation, validation and update
    check answers "engine not installed", and no result block is ever handed out. */
 #include <stddef.h>

@@ -1,4 +1,4 @@
-/* Stand-in for fenroTix.dll, the licence and purchase engine that 001_fenroTix (Module1) calls.
+/* Stand-in for fenroTix.dll, the licence and purchase engine that fenroTix (Module1) calls.
    A licence-server engine that always refuses: no engine is installed, nothing is activated,
    bought or updated, and no result block is ever handed out. */
 #include <stddef.h>

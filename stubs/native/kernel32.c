@@ -1,4 +1,4 @@
-/* Stand-in for the kernel32 calls of 005_NSharedMemory (SharedMemory/Win32Native.cs): named file
+/* Stand-in for the kernel32 calls of NSharedMemory (SharedMemory/Win32Native.cs): named file
    mappings and views on POSIX shared memory, named events on process-shared mutexes and condition
    variables, the Interlocked functions, GetSystemInfo, VirtualQuery, GetFileSize and CloseHandle.
    Like a Windows kernel object, a named object lives while some process holds a handle to it:
