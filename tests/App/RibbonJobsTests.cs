@@ -430,13 +430,13 @@ namespace Tests.App
                 F<TrackText>(open("Layout"), "trackTextLineWidth").Value = 4;
                 Assert.Equal(4f, b.MainGraphic().StrokeWidth());
                 // Font... starts from the font the text shows in, so OK leaves its size.
-                ((NMTextArea)b.EnclosedTextArea()).SetText(new NSAttributedString().InitWithString("b"));
+                b.EnclosedTextArea().SetText(new NSAttributedString().InitWithString("b"));
                 Timer ok = new Timer { Interval = 100 };
                 ok.Tick += delegate { Form d = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible); if (d != null) { ok.Stop(); ((Button)d.AcceptButton).PerformClick(); } };
                 ok.Start();
                 Call(open("Text"), "buttonSetFont_Click");
                 ok.Dispose();
-                Assert.Equal(global::ZendeRel.Text.TextStyle.DefaultEmSize, ((global::GNUstep.AppKit.NSFont)((NMTextArea)b.EnclosedTextArea()).Text().FontAttributesInRange(new NSRange()).ObjectForKey(new NSString("NSFont"))).PointSize(), 1);
+                Assert.Equal(global::ZendeRel.Text.TextStyle.DefaultEmSize, ((global::GNUstep.AppKit.NSFont)b.EnclosedTextArea().Text().FontAttributesInRange(new NSRange()).ObjectForKey(new NSString("NSFont"))).PointSize(), 1);
                 F<CheckBox>(open("Numbering"), "checkBoxHideChildrenOutlineNumbers").Checked = true;
                 Assert.True(b.HideChildrenOutlineNumbers());
                 F<CheckBox>(open("Task"), "checkBranchCheckbox").Checked = true;

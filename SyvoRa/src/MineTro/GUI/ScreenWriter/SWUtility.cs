@@ -71,7 +71,7 @@ namespace MineTro.GUI.ScreenWriter
                 string k = (string)a.Attribute("k"), v = (string)a.Attribute("v");
                 Type kt = TypeOf(k.Substring(0, k.IndexOf(':'))), vt = TypeOf((string)a.Attribute("t"));
                 if (kt == null || vt == null) continue;
-                object key = kt.IsEnum ? Enum.Parse(kt, k.Substring(k.IndexOf(':') + 1)) : (object)k.Substring(k.IndexOf(':') + 1);
+                object key = kt.IsEnum ? Enum.Parse(kt, k.Substring(k.IndexOf(':') + 1)) : k.Substring(k.IndexOf(':') + 1);
                 h[key] = vt == typeof(Color) ? (v == "" ? Color.Empty : Color.FromArgb(int.Parse(v, NumberStyles.HexNumber)))
                     : vt == typeof(float[]) ? v.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(f => float.Parse(f, CultureInfo.InvariantCulture)).ToArray()
                     : TypeDescriptor.GetConverter(vt).ConvertFromInvariantString(v);
