@@ -104,15 +104,7 @@ namespace ZendeRel.Cells
                 {
                     EditingDecimal = Convert.ToDecimal(value);
                 }
-                catch (ArgumentException)
-                {
-                    EditingDecimal = null;
-                }
-                catch (FormatException)
-                {
-                    EditingDecimal = null;
-                }
-                catch (InvalidCastException)
+                catch (Exception e) when (e is ArgumentException || e is FormatException || e is InvalidCastException)
                 {
                     EditingDecimal = null;
                 }
