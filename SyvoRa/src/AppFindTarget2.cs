@@ -326,8 +326,8 @@ namespace SyvoRa
 					}
 					break;
 				case FindTargetFlag.FindAllBranches:
-					br = br.Map().Root();
-					return;
+					prevMap = br.Map();
+					break;
 				default:
 					return;
 			}
@@ -614,10 +614,9 @@ namespace SyvoRa
 						IUIContext df = form;
 
 						NextBranch(ff, forward, ref df, ref br);
-						// Backward, the new branch is entered from its end, but the case jumps
-						// keep this target's branch and form, not br and df.
+						// Backward, the new branch is entered from its end, its screenplay.
 						if (!forward)
-							goto case CurrentType.Screenwriter;
+							return new AppFindTarget2(df, br, CurrentType.Screenwriter, 0);
 						return new AppFindTarget2(df, br, CurrentType.EnclosedText, 0);
 					}
 			}

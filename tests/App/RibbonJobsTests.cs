@@ -235,6 +235,8 @@ namespace Tests.App
                 Assert.False(F<CheckBox>(text, "checkBoxSpellCheckAsYouType").Checked);
                 F<CheckBox>(text, "checkBoxUseDocumentSettingSpellCheck").Checked = true;
                 Assert.Equal(2, map.ContinuousSpellCheck());
+                F<CheckBox>(text, "checkBoxUseDocumentSettingSpellCheck").Checked = false;
+                Assert.NotEqual(2, map.ContinuousSpellCheck());
                 Close(ribbon, "buttonItemTextSettings");
 
                 // Opening the canvas popup of an inheriting map gives it no colour of its own.
@@ -407,6 +409,24 @@ namespace Tests.App
                 F<ColorWell>(colours, "colorWellFillColor").WellColor = Color.Lime;
                 Assert.Equal(Color.Lime.ToArgb(), ((Color)b.MainGraphic().InheritedFillColor()).ToArgb());
                 item("Colours").Expanded = false;
+                // Fills, lines and shadows of three selected branches, the first and last alike, show as mixed.
+                NMMapBranch[] three = { b, AddChild(form, map.Root()), AddChild(form, map.Root()) };
+                Color[] tints = { Color.Lime, Color.Red, Color.Lime };
+                map.RemoveAllSelectedGraphics();
+                for (int i = 0; i < 3; i++)
+                {
+                    NMGraphic g = three[i].MainGraphic();
+                    g.PublicSetInheritsFill(false); g.PublicSetFillColor((global::GNUstep.AppKit.NSColor)tints[i]); g.PublicSetDrawsFill(true);
+                    g.PublicSetInheritsStroke(false); g.PublicSetStrokeColor((global::GNUstep.AppKit.NSColor)tints[i]); g.PublicSetDrawsStroke(true);
+                    g.SetInheritsShadow(false); g.PublicSetShadowColor((global::GNUstep.AppKit.NSColor)tints[i]); g.PublicSetDrawsShadow(true);
+                    three[i].EnclosedTextArea().TryToSelect();
+                }
+                colours = (BranchColorPanel)open("Colours");
+                foreach (string well in new[] { "colorWellFillColor", "colorWellLineColor", "colorWellShadowColor" })
+                    Assert.NotEqual(Color.Lime.ToArgb(), F<ColorWell>(colours, well).WellColor.ToArgb());
+                item("Colours").Expanded = false;
+                map.RemoveAllSelectedGraphics();
+                b.EnclosedTextArea().TryToSelect();
 
                 BranchBoundaryPanel boundary = (BranchBoundaryPanel)open("Boundary");
                 F<CheckBox>(boundary, "checkHasBoundary").Checked = true;

@@ -147,6 +147,13 @@ namespace Tests.App
                 Assert.Equal("Kid two", Text(b));
                 ta.ReplaceAll("CHILD", "Kid", NMFindOption.MatchCase);
                 Assert.Equal("Child one", Text(a));
+                // Backward, the search enters the branch before at its screenplay, and wraps from
+                // the root to the map's last branch.
+                Assert.Equal(new AppFindTarget2(form, a, AppFindTarget2.CurrentType.Screenwriter, 0), tb.Next(global::MineTro.GUI.Text.FindTargetFlag.FindAllBranches, false));
+                IUIContext df = form;
+                NMMapBranch br = m.Root();
+                AppFindTarget2.NextBranch(global::MineTro.GUI.Text.FindTargetFlag.FindAllBranches, false, ref df, ref br);
+                Assert.Same(b, br);
             }
         }
 

@@ -60,6 +60,8 @@ namespace Tests.SharedMemory
                     Assert.Equal(ChildProgram.Data, got);
                     Assert.Equal(0, writer.End());
                     Assert.Equal(0, stream.Read(got, 0, 1));
+                    // A write after the end fails for its caller.
+                    Assert.Throws<IOException>(() => stream.EndWrite(stream.BeginWrite(got, 0, 1, null, null)));
                 }
             }
         }

@@ -57,6 +57,11 @@ namespace Tests.ZendeRel
             Assert.False(m.IsSelected(2));
             Assert.True(m.IsSelected(8));
             Assert.True(m.IsSelected(4));
+            // A range that grows over a stored one takes it in, so the stored ranges never overlap.
+            m.Anchor = 20; m.Lead = 21;
+            m.Anchor = 15; m.Lead = 25;
+            m.Anchor = 30;
+            Assert.True(m.IsSelected(23));
         }
 
         int x;
@@ -127,6 +132,9 @@ namespace Tests.ZendeRel
             Assert.Equal(4, hull.Count);
             Assert.DoesNotContain(new PointF(5, 3), hull);
             Assert.True(Geometry.DoesConvexPolygonContains(hull, new PointF(5, 3)));
+            // Open outlines are bounded by their closing edge too.
+            Assert.False(Geometry.DoesConvexPolygonContains(hull, new PointF(-5, 5)));
+            Assert.False(Geometry.DoesConvexPolygonsIntersect(new[] { new PointF(0, 0), new PointF(10, 0), new PointF(0, 10) }, new[] { new PointF(-3, 2), new PointF(-1, 2), new PointF(-2, 8) }));
         }
     }
 }

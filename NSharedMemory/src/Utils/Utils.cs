@@ -314,6 +314,8 @@ namespace NSharedMemory.Utils {
 		}
 		public override void EndWrite(IAsyncResult asyncResult) {
 			asyncResult.AsyncWaitHandle.WaitOne();
+			// A write that failed on the pool thread fails here, for its caller.
+			if(((AsyncIO)asyncResult).error!=null) throw ((AsyncIO)asyncResult).error;
 		}
 		class AsyncIO : IAsyncResult,IDisposable {
 			public ManualResetEvent waitHandle;
@@ -325,6 +327,7 @@ namespace NSharedMemory.Utils {
 			public int offset;
 			public int count;
 			public int readed;
+			public IOException error;
 			CircularStream stream;
 
 			public AsyncIO(CircularStream cs,byte [] buffer,int offset, int count, AsyncCallback callback, object state) {
@@ -365,7 +368,12 @@ namespace NSharedMemory.Utils {
 				Completed();
 			}
 			public void AsyncWrite(object state) {
-				stream.Write(buffer,offset,count);
+				try {
+					stream.Write(buffer,offset,count);
+				}
+				catch(IOException e) {
+					error = e;
+				}
 				Completed();
 			}
 			public void ReadedSynchronously(int readed) {

@@ -543,7 +543,7 @@ public class BranchColorPanel : BasePanel {
 						if (fillColor == Color.Empty)
 							fillColor = (Color)graphic.InheritedFillColor();
 						else
-							fillColorEqual = fillColor == (Color)graphic.InheritedFillColor();
+							fillColorEqual &= fillColor == (Color)graphic.InheritedFillColor();
 					}
 					else
 						drawsFill1 = false;
@@ -559,7 +559,7 @@ public class BranchColorPanel : BasePanel {
 						if (strokeColor == Color.Empty)
 							strokeColor = (Color)graphic.InheritedStrokeColor();
 						else
-							strokeColorEqual = strokeColor == (Color)graphic.InheritedStrokeColor();
+							strokeColorEqual &= strokeColor == (Color)graphic.InheritedStrokeColor();
 					}
 					else
 						drawsStroke1 = false;
@@ -574,7 +574,7 @@ public class BranchColorPanel : BasePanel {
 					if (shadowColor == Color.Empty)
 						shadowColor = (Color)graphic.InheritedShadow().ShadowColor();
 					else
-						shadowColorEqual = shadowColor == (Color)graphic.InheritedShadow().ShadowColor();
+						shadowColorEqual &= shadowColor == (Color)graphic.InheritedShadow().ShadowColor();
 				}
 				else
 					drawsShadow1 = false;

@@ -83,6 +83,7 @@ namespace SyvoRa.Panels
         {
             if (_isUpdating) return;
             NMMap map = Context.GetCurrentMap();
+            if (map == null) return;
             foreach (NMMapBranch branch in map.SelectedBranches())
             {
                 branch.PublicSetChildrenOutlineNumbersHidden(
@@ -98,6 +99,7 @@ namespace SyvoRa.Panels
         {
             if (_isUpdating) return;
             NMMap map = Context.GetCurrentMap();
+            if (map == null) return;
             foreach (NMMapBranch branch in map.SelectedBranches())
             {
                 branch.PublicSetChildrenOutlineNumbersReset(
@@ -114,6 +116,7 @@ namespace SyvoRa.Panels
             // overrides.
             NSArray format = outlineFormatPanel.GetOutlineFormat();
             NMMap map = Context.GetCurrentMap();
+            if (map == null) return;
             foreach (NMMapBranch branch in map.SelectedBranches())
             {
                 branch.PublicSetOutlineNumberFormatOverride(format);

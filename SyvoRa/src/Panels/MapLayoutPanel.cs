@@ -131,10 +131,11 @@ namespace SyvoRa.Panels
                         checkBoxUseDocumentSetting4LayoutMode.Checked = true;
                         break;
                 }
-                // This line overrides the check set in the LAYOUT_NONE case; the box ends up
-                // checked exactly when the map's own mode is zero or negative, whatever its
-                // derived mode is.
-                checkBoxUseDocumentSetting4LayoutMode.Checked = GetMap().LayoutAssistanceMode() <= 0;
+                // With a map, this line overrides the check set in the LAYOUT_NONE case; the box
+                // ends up checked exactly when the map's own mode is zero or negative, whatever
+                // its derived mode is.
+                if (IsMapNotNull())
+                    checkBoxUseDocumentSetting4LayoutMode.Checked = GetMap().LayoutAssistanceMode() <= 0;
             }
             finally
             {

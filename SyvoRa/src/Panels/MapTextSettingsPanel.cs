@@ -236,7 +236,7 @@ namespace SyvoRa.Panels
 				}
 				else
 				{
-					GetMap().PublicSetTextMaxWidthTurnedOnForceLocalCommitting( GetMap().DerivedTextMaxWidth(), false, 1, true);
+					if (IsMapNotNull()) GetMap().PublicSetTextMaxWidthTurnedOnForceLocalCommitting( GetMap().DerivedTextMaxWidth(), false, 1, true);
 				}
 			}
 		}
@@ -307,8 +307,8 @@ namespace SyvoRa.Panels
 			if (!_updating && IsMapNotNull() && IsMapDocNotNull())
 			{
 				// as the checkbox changes the spell check options change, the indicate to the map
-				// that the setting is being inherited by being -1
-				GetMap().PublicSetContinuousSpellCheckForceLocal( GetMapsDoc().ContinuousSpellCheck(), -1);  // continuous spell checking of child document
+				// that the setting is being inherited by being -1, or overridden by being 1
+				GetMap().PublicSetContinuousSpellCheckForceLocal( GetMapsDoc().ContinuousSpellCheck(), checkBoxUseDocumentSettingSpellCheck.Checked ? -1 : 1);  // continuous spell checking of child document
 			}
 		}
 

@@ -310,7 +310,8 @@ namespace ZendeRel.Controls {
 
                 int oldAnchor = anchor;
                 int oldLead = lead;
-                RemoveRangeSilent(anchor, lead);
+                // The stored ranges give up what the new anchor-lead range covers.
+                RemoveRangeSilent(anchor, value);
                 anchor = oldAnchor;
                 lead = value;
 

@@ -1027,7 +1027,7 @@ namespace ZendeRel.Text
                 return new OffsetUIInfo();
             int logIndex = GetLogicalLineIndex(offset);
             LineRun logLine = bufferedLines[logIndex],
-                line = logLine, lastLine = null;
+                line = logLine, lastLine = null, lineBefore = null;
             float yOffset = line.YOffset;
             if (WordWrap && line.SubLines != null)
             {
@@ -1042,6 +1042,7 @@ namespace ZendeRel.Text
                         if (offset < wLine.TextOffset)
                             break;
                         yOffset += lastLine.LineHeight;
+                        lineBefore = line;
                         line = wLine;
                     }
                     lastLine = wLine;
@@ -1055,9 +1056,9 @@ namespace ZendeRel.Text
             float prevOffset = yOffset;
             if (lineOffset > 0)
                 prevLine = line;
-            else if (lastLine != null)
+            else if (lineBefore != null)
             {
-                prevLine = lastLine;
+                prevLine = lineBefore;
                 prevOffset -= prevLine.LineHeight;
             }
             else if (logIndex > 0)

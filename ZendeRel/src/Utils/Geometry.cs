@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Linq;
 
 namespace ZendeRel.Utils {
 	///<summary>Utility functions for doing simple calculations in two-dimentional space.</summary>
@@ -378,7 +379,8 @@ namespace ZendeRel.Utils {
 			SizeF diff;
 
 			// Using of Shamos-Nocker algorithm (start)
-			foreach (PointF p1 in poly1) {
+			// The first point is taken again at the end, so the closing edge is tested as well.
+			foreach (PointF p1 in poly1.Concat(poly1.Take(1))) {
 				if (first) {
 					first = false;
 					lastPoint = p1;
@@ -427,7 +429,7 @@ namespace ZendeRel.Utils {
 		/// <summary>
 		/// The point is inside when it lies on the same side of every non-empty edge. A point on an
 		/// edge gives a zero sign and is accepted. The closing edge from the last point back to the
-		/// first is not tested.
+		/// first is tested too.
 		/// </summary>
 		public static bool DoesConvexPolygonContains(IEnumerable<PointF> poly1, PointF point) {
 			bool first = true;
@@ -436,7 +438,8 @@ namespace ZendeRel.Utils {
 			bool firstPoint = true;
 			SizeF diff;
 			// Using of Shamos-Nocker algorithm (start)
-			foreach (PointF p1 in poly1) {
+			// The first point is taken again at the end, so the closing edge is tested as well.
+			foreach (PointF p1 in poly1.Concat(poly1.Take(1))) {
 				if (firstPoint) {
 					firstPoint = false;
 					lastPoint = p1;
