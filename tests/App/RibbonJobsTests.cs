@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using GNUstep.AppKit;
 using GNUstep.Foundation;
 using MineTro.Datas;
 using MineTro.GUI;
@@ -416,9 +417,9 @@ namespace Tests.App
                 for (int i = 0; i < 3; i++)
                 {
                     NMGraphic g = three[i].MainGraphic();
-                    g.PublicSetInheritsFill(false); g.PublicSetFillColor((global::GNUstep.AppKit.NSColor)tints[i]); g.PublicSetDrawsFill(true);
-                    g.PublicSetInheritsStroke(false); g.PublicSetStrokeColor((global::GNUstep.AppKit.NSColor)tints[i]); g.PublicSetDrawsStroke(true);
-                    g.SetInheritsShadow(false); g.PublicSetShadowColor((global::GNUstep.AppKit.NSColor)tints[i]); g.PublicSetDrawsShadow(true);
+                    g.PublicSetInheritsFill(false); g.PublicSetFillColor((NSColor)tints[i]); g.PublicSetDrawsFill(true);
+                    g.PublicSetInheritsStroke(false); g.PublicSetStrokeColor((NSColor)tints[i]); g.PublicSetDrawsStroke(true);
+                    g.SetInheritsShadow(false); g.PublicSetShadowColor((NSColor)tints[i]); g.PublicSetDrawsShadow(true);
                     three[i].EnclosedTextArea().TryToSelect();
                 }
                 colours = (BranchColorPanel)open("Colours");
