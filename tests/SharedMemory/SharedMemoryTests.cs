@@ -37,6 +37,15 @@ namespace Tests.SharedMemory
                 Assert.Equal("first", again.Line());
                 Assert.Equal(0, again.End());
             }
+            // Named by file, two different applications are each the first.
+            string dir = AppDomain.CurrentDomain.BaseDirectory, other = Path.Combine(dir, "SharedMemoryOther.exe");
+            File.Copy(Path.Combine(dir, "SharedMemoryChild.exe"), other, true);
+            using (Child byFile = new Child("first", "ByFile"))
+            using (Child otherByFile = new Child(other, new[] { "first", "ByFile" }))
+            {
+                Assert.Equal("first", byFile.Line());
+                Assert.Equal("first", otherByFile.Line());
+            }
         }
 
         [Fact]
@@ -86,9 +95,13 @@ namespace Tests.SharedMemory
             });
             readonly Process process;
 
-            public Child(params string[] args)
+            public Child(params string[] args) : this(exe.Value, args)
             {
-                ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe.Value + "\" \"" + string.Join("\" \"", args) + "\"");
+            }
+
+            public Child(string program, string[] args)
+            {
+                ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + program + "\" \"" + string.Join("\" \"", args) + "\"");
                 info.UseShellExecute = false;
                 info.RedirectStandardInput = info.RedirectStandardOutput = true;
                 info.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
@@ -126,9 +139,9 @@ namespace Tests.SharedMemory
     }
 
     /// <summary>
-    /// The other process of SharedMemoryTests. Modes: "first" NAME (the first instance, printing each
-    /// command it is handed, ending when its input ends), "send" NAME COMMAND (a second start),
-    /// "write" NAME (creates a stream, waits for one byte, writes Data and closes).
+    /// The other process of SharedMemoryTests. Modes: "first" NAME (the first instance, named by file
+    /// when NAME is "ByFile", printing each command it is handed, ending when its input ends),
+    /// "send" NAME COMMAND (a second start), "write" NAME (creates a stream, waits for one byte, writes Data and closes).
     /// </summary>
     public static class ChildProgram
     {
@@ -144,7 +157,7 @@ namespace Tests.SharedMemory
             switch (args[0])
             {
                 case "first":
-                    SingleApp app = SingleApp.ByName(args[1]);
+                    SingleApp app = args[1] == "ByFile" ? SingleApp.ByFile() : SingleApp.ByName(args[1]);
                     app.RemoteCommand += Console.WriteLine;
                     app.StartListen();
                     Console.WriteLine("first");

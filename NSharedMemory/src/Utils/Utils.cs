@@ -59,7 +59,7 @@ namespace NSharedMemory.Utils {
 		}
 
 		public static SingleApp ByFile(string command) {
-			string name = System.Reflection.Assembly.GetExecutingAssembly().Location;
+			string name = System.Reflection.Assembly.GetEntryAssembly().Location;
 			// Segment names reject '\' and ':', so the path is flattened: "C:\App\a.exe" becomes
 			// "C//App/a.exe".
 			name = name.Replace('\\','/');

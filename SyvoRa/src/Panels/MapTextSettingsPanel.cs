@@ -246,7 +246,7 @@ namespace SyvoRa.Panels
 		/// </summary>
 		private void trackTextMaximumTextWidth_ValueChanged(object sender, EventArgs e)
 		{
-			if ( !_updating )
+			if ( !_updating && IsMapNotNull())
 			{
 				// Moving the slider always turns the limit on along with the new width, marked as
 				// the map's own setting.
