@@ -13,6 +13,7 @@ using Xunit;
 namespace Tests.App
 {
     using NovaView = global::MineTro.GUI.NovaView;
+    using FindTargetFlag = global::MineTro.GUI.Text.FindTargetFlag;
 
     /// <summary>The jobs of the map view and what acts on it, run as the window joins them.</summary>
     public class ViewJobsTests
@@ -149,10 +150,10 @@ namespace Tests.App
                 Assert.Equal("Child one", Text(a));
                 // Backward, the search enters the branch before at its screenplay, and wraps from
                 // the root to the map's last branch.
-                Assert.Equal(new AppFindTarget2(form, a, AppFindTarget2.CurrentType.Screenwriter, 0), tb.Next(global::MineTro.GUI.Text.FindTargetFlag.FindAllBranches, false));
+                Assert.Equal(new AppFindTarget2(form, a, AppFindTarget2.CurrentType.Screenwriter, 0), tb.Next(FindTargetFlag.FindAllBranches, false));
                 IUIContext df = form;
                 NMMapBranch br = m.Root();
-                AppFindTarget2.NextBranch(global::MineTro.GUI.Text.FindTargetFlag.FindAllBranches, false, ref df, ref br);
+                AppFindTarget2.NextBranch(FindTargetFlag.FindAllBranches, false, ref df, ref br);
                 Assert.Same(b, br);
             }
         }
@@ -165,9 +166,9 @@ namespace Tests.App
                 NMMapBranch first = form.GetCurrentMap().Root(), br = first;
                 NMHelper.CreateMap(form.Document);
                 IUIContext df = form;
-                AppFindTarget2.NextBranch(global::MineTro.GUI.Text.FindTargetFlag.FindAllMaps, true, ref df, ref br);
+                AppFindTarget2.NextBranch(FindTargetFlag.FindAllMaps, true, ref df, ref br);
                 Assert.Same(((NMMap)form.Document.ObjectInMapsAtIndex(1)).Root(), br);
-                AppFindTarget2.NextBranch(global::MineTro.GUI.Text.FindTargetFlag.FindAllMaps, false, ref df, ref br);
+                AppFindTarget2.NextBranch(FindTargetFlag.FindAllMaps, false, ref df, ref br);
                 Assert.Same(first, br);
             }
         }

@@ -141,7 +141,8 @@ namespace Tests.SharedMemory
     /// <summary>
     /// The other process of SharedMemoryTests. Modes: "first" NAME (the first instance, named by file
     /// when NAME is "ByFile", printing each command it is handed, ending when its input ends),
-    /// "send" NAME COMMAND (a second start), "write" NAME (creates a stream, waits for one byte, writes Data and closes).
+    /// "send" NAME COMMAND (a second start), "write" NAME (creates a stream, waits for one byte,
+    /// writes Data and closes).
     /// </summary>
     public static class ChildProgram
     {
